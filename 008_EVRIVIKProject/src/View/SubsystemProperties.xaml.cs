@@ -1,0 +1,40 @@
+using System.Windows;
+using System.Windows.Input;
+using System.IO;
+using EVRIVIK.Project.Common;
+using LibraryManager;
+using Controller;
+using Model;
+
+namespace EVRIVIK.Project.View
+{
+    /// <summary>
+    /// Interaction logic for subsystemproperties.xaml
+    /// </summary>
+    public partial class SubsystemProperties : Window
+    {
+        #region Constructor
+        public SubsystemProperties()
+        {
+            InitializeComponent();
+        }
+        #endregion
+
+        #region Private Help Functions
+        /// <summary>
+        /// Bound to ApplicationCommands.Help in the XAML, so F1 anywhere in this window lands here.
+        /// </summary>
+        private void HelpExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            // Help File Processing...
+            string strPath = LibraryManagerHelper.GetAppPath();
+            string file = Utilities.SCTcommon.GetHelpFileNameOfUICulture();
+
+            // Opens the UI-culture help file in the application folder at the adding-components
+            // topic.
+            System.Windows.Forms.Help.ShowHelp(null, strPath + "\\" + file, System.Windows.Forms.HelpNavigator.Topic, "files/AddingComponentsToProjectArea.htm");
+        }
+
+        #endregion
+    }
+}
