@@ -49,7 +49,7 @@ namespace EVRIVIK.Utilities
         {
             get
             {
-                if(_performanceLevel == PerformanceLevel.None)
+                if(_performanceLevel == PerformanceLevel._)
                 {
                     return PFHD_PL_Default;
                 }
@@ -64,7 +64,7 @@ namespace EVRIVIK.Utilities
         /// <summary>
         /// Returns the top level allowed for the category. It matches the last item in the list
         /// from GetAllCategoryPLs, except that Category1 and Category2 both give c. None and any
-        /// unlisted category give PerformanceLevel.None.
+        /// unlisted category give PerformanceLevel._.
         /// </summary>
         public static PerformanceLevel GetRecommendedPL(Category category)
         {
@@ -86,11 +86,11 @@ namespace EVRIVIK.Utilities
                 case Category.Category4:
                     recommendedPL = PerformanceLevel.e;
                     break;
-                case Category.None :
-                    recommendedPL = PerformanceLevel.None;
+                case Category._ :
+                    recommendedPL = PerformanceLevel._;
                     break;
                 default:
-                    recommendedPL = PerformanceLevel.None;
+                    recommendedPL = PerformanceLevel._;
                     break;
             }
             return recommendedPL;
@@ -115,7 +115,7 @@ namespace EVRIVIK.Utilities
                     // callers, and the list is not refilled unless it becomes empty.
                     if(_categoryBPls.Count == 0)
                     {
-                        _categoryBPls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.None, PFHD_PL_Default));
+                        _categoryBPls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel._, PFHD_PL_Default));
                         _categoryBPls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.a, PFHD_PL_a));
                         _categoryBPls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.b, PFHD_PL_b));
                     }
@@ -130,7 +130,7 @@ namespace EVRIVIK.Utilities
                     }
                     if(_category1Pls.Count == 0)
                     {
-                        _category1Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.None, PFHD_PL_Default));
+                        _category1Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel._, PFHD_PL_Default));
                         _category1Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.a, PFHD_PL_a));
                         _category1Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.b, PFHD_PL_b));
                         _category1Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.c, PFHD_PL_c));
@@ -145,7 +145,7 @@ namespace EVRIVIK.Utilities
                     }
                     if (_category2Pls.Count == 0)
                     {
-                        _category2Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.None, PFHD_PL_Default));
+                        _category2Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel._, PFHD_PL_Default));
                         _category2Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.a, PFHD_PL_a));
                         _category2Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.b, PFHD_PL_b));
                         _category2Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.c, PFHD_PL_c));
@@ -160,7 +160,7 @@ namespace EVRIVIK.Utilities
                     }
                     if (_category3Pls.Count == 0)
                     {
-                        _category3Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.None, PFHD_PL_Default));
+                        _category3Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel._, PFHD_PL_Default));
                         _category3Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.a, PFHD_PL_a));
                         _category3Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.b, PFHD_PL_b));
                         _category3Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.c, PFHD_PL_c));
@@ -176,7 +176,7 @@ namespace EVRIVIK.Utilities
                     }
                     if (_category4Pls.Count == 0)
                     {
-                        _category4Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.None, PFHD_PL_Default));
+                        _category4Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel._, PFHD_PL_Default));
                         _category4Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.a, PFHD_PL_a));
                         _category4Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.b, PFHD_PL_b));
                         _category4Pls.Add(new PLPFHdOutputWOReliablity(PerformanceLevel.c, PFHD_PL_c));
@@ -229,7 +229,7 @@ namespace EVRIVIK.Utilities
                 }
             }
             // None has no entry in the table. It is answered here as 0 without a lookup.
-            if (pl == PerformanceLevel.None)
+            if (pl == PerformanceLevel._)
             {
                 return 0;
             }

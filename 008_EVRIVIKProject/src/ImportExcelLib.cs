@@ -315,7 +315,7 @@ namespace EVRIVIK.Project
             {
                 string extractionPath = LibraryManagerDA.LibraryPath + libName;
                 LibraryManagementWindow.RemoveCurrentLibraryFromXML(libID.ToString(CultureInfo.InvariantCulture), libName);
-                File.Delete(extractionPath + "." + Localization.Export_dravevioExtension);
+                File.Delete(extractionPath + "." + Localization.Export_abbExtension);
                 if (Directory.Exists(extractionPath))
                 {
                     Directory.Delete(extractionPath, true);

@@ -1754,9 +1754,9 @@ namespace EVRIVIK.Project.Common
 							// because the prefix is empty until the marker is seen.
 							if (filename.Contains("Unzip."))
 							{
-								if (srczip.EndsWith(Localization.Export_dravevioExtension))
+								if (srczip.EndsWith(Localization.Export_abbExtension))
 								{
-									filetoremove = filename.Replace("Unzip." + Localization.Export_dravevioExtension, "");
+									filetoremove = filename.Replace("Unzip." + Localization.Export_abbExtension, "");
 								}
 								else
 								{

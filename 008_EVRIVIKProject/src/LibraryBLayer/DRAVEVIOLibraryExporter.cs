@@ -25,14 +25,14 @@ namespace EVRIVIK.Project.LibraryBLayer
         public void Export(string srcpath)
         {
             String dbPath = LibraryManagementWindow.GetDBPath();
-            String dbpathandfile = dbPath + @"" + _library.LibraryFileName + "." + Localization.Export_dravevioExtension;
+            String dbpathandfile = dbPath + @"" + _library.LibraryFileName + "." + Localization.Export_abbExtension;
             string Temp = SCTcommon.GetApplicationPath() + "\\Temp\\";
             string destfileNameandpath = string.Empty;
 
             string exportabbunzipfolder = Path.GetFileNameWithoutExtension(srcpath);
             exportabbunzipfolder = exportabbunzipfolder + "Unzip";
 
-            destfileNameandpath = Temp + exportabbunzipfolder + "." + Localization.Export_dravevioExtension;
+            destfileNameandpath = Temp + exportabbunzipfolder + "." + Localization.Export_abbExtension;
             // Overwrite is on so a temp copy left by an earlier export does not make File.Copy
             // throw.
             File.Copy(dbpathandfile, destfileNameandpath, true);

@@ -182,8 +182,8 @@ namespace EVRIVIK.Project.View
             string Fileopenfilter = string.Empty;
             if ((bool)IsABBformat)
             {
-                fileExtn = Localization.Export_dravevioExtension;
-                Fileopenfilter = Localization.Export_dravevioFileFilter;
+                fileExtn = Localization.Export_abbExtension;
+                Fileopenfilter = Localization.Export_abbFileFilter;
             }
             else
             {
@@ -205,7 +205,7 @@ namespace EVRIVIK.Project.View
             if (IsABBformat)
             {
                 Microsoft.Win32.SaveFileDialog saveDialog = new Microsoft.Win32.SaveFileDialog();
-                saveDialog.FileName = LibraryManagementWindow.LibraryName + "." + Localization.Export_dravevioExtension;
+                saveDialog.FileName = LibraryManagementWindow.LibraryName + "." + Localization.Export_abbExtension;
                 saveDialog.DefaultExt = "." + fileExtn;
                 saveDialog.Filter = Fileopenfilter + " (." + fileExtn + ")|*." + fileExtn + "|" + Localization.main_fileFilterAll + " (.*)|*.*";
 
@@ -382,7 +382,7 @@ namespace EVRIVIK.Project.View
                     LibraryManagerDA.InsertChecksum(LibraryManagerDA.GetCheckSum(LibraryManagerDA.LibraryFileName),LibraryManagerDA.LibraryFileName);
                 }
                 string srcdbpath = LibraryManagementWindow.GetDBPath();
-                string srcpathdb = srcdbpath + LibraryManagerDA.LibraryFileName + "." + Localization.Export_dravevioExtension;
+                string srcpathdb = srcdbpath + LibraryManagerDA.LibraryFileName + "." + Localization.Export_abbExtension;
                 // The working copy and the library's attachment folder are placed in the
                 // application's Temp folder, under names derived from the chosen file. For
                 // example, Lib.ext gives LibUnzip.ext and the folder Lib.
@@ -390,7 +390,7 @@ namespace EVRIVIK.Project.View
                 string explibpath = string.Empty;
                 string origfilename = Path.GetFileNameWithoutExtension(srcpath);
                 origfilename = origfilename + "Unzip";
-                explibpath = dest + origfilename + "." + Localization.Export_dravevioExtension;
+                explibpath = dest + origfilename + "." + Localization.Export_abbExtension;
                 File.Copy(srcpathdb, explibpath, true);
                 // The lock is only applied to the temporary copy, so the library in use keeps its
                 // unlocked state.
@@ -582,7 +582,7 @@ namespace EVRIVIK.Project.View
                         // suggested file name.
                         if ((bool)IsABBformat)
                         {
-                            saveDialog.FileName = LibraryManagementWindow.LibraryName + "." + Localization.Export_dravevioExtension;
+                            saveDialog.FileName = LibraryManagementWindow.LibraryName + "." + Localization.Export_abbExtension;
                         }
                         saveDialog.DefaultExt = ".xml";
                         saveDialog.Filter = " (.xml)|*.xml|" + Localization.main_fileFilterAll + " (.*)|*.*";

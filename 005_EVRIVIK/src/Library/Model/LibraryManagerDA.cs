@@ -461,7 +461,7 @@ namespace EVRIVIK.Library.Model
             string strlibrarypath = getConfigurationData(ConfigurationField.LibPath);
             // Reads metadata from the file named by LibraryFileName. If that name is null, the
             // path becomes folder + "." + extension.
-            return GetLibraryinfo(string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}{3}", strlibrarypath, LibraryFileName, ".", Localization.Export_dravevioExtension));
+            return GetLibraryinfo(string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}{3}", strlibrarypath, LibraryFileName, ".", Localization.Export_abbExtension));
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace EVRIVIK.Library.Model
         public static LibraryMetaData GetLibraryMetaData(string libName)
         {
             string strlibrarypath = getConfigurationData(ConfigurationField.LibPath);
-            return GetLibraryinfo(string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}{3}", strlibrarypath, libName, ".", Localization.Export_dravevioExtension));
+            return GetLibraryinfo(string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}{3}", strlibrarypath, libName, ".", Localization.Export_abbExtension));
         }
 
         /// <summary>
@@ -486,7 +486,7 @@ namespace EVRIVIK.Library.Model
                 // Without a library name, this opens the currently selected library
                 // (LibraryFileName). The path is folder + name + "." + extension, the same shape
                 // GetLibraryinfo builds.
-                string dBFilePath = string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}{3}", strlibrarypath, !string.IsNullOrEmpty(libname) ? libname : LibraryFileName, ".", Localization.Export_dravevioExtension);
+                string dBFilePath = string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}{3}", strlibrarypath, !string.IsNullOrEmpty(libname) ? libname : LibraryFileName, ".", Localization.Export_abbExtension);
                 // The file path is wrapped in single quotes because the base folder contains
                 // spaces. Without the quotes the connection string would split at the first space.
                 SqlCeConnection sqlce = new SqlCeConnection(string.Format(CultureInfo.InvariantCulture, "{0}'{1}'{2}", "Data Source=", dBFilePath, ";Persist Security Info=False;"));
