@@ -20,7 +20,7 @@ namespace System.Data.SqlServerCe
     /// DEFAULT f() -> DEFAULT (f()); ROWGUIDCOL, CLUSTERED and NONCLUSTERED are dropped; ALTER
     /// TABLE t ADD a ..., b ... adds each column; a column added with a DEFAULT that calls a
     /// function (NEWID(), GETDATE()) rebuilds the table, since SQLite only adds columns with
-    /// constant defaults.
+    /// constant defaults. SET IDENTITY_INSERT t ON|OFF does nothing.
     /// </summary>
     internal static class SqlCeDialect
     {
@@ -131,6 +131,11 @@ namespace System.Data.SqlServerCe
             else if (IsWord(At(t, first), "CREATE") && IsWord(At(t, Next(t, first)), "TABLE"))
             {
                 RewriteCreateTable(t);
+            }
+            else if (IsWord(At(t, first), "SET") && IsWord(At(t, Next(t, first)), "IDENTITY_INSERT"))
+            {
+                // SQLite always takes given values for an INTEGER PRIMARY KEY.
+                return "SELECT 0 WHERE 0";
             }
             else if (IsWord(At(t, first), "ALTER") && IsWord(At(t, Next(t, first)), "TABLE"))
             {
