@@ -18,9 +18,9 @@ namespace System.Data.SqlServerCe
     /// separate PRIMARY KEY on it is dropped); text and uniqueidentifier columns compare without
     /// regard to case (COLLATE NOCASE, as SQL Server Compact's default collation);
     /// DEFAULT f() -> DEFAULT (f()); ROWGUIDCOL, CLUSTERED and NONCLUSTERED are dropped; ALTER
-    /// TABLE t ADD a ..., b ... adds each column; a column added with a DEFAULT that calls a
-    /// function (NEWID(), GETDATE()) rebuilds the table, since SQLite only adds columns with
-    /// constant defaults. SET IDENTITY_INSERT t ON|OFF does nothing.
+    /// TABLE t ADD a ..., b ... adds each column; a column added with a DEFAULT that is not
+    /// constant (NEWID(), GETDATE(), CURRENT_TIMESTAMP) rebuilds the table, since SQLite only
+    /// adds columns with constant defaults. SET IDENTITY_INSERT t ON|OFF does nothing.
     /// </summary>
     internal static class SqlCeDialect
     {
@@ -359,7 +359,7 @@ namespace System.Data.SqlServerCe
             {
                 int value = Next(item, item.FindIndex(x => IsWord(x, "DEFAULT")));
                 return item.Any(x => IsWord(x, "DEFAULT")) && At(item, value) != null && item[value].Kind == Kind.Word
-                    && !IsWord(item[value], "NULL") && !IsWord(item[value], "CURRENT_TIMESTAMP");
+                    && !IsWord(item[value], "NULL");
             });
             if (!rebuild)
             {
