@@ -5,6 +5,7 @@ namespace EVRIVIK.LibraryManager
     using System;
     using System.Configuration;
     using System.Globalization;
+    using System.IO;
     using System.Linq;
     using System.Text;
 
@@ -187,9 +188,11 @@ namespace EVRIVIK.LibraryManager
         {
             // The folder sits under the machine-wide application data folder, and the configured
             // subfolder is appended with no separator. If the "LibrayDBFolder" setting is missing,
-            // the base path is returned.
+            // the base path is returned. A fully qualified folder is taken as it stands, and
+            // backslashes become this system's separator.
             string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\DRAVEVIO\\Functional safety design";
-            return string.Format(CultureInfo.InvariantCulture, "{0}{1}", path, ConfigurationManager.AppSettings["LibrayDBFolder"]);
+            string folder = ConfigurationManager.AppSettings["LibrayDBFolder"] ?? string.Empty;
+            return Path.IsPathFullyQualified(folder) ? folder : string.Format(CultureInfo.InvariantCulture, "{0}{1}", path, folder).Replace('\\', Path.DirectorySeparatorChar);
         }
 
         /// <summary>
@@ -203,7 +206,7 @@ namespace EVRIVIK.LibraryManager
         /// <param name="std"> Standard Name</param>
         /// <param name="plsil">PL/SIL Value</param>
         /// <returns>Returns is Value Valid or nor.</returns>
-        public static bool Validate(string param, string value, Device dev, string ucname, ref object number, string std, string plsil = "")
+        public static bool Validate(string param, string value, Device dev, string ucname, ref object number, string std = "", string plsil = "")
         {
             string data = value;
             double n;

@@ -352,6 +352,7 @@ namespace EVRIVIK.Library.Model
                 // All new rows are sent in one Update call. If any insert fails, the exception is
                 // logged, and rows already written stay in the database.
                 adapter.Update(dtContent);
+                LanguageDependentOperationsDA.AddImportedTexts("Categories", "CategoryName", "CategoryName_Key");
                 adapter.Dispose();
                 builder.Dispose();
             }

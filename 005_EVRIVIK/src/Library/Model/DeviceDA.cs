@@ -221,7 +221,7 @@ namespace EVRIVIK.Library.Model
 
                         break;
                     case "Subgroup":
-                        cmd = new SqlCeCommand(SQLQueries.DeleteDeviceonManfid, conn);
+                        cmd = new SqlCeCommand(SQLQueries.DeleteDeviceforGrp, conn);
                         cmd.Parameters.AddWithValue("@SubgroupId", parentid);
                         break;
                     default:
@@ -607,9 +607,9 @@ namespace EVRIVIK.Library.Model
                 var cmd = new SqlCeCommand(SQLQueries.UpdateDeviceIsSubSystem, conn);
                 cmd.Parameters.AddWithValue("@IsSubsystem", IsSubssystem);
                 cmd.Parameters.AddWithValue("@SafetyStandard", SafetyStandard);
-                // The id is parsed as Int16 with the invariant culture, so an id above 32767 or
-                // non-numeric text throws. The error is logged and nothing is updated.
-                cmd.Parameters.AddWithValue("@DeviceId", Int16.Parse(deviceId, ci));
+                // The id is parsed with the invariant culture, so non-numeric text throws. The error
+                // is logged and nothing is updated.
+                cmd.Parameters.AddWithValue("@DeviceId", Int32.Parse(deviceId, ci));
                 cmd.ExecuteNonQuery();
             }
             catch (Exception e)
@@ -845,6 +845,7 @@ namespace EVRIVIK.Library.Model
                 data.Dispose();
                 cb.Dispose();
                 con.Close();
+                LanguageDependentOperationsDA.AddImportedTexts("Devices", "DeviceName", "DeviceName_Key", "Description", "Description_Key", "DocFileName", "DocFileName_Key", "Uri", "Uri_Key");
                 // The devices are read back after the insert because the new DeviceIds are needed
                 // to build the "manufacturer\deviceid\" folder for icons and attachments. The loop
                 // covers every device returned, not only the rows from this import.

@@ -377,6 +377,7 @@ namespace EVRIVIK.Library.Model
                 // New rows are inserted one by one. A failure part-way leaves the earlier inserts
                 // committed and is only logged.
                 adapter.Update(dst);
+                LanguageDependentOperationsDA.AddImportedTexts("Subgroups", "SubgroupName", "SubgroupName_Key");
                 adapter.Dispose();
                 builder.Dispose();
             }

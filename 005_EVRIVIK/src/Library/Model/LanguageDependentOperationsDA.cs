@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlServerCe;
+using System.Globalization;
 using System.Linq;
 using EVRIVIK.Utilities;
 using EVRIVIK.Library.Model;
@@ -175,6 +177,43 @@ namespace EVRIVIK.Library.Model
             // excludedLanguages must not be null. The filter is applied lazily while
             // LibraryManagerDA.AddTexts enumerates the texts.
             LibraryManagerDA.AddTexts(texts.Where(langText => !excludedLanguages.Contains(langText.LanguageId)));
+        }
+
+        /// <summary>
+        /// The spreadsheet import writes names and descriptions into the rows' own columns. This
+        /// gives each such text a key row and a text in the library's selected language under the
+        /// row's key, for every key of the table that has no key row yet. columnsAndKeys lists
+        /// pairs of text column and key column. Errors are logged.
+        /// </summary>
+        internal static void AddImportedTexts(string table, params string[] columnsAndKeys)
+        {
+            LibraryMetaData libdata = LibraryManagerDA.GetLibraryinfo();
+            int typeId = LanguageTextTypesDA.GetLanguageTextTypeId("Description");
+            SqlCeConnection conn = LibraryManagerDA.SqlConnectionOpen();
+            try
+            {
+                for (int i = 0; i + 1 < columnsAndKeys.Length; i += 2)
+                {
+                    string rows = string.Format(CultureInfo.InvariantCulture, " FROM [{0}] WHERE [{1}] <> '' AND [{2}] NOT IN (SELECT [Key] FROM LanguageTextKeys)", table, columnsAndKeys[i], columnsAndKeys[i + 1]);
+                    SqlCeCommand texts = new SqlCeCommand("INSERT INTO LanguageTexts ([Key], ISOLanguage_Id, [Text]) SELECT [" + columnsAndKeys[i + 1] + "], @ISOLanguage_Id, [" + columnsAndKeys[i] + "]" + rows, conn);
+                    texts.Parameters.AddWithValue("@ISOLanguage_Id", libdata.SelectedLanguage_Id);
+                    texts.ExecuteNonQuery();
+                    SqlCeCommand keys = new SqlCeCommand("INSERT INTO LanguageTextKeys ([Key], LanguageTextType_Id) SELECT [" + columnsAndKeys[i + 1] + "], @LanguageTextType_Id" + rows, conn);
+                    keys.Parameters.AddWithValue("@LanguageTextType_Id", typeId);
+                    keys.ExecuteNonQuery();
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.WriteLog(ex.StackTrace, ex.Message);
+            }
+            finally
+            {
+                if (conn != null)
+                {
+                    conn.Close();
+                }
+            }
         }
 
         public static IDictionary<string, int> GetLanguageIdsforLanguageCode(IList<string> lstLanguageCode)

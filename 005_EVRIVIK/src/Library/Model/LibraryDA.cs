@@ -567,10 +567,11 @@ namespace EVRIVIK.Library.Model
                 {
                     StringComparison comparison = StringComparison.InvariantCulture;
                     // The current library name is the file name without its folder and without its
-                    // last extension. For example, "C:\L\Safety.v2.xyz" gives "Safety.v2". The
+                    // last extension. For example, "C:\L\Safety.v2.xyz" gives "Safety.v2" (on Windows;
+                    // elsewhere with this system's separator). The
                     // calls that follow open their connection through this name, so it must be set
                     // first.
-                    var a = dbFileName.Substring(dbFileName.LastIndexOf("\\", comparison) + 1);
+                    var a = Path.GetFileName(dbFileName);
                     LibraryManagerDA.LibraryFileName = a.Substring(0, a.LastIndexOf(".", comparison));
                     if (!LibraryFlag.Equals("VERSION") && !LibraryFlag.Equals("EditableLib"))
                     {
@@ -639,7 +640,7 @@ namespace EVRIVIK.Library.Model
                 if (File.Exists(dbFileName))
                 {
                     StringComparison comparison = StringComparison.InvariantCulture;
-                    var a = dbFileName.Substring(dbFileName.LastIndexOf("\\", comparison) + 1);
+                    var a = Path.GetFileName(dbFileName);
                     LibraryManagerDA.LibraryFileName = a.Substring(0, a.LastIndexOf(".", comparison));
                     LanguageTextInput languageTextInput = new LanguageTextInput
                     {

@@ -9,7 +9,6 @@ namespace EVRIVIK.Library.Model
     using EVRIVIK.Utilities;
     using System.IO;
     using System.Collections.ObjectModel;
-    using EVRIVIK.CoreCalculation.Model;
     using System.Linq;
 
     /// <summary>
@@ -3128,8 +3127,10 @@ namespace EVRIVIK.Library.Model
                 case ConfigurationField.LibPath:
                     // The setting name is spelled "LibrayDBFolder" and must match the
                     // configuration file exactly. Correcting the spelling here alone would return
-                    // an empty folder.
-                    return string.Format(deCi, "{0}{1}", strBasePath, ConfigurationManager.AppSettings["LibrayDBFolder"]);
+                    // an empty folder. A fully qualified folder ("C:\Libs\", "/tmp/libs/") is taken
+                    // as it stands, and backslashes become this system's separator.
+                    string folder = ConfigurationManager.AppSettings["LibrayDBFolder"] ?? string.Empty;
+                    return Path.IsPathFullyQualified(folder) ? folder : string.Format(deCi, "{0}{1}", strBasePath, folder).Replace('\\', Path.DirectorySeparatorChar);
                 case ConfigurationField.LibFile:
                     return ConfigurationManager.AppSettings["FSDTLibraryXmlFile"];
                 default:

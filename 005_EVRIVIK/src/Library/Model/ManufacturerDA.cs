@@ -406,6 +406,7 @@ namespace EVRIVIK.Library.Model
                 // The connection is closed before the icon copy so the database file is not held
                 // open while files are copied.
                 conn.Close();
+                LanguageDependentOperationsDA.AddImportedTexts("Manufactures", "Description", "Description_Key");
                 if (!string.IsNullOrEmpty(strIcon))
                 {
                     CopyIcons(iconpath, strIcon, manfid.ToString(CultureInfo.InvariantCulture) + "\\");

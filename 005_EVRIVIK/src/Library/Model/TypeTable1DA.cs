@@ -438,9 +438,10 @@ namespace EVRIVIK.Library.Model
                 // Rows.Add. Any slot a branch does not assign keeps the value from the previous
                 // accepted row, so each path must set every slot it cares about.
                 object[] newRow = new object[28];
-                // Fill is used for the schema that the command builder needs. The loaded rows stay
-                // in dt during this pass, unlike the second pass, which clears them.
+                // Fill is used for the schema that the command builder needs. The loaded rows are
+                // removed, as in the second pass, so dt holds only the rows added below.
                 da.Fill(dt);
+                dt.Rows.Clear();
                 // Only rows whose column 6 starts with one of these two prefixes are imported. The
                 // "Channel MTTFd" variant is handled later as the calculated ISO path, and any
                 // other value is treated as PL/PFHd data given directly.
@@ -621,8 +622,7 @@ namespace EVRIVIK.Library.Model
                 // The connection is closed before the device updates, which open their own
                 // connections through LibraryManagerDA.
                 connection.Close();
-                // dt still contains the rows loaded by Fill as well as the new ones, so this marks
-                // the device of every row in the table, not only the imported ones.
+                // dt holds only the rows imported in this pass, so only their devices are marked.
                 foreach (DataRow dr in dt.Rows)
                 {
                     LibraryManagerDA.UpdateDeviceIsSubSystem(dr.ItemArray[0].ToString(), 1, 1);
@@ -764,6 +764,7 @@ namespace EVRIVIK.Library.Model
                 cb.Dispose();
                 newRow = null;
                 connection.Close();
+                LanguageDependentOperationsDA.AddImportedTexts("TypeTable1", "TypeName", "TypeName_Key", "Description", "Description_Key");
                 foreach (DataRow r1 in dt.Rows)
                 {
                     // Assumes every imported row's DeviceId is still in LibraryManagerDA.Devices.

@@ -758,6 +758,7 @@ namespace EVRIVIK.Library.Model
         sda.Dispose();
         cmdBld.Dispose();
         conn.Close();
+        LanguageDependentOperationsDA.AddImportedTexts("TypeTable2", "TypeName", "TypeName_Key", "Description", "Description_Key", "DCDescription", "DCDescription_Key", "IECname", "IECname_Key", "IECdescription", "IECdescription_Key", "FaultExclusionDescription", "FaultExclusionDescription_Key");
         objData = null;
       }
       catch

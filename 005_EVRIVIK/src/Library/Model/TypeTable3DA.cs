@@ -655,7 +655,6 @@ namespace EVRIVIK.Library.Model
                             values[11] = 0;
                             values[12] = 0;
                             values[13] = 0;
-                            values[14] = 0;
                             values[16] = 0;
 
                             // T10d is derived from B10d and RDF, just as B10 is.
@@ -688,6 +687,7 @@ namespace EVRIVIK.Library.Model
                 foreach ( var dr in exportdatatable.Rows)
                     LibraryManagerDA.UpdateDeviceIsSubSystem(((DataRow)dr).ItemArray[0].ToString(),3, (int)SysElements.WearingUnit); //update isSubsystem as 3=contains typetable3 data.
                 values = null;
+                LanguageDependentOperationsDA.AddImportedTexts("TypeTable3", "TypeName", "TypeName_Key", "Description", "Description_Key", "DCDescription", "DCDescription_Key", "IECname", "IECname_Key", "IECdescription", "IECdescription_Key");
                 typetable3da.Dispose();
                 cb.Dispose();
 

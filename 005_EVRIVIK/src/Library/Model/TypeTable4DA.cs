@@ -503,6 +503,7 @@ namespace EVRIVIK.Library.Model
                 {
                     sda.Update(datatable);
                 }
+                LanguageDependentOperationsDA.AddImportedTexts("TypeTable4", "TypeName", "TypeName_Key", "Description", "Description_Key", "FaultExclusionDescription", "FaultExclusionDescription_Key");
                 sda.Dispose();
                 sqldb.Dispose();
                 datatable.Clear();

@@ -58,11 +58,8 @@ namespace EVRIVIK.Library.Model
                 // connection, so it has to run before the connection is closed below.
                 cmdInsert.CommandText = "select @@identity";
                 var result = cmdInsert.ExecuteScalar();
-                // The new identity is narrowed to a 16-bit value. Anything outside -32768..32767
-                // throws here, the catch logs it, and UsecaseId keeps its previous value even
-                // though the row was already inserted.
                 usecase.UsecaseId =
-                    Convert.ToInt16(result, CultureInfo.InvariantCulture);
+                    Convert.ToInt32(result, CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {
@@ -757,6 +754,7 @@ namespace EVRIVIK.Library.Model
                 // before this point drops the whole import without a log entry, because the catch
                 // below is empty.
                 da.Update(UsecaseTable);
+                LanguageDependentOperationsDA.AddImportedTexts("Usecases", "UsecaseName", "Name_Key", "Description", "Description_Key");
                 da.Dispose();
                 cb.Dispose();
                 inputrow = null;
@@ -812,7 +810,7 @@ namespace EVRIVIK.Library.Model
                 SqlCeConnection sqlCon = LibraryManagerDA.SqlConnectionOpen();
                 // Any exception returns 0, so 0 does not distinguish an empty library from a
                 // failure.
-                return (int)new SqlCeCommand("Select COUNT(UsecaseId) from Devices", sqlCon).ExecuteScalar();
+                return (int)new SqlCeCommand("Select COUNT(UsecaseId) from Usecases", sqlCon).ExecuteScalar();
             }
             catch
             {
@@ -832,7 +830,7 @@ namespace EVRIVIK.Library.Model
             try
             {
                 sqlCon = LibraryManagerDA.SqlConnectionOpen();
-                SqlCeCommand cmdUpdate = new SqlCeCommand(SQLQueries.UpdateUsecase, sqlCon);
+                SqlCeCommand cmdUpdate = new SqlCeCommand(SQLQueries.UpdateUCDevid, sqlCon);
 
                 cmdUpdate.Parameters.AddWithValue("@DeviceId", devid);
                 cmdUpdate.Parameters.AddWithValue("@UsecaseId", ucid);
