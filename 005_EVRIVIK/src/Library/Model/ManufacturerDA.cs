@@ -66,7 +66,7 @@ namespace EVRIVIK.Library.Model
                 // in both cases.
                 if (ex.Message.StartsWith("The database file cannot be found."))
                 {
-                    MessageBox.Show(Localization.db_notfound, Localization.Caption);
+                    ShowDatabaseNotFound();
                 }
                 else
                 {
@@ -75,6 +75,16 @@ namespace EVRIVIK.Library.Model
 
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Tells the user that the library file is missing. Kept apart (and not inlined) so that
+        /// Windows Forms is loaded only when the message is shown, not whenever a connection opens.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ShowDatabaseNotFound()
+        {
+            MessageBox.Show(Localization.db_notfound, Localization.Caption);
         }
 
         /// <summary>
