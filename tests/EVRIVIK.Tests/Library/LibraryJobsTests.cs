@@ -212,7 +212,7 @@ namespace EVRIVIK.Tests.Library
             Assert.Equal(new[] { 1, 3 }, new[] { curtain.IsSubsystem, curtain.SafetyStandard });
         }
 
-        private static string Id(int id)
+        internal static string Id(int id)
         {
             return id.ToString(CultureInfo.InvariantCulture);
         }
@@ -220,7 +220,7 @@ namespace EVRIVIK.Tests.Library
         /// <summary>
         /// A spreadsheet page as the Excel reader gives it: 34 text columns, rows padded with "".
         /// </summary>
-        private static DataTable Sheet(params string[][] rows)
+        internal static DataTable Sheet(params string[][] rows)
         {
             var table = new DataTable();
             for (int i = 0; i < 34; i++)
@@ -237,7 +237,7 @@ namespace EVRIVIK.Tests.Library
         /// <summary>
         /// A use case row: device, identifier, device version 1.0, name, type, then column and value pairs.
         /// </summary>
-        private static string[] Use(string device, string identifier, string name, string type, params object[] cells)
+        internal static string[] Use(string device, string identifier, string name, string type, params object[] cells)
         {
             var row = Enumerable.Repeat(string.Empty, 34).ToArray();
             row[0] = device;
