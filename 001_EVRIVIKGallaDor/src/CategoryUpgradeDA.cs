@@ -6,6 +6,7 @@ namespace EVRIVIK.GallaDor
     using EVRIVIK.Library.Model;
     using EVRIVIK.LibraryManager;
     using EVRIVIK.Utilities;
+    using Category = EVRIVIK.Library.Model.Category;
 
     /// <summary>
     /// Category class to use for migration.

@@ -4,6 +4,7 @@ using System.Data.SqlServerCe;
 using System.Collections.ObjectModel;
 using EVRIVIK.Library.Model;
 using EVRIVIK.LibraryManager;
+using Category = EVRIVIK.Library.Model.Category;
 
 namespace EVRIVIK.GallaDor
 {
@@ -398,7 +399,7 @@ namespace EVRIVIK.GallaDor
         {
             LibraryUpgradeDA libUpgradeDA = _context.LibraryDA;
             // Unlike the other steps, this list is not checked for null before the loop.
-            ObservableCollection<LibraryMetaData> libList = libUpgradeDA.GetLibraryData();
+            ObservableCollection<LibraryMetaData> libList = new ObservableCollection<LibraryMetaData>(libUpgradeDA.GetLibraryData());
             foreach (LibraryMetaData data in libList)
             {
                 //Update description
