@@ -342,8 +342,8 @@ namespace EVRIVIK.Library.Model
                         {
                             row[0] = distinctcategory;
                             row[1] = manfid;
-                            // Each imported category gets its own new key. No language text is
-                            // written here, so the key has no text yet.
+                            // Each imported category gets its own new key. Its language text is
+                            // added from the name column after the rows are written.
                             row[2] = Guid.NewGuid();
                             dtContent.Rows.Add(row);
                         }
