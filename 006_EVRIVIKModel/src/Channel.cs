@@ -48,12 +48,12 @@ namespace EVRIVIK.Model
 
         public Channel()
         {
-            Type = Utilities.Type.CHANNEL;
+            Type = Utilities.Type.Channel;
         }
 
         public Channel(int chanNo)
         {
-            Type = Utilities.Type.CHANNEL;
+            Type = Utilities.Type.Channel;
             channelNo = chanNo;
         }
 

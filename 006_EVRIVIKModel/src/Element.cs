@@ -115,7 +115,7 @@ namespace EVRIVIK.Model
         /// </summary>
         public Element()
         {
-            Type = Utilities.Type.SSE;
+            Type = Utilities.Type.Element;
             SFFstr = "0";
         }
 

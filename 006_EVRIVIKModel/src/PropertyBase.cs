@@ -8,6 +8,7 @@
 	using System.Xml.Serialization;
 
     using EVRIVIK.Utilities;
+    using Type = EVRIVIK.Utilities.Type;
 #endregion
 
 #region Disabling SA warnings

@@ -612,7 +612,7 @@ namespace EVRIVIK.Model
 
                     // Setting NA stores the value and raises change notifications, but runs
                     // neither the calculation nor the PL update.
-                    if (this.requiredSIL != SILCL.NA)
+                    if (this.requiredSIL != SILCL._)
                     {
                         // Calculate runs before updatePL, so the PL update works on freshly
                         // calculated values.
@@ -641,7 +641,7 @@ namespace EVRIVIK.Model
                 {
                     this.requiredPL = value;
 
-                    if (this.requiredPL != PerformanceLevel.NA)
+                    if (this.requiredPL != PerformanceLevel._)
                     {
                         this.Calculate();
                         this.updatePL();
@@ -1213,7 +1213,7 @@ namespace EVRIVIK.Model
                             msg.MessageID = "Err_CommonCCF";
                             msg.Msgstate = MsgState.New;
 
-                            msg.Status = ResultStatus.Information;
+                            msg.Status = ResultStatus.Info;
 
                             msg.Message = this.DisplayName + ":" + Localization.Err_CommonCCF;
 
@@ -1229,12 +1229,12 @@ namespace EVRIVIK.Model
                             // When common CCF is switched off, its message is demoted to Normal so
                             // that the sweep below removes it. Every other result already in the
                             // Normal state is removed too.
-                            msg.Msgstate = MsgState.Normal;
+                            msg.Msgstate = MsgState.Deleted;
                         }
 
                         // RemoveAll is not a member of Collection<T>, so this call depends on an
                         // extension method in scope.
-                        this.Results.RemoveAll(x => x.Msgstate == MsgState.Normal);
+                        this.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
                     }
                 }
                 
@@ -1506,7 +1506,7 @@ namespace EVRIVIK.Model
 
                         // Category 3 and 4 start with a second channel, and every other category
                         // starts with one.
-                        if (subsystem.Category == Category.Cat3 || subsystem.Category == Category.Cat4)
+                        if (subsystem.Category == Category.Category3 || subsystem.Category == Category.Category4)
                         {
                             Channel ch2 = new Channel(2);
                             subsystem.AddChannel(ch2);
@@ -1614,7 +1614,7 @@ namespace EVRIVIK.Model
                         updatedsystem.AddChannel(ch);
                     }
 
-                    if (updatedsystem.Category == Category.Cat3 || updatedsystem.Category == Category.Cat4)
+                    if (updatedsystem.Category == Category.Category3 || updatedsystem.Category == Category.Category4)
                     {
                         if (updatedsystem.Channels != null && updatedsystem.Channels.Count == 1)
                         {

@@ -181,13 +181,13 @@ namespace EVRIVIK.Model
             {
                 switch (SIL)
                 {
-                    case SILCL.SIL_1:
+                    case SILCL.SIL1:
                         PFHdinlimit = PFHd > 0 && PFHd < (float)Math.Pow(10, -5);
                         break;
-                    case SILCL.SIL_2:
+                    case SILCL.SIL2:
                         PFHdinlimit = PFHd > 0 && PFHd < (float)Math.Pow(10, -6);
                         break;
-                    case SILCL.SIL_3:
+                    case SILCL.SIL3:
                         PFHdinlimit = PFHd > 0 && PFHd < (float)Math.Pow(10, -7);
                         break;
                 }
@@ -207,7 +207,7 @@ namespace EVRIVIK.Model
                 {
                     if ((IsoModeType == 2 || IsoModeType == 3 || IsoModeType == 5))
                     {
-                        if (category == Category.Cat_0 || category == Category.Cat_1 || category == Category.Cat_B)
+                        if (category == Category._ || category == Category.Category1 || category == Category.CategoryB)
                         {
                             CCFinlimit = true;
                         }
@@ -399,11 +399,11 @@ namespace EVRIVIK.Model
             {
                 if (ISOStandard && IsoModeType == 5)
                 {
-                    if (category == Category.Cat_2 || category == Category.Cat_3)
+                    if (category == Category.Category2 || category == Category.Category3)
                     {
                         DCinlimit = dd >= 60;
                     }
-                    else if (category == Category.Cat_4)
+                    else if (category == Category.Category4)
                     {
                         DCinlimit = dd >= 99;
                     }
@@ -427,7 +427,7 @@ namespace EVRIVIK.Model
             {
                 DCinlimit = true;
             }
-            else if (ISOStandard && IsoModeType == 5 && (category == Category.Cat_B || category == Category.Cat_1))
+            else if (ISOStandard && IsoModeType == 5 && (category == Category.CategoryB || category == Category.Category1))
             {
                 DCinlimit = true;
             }
@@ -484,22 +484,22 @@ namespace EVRIVIK.Model
                 {
                     switch (Category)
                     {
-                        case Category.Cat_B:
+                        case Category.CategoryB:
                             Requirementvalid = Basicsafety;
                             break;
-                        case Category.Cat_1:
+                        case Category.Category1:
                             Requirementvalid = Basicsafety && Welltriedcomponents && Welltriedsafety;
                             break;
-                        case Category.Cat_2:
+                        case Category.Category2:
                             if (IsExpertMode)
                                 Requirementvalid = Basicsafety && Welltriedsafety && Diagnosticcheck;
                             else
                                 Requirementvalid = Basicsafety && Welltriedsafety && Diagnosticcheck && Demandrate && MTTFdTE;
                             break;
-                        case Category.Cat_3:
+                        case Category.Category3:
                             Requirementvalid = Basicsafety && Welltriedsafety && Singlefaulttolerant;
                             break;
-                        case Category.Cat_4:
+                        case Category.Category4:
                             Requirementvalid = Basicsafety && Welltriedsafety && Singlefaulttolerant && Accumulatefault;
                             break;
                         default:
@@ -515,19 +515,19 @@ namespace EVRIVIK.Model
                 {
                     switch (Category)
                     {
-                        case Category.Cat_B:
+                        case Category.CategoryB:
                             Requirementvalid = Basicsafety;
                             break;
-                        case Category.Cat_1:
+                        case Category.Category1:
                             Requirementvalid = Basicsafety && Welltriedcomponents && Welltriedsafety && T10ProvenInUseData;
                             break;
-                        case Category.Cat_2:
+                        case Category.Category2:
                             Requirementvalid = Basicsafety && Welltriedsafety && Diagnosticcheck && Faultreaction && ProvenInUseOrWellTried && MTTFdTestChannel10Yrs;
                             break;
-                        case Category.Cat_3:
+                        case Category.Category3:
                             Requirementvalid = Basicsafety && Welltriedsafety && Singlefaulttolerant && ProvenInUseOrWellTried;
                             break;
-                        case Category.Cat_4:
+                        case Category.Category4:
                             Requirementvalid = Basicsafety && Welltriedsafety && Singlefaulttolerant && Accumulatefault && ProvenInUseOrWellTried;
                             break;
                         default:
@@ -679,7 +679,7 @@ namespace EVRIVIK.Model
                     // reach, so true marks a problem. It is computed only for ISO mode 1 and
                     // categories other than 0. The comparison relies on the declaration order of
                     // PerformanceLevel values.
-                    CategoryValid = ISOStandard && IsoModeType == 1 && (Category != Category.Cat_0) ? GetMaxPLforCategory() < PerformanceLevel : false;
+                    CategoryValid = ISOStandard && IsoModeType == 1 && (Category != Category._) ? GetMaxPLforCategory() < PerformanceLevel : false;
                 }
             }
         }
@@ -725,7 +725,7 @@ namespace EVRIVIK.Model
                         ValidateDcAvgISO();
 
                     // Extended MTTFd is kept only for categories 3 and 4.
-                    if (category != Category.Cat_3 && category != Category.Cat_4 && extendMTTFd == true)
+                    if (category != Category.Category3 && category != Category.Category4 && extendMTTFd == true)
                         ExtendMTTFd = false;
 
                     // Categories 0, 1 and B take no CCF score in ISO mode, so the table and score
@@ -733,9 +733,9 @@ namespace EVRIVIK.Model
                     // entered by hand.
                     switch (category)
                     {
-                        case Category.Cat_0:
-                        case Category.Cat_1:
-                        case Category.Cat_B:
+                        case Category._:
+                        case Category.Category1:
+                        case Category.CategoryB:
                             if (ISOStandard)
                             {
                                 CCFtable = String.Empty;
@@ -743,9 +743,9 @@ namespace EVRIVIK.Model
                                 CCFstr = string.Empty;
                             }
                             break;
-                        case Category.Cat_2:
-                        case Category.Cat_3:
-                        case Category.Cat_4:
+                        case Category.Category2:
+                        case Category.Category3:
+                        case Category.Category4:
                             if (ISOStandard && !string.IsNullOrEmpty(CCFtable))
                             {
                                 if (!Manualccf)
@@ -756,16 +756,16 @@ namespace EVRIVIK.Model
 
                     // In ISO modes 2, 3 and 5, category 0 cannot reach any PL, so the PL and PFHd
                     // are cleared.
-                    if (ISOStandard && category == Category.Cat_0)
+                    if (ISOStandard && category == Category._)
                     {
                         if (IsoModeType == 2 || IsoModeType == 3 || IsoModeType == 5)
                         {
-                            PerformanceLevel = PerformanceLevel.none;
+                            PerformanceLevel = PerformanceLevel._;
                             PFHdstr = string.Empty;
                         }
                     }
                     InvokepropertyChange(this, false);
-                    CategoryValid = ISOStandard && IsoModeType == 1 && (Category != Category.Cat_0) ? GetMaxPLforCategory() < PerformanceLevel : false;
+                    CategoryValid = ISOStandard && IsoModeType == 1 && (Category != Category._) ? GetMaxPLforCategory() < PerformanceLevel : false;
 
                 }
             }
@@ -778,12 +778,12 @@ namespace EVRIVIK.Model
         {
             switch (Category)
             {
-                case Category.Cat_B: return PerformanceLevel.b;
-                case Category.Cat_1: return PerformanceLevel.c;
-                case Category.Cat_2: return PerformanceLevel.d;
-                case Category.Cat_3: return PerformanceLevel.e;
-                case Category.Cat_4: return PerformanceLevel.e;
-                default: return PerformanceLevel.none;
+                case Category.CategoryB: return PerformanceLevel.b;
+                case Category.Category1: return PerformanceLevel.c;
+                case Category.Category2: return PerformanceLevel.d;
+                case Category.Category3: return PerformanceLevel.e;
+                case Category.Category4: return PerformanceLevel.e;
+                default: return PerformanceLevel._;
             }
         }
         /// <summary>
@@ -2291,13 +2291,13 @@ namespace EVRIVIK.Model
 
             // Category goes first so that its setter's clearing of CCF and PL happens before the
             // values below are set explicitly.
-            Category = Category.Cat_0;
-            EffectiveCategory = Category.Cat_0;
+            Category = Category._;
+            EffectiveCategory = Category._;
             CCFScore = 0;
             CCFfactor = 0;
 
-            PerformanceLevel = PerformanceLevel.none;
-            SIL = SILCL.none;
+            PerformanceLevel = PerformanceLevel._;
+            SIL = SILCL._;
             SFF = 0;
             MTTFd = 0;
             UnlimitMTTFd = 0;
@@ -2380,13 +2380,13 @@ namespace EVRIVIK.Model
         {
             SuspendEvents = true;
 
-            Category = Category.Cat_0;
-            EffectiveCategory = Category.Cat_0;
+            Category = Category._;
+            EffectiveCategory = Category._;
             CCFScore = 0;
             CCFfactor = 0;
 
-            PerformanceLevel = PerformanceLevel.none;
-            SIL = SILCL.none;
+            PerformanceLevel = PerformanceLevel._;
+            SIL = SILCL._;
             SFF = 0;
             MTTFd = 0;
             UnlimitMTTFd = 0;
