@@ -89,7 +89,7 @@ namespace EVRIVIK.CoreCalculation
 
         /// <summary>
         /// Below an MTTFd of 3 no category is met and an empty string is returned, which maps to
-        /// Category.None.
+        /// Category._.
         /// </summary>
         private static string categoryBCheck(double mttfd)
         {
@@ -109,7 +109,7 @@ namespace EVRIVIK.CoreCalculation
             float? dcmin, dcmax;
             bool? isEqual;
             Category category = getcat(cat);
-            PerformanceLevel performanceLevel = PerformanceLevel.NONE;
+            PerformanceLevel performanceLevel = PerformanceLevel._;
             if (pltable == null)
             {
                 pltable = new PLTable();
@@ -120,7 +120,7 @@ namespace EVRIVIK.CoreCalculation
            
             if ((pfhdMin.HasValue || pfhdMax.HasValue))
             {
-                if (category == Category.CATEGORY3 || category == Category.CATEGORY4 || category == Category.CATEGORY5)
+                if (category == Category.Category2 || category == Category.Category3 || category == Category.Category4)
                 {
                     if (isEqual.HasValue)
                     {
@@ -149,30 +149,30 @@ namespace EVRIVIK.CoreCalculation
                         performanceLevel = (PerformanceLevel)pfhdMin.Value;
                 }
             }
-            else if (category == Category.CATEGORY1)
-                performanceLevel = PerformanceLevel.c;
+            else if (category == Category.CategoryB)
+                performanceLevel = PerformanceLevel.b;
             pl = performanceLevel.ToString();
         }
 
         /// <summary>
-        /// Indices are shifted by one: "B" is CATEGORY1 and "4" is CATEGORY5.
+        /// "B" maps to CategoryB and "1" to "4" to Category1 to Category4.
         /// </summary>
         private static Category getcat(string cat)
         {
             switch (cat)
             {
                 case "B":
-                    return Category.CATEGORY1;
+                    return Category.CategoryB;
                 case "1":
-                    return Category.CATEGORY2;
+                    return Category.Category1;
                 case "2":
-                    return Category.CATEGORY3;
+                    return Category.Category2;
                 case "3":
-                    return Category.CATEGORY4;
+                    return Category.Category3;
                 case "4":
-                    return Category.CATEGORY5;
+                    return Category.Category4;
                 default:
-                    return Category.None;
+                    return Category._;
             }
         }
 

@@ -130,7 +130,7 @@ namespace EVRIVIK.CoreCalculation
                 case 1:
                     return sb.T2 / 12f;
                 case 2:
-                    return sb.T2 / 48f;
+                    return sb.T2 / 52f;
                 case 3:
                     return sb.T2 / 365f;
                 case 4:
