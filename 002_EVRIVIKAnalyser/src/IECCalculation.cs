@@ -75,7 +75,7 @@ namespace EVRIVIK.Analyser
             // instead of rebuilding the list.
             if (safetyFunction.Results != null)
             {
-                safetyFunction.Results.AssignAll(x => x.Msgstate = MsgState.NoMsg);
+                safetyFunction.Results.AssignAll(x => x.Msgstate = MsgState.Deleted);
             }
 
             if (safetyFunction.CommonCCF)
@@ -87,7 +87,7 @@ namespace EVRIVIK.Analyser
             // suppress the SIL check, and only then is the required SIL compared.
             if (safetyFunction.Subsystems.Count == 0)
             {
-                updateResult(safetyFunction, "Err_No_Subsystems", ResultStatus.Fatal, safetyFunction.DisplayName + " : " + Localization.Err_No_Subsystems);
+                updateResult(safetyFunction, "Err_No_Subsystems", ResultStatus.Error, safetyFunction.DisplayName + " : " + Localization.Err_No_Subsystems);
             }
             else if (hasundefinedsb)
             {
@@ -99,7 +99,7 @@ namespace EVRIVIK.Analyser
             }
 
             // Results is dereferenced here without the null check used above.
-            safetyFunction.Results.RemoveAll(x => x.Msgstate == MsgState.NoMsg);
+            safetyFunction.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace EVRIVIK.Analyser
             {
                 if (subsystem.Results != null)
                 {
-                    subsystem.Results.AssignAll(x => x.Msgstate = MsgState.NoMsg);
+                    subsystem.Results.AssignAll(x => x.Msgstate = MsgState.Deleted);
                 }
 
                 Result result;
@@ -135,7 +135,7 @@ namespace EVRIVIK.Analyser
                     case 4:
                         if (string.IsNullOrEmpty(subsystem.FaultExclusionDescription))
                         {
-                            updateResult(subsystem, "Err_No_FaultDescription", ResultStatus.Information, subsystem.DisplayName + " : " + Localization.Err_No_FaultDescription);
+                            updateResult(subsystem, "Err_No_FaultDescription", ResultStatus.Info, subsystem.DisplayName + " : " + Localization.Err_No_FaultDescription);
                         }
 
                         subsystem.IsFaultexcluded = true;
@@ -154,7 +154,7 @@ namespace EVRIVIK.Analyser
 
                         if (subsystem.IsExpertMode && subsystem.EnableSimplePFHd)
                         {
-                            updateResult(subsystem, "Err_PFHd_Simple", ResultStatus.Fatal, subsystem.DisplayName + " : " + Localization.Err_PFHd_Simple);
+                            updateResult(subsystem, "Err_PFHd_Simple", ResultStatus.Error, subsystem.DisplayName + " : " + Localization.Err_PFHd_Simple);
                         }
 
                         foreach (Channel channel in subsystem.Channels)
@@ -183,20 +183,20 @@ namespace EVRIVIK.Analyser
                                 result = element.Results.FirstOrDefault(x => x.MessageID.Equals("Err_SEIEC_LowT1"));
                                 if (result != null)
                                 {
-                                    result.Msgstate = MsgState.NoMsg;
+                                    result.Msgstate = MsgState.Deleted;
                                 }
 
                                 result = element.Results.FirstOrDefault(x => x.MessageID.Equals("Err_Low_T10d"));
                                 if (result != null)
                                 {
-                                    result.Msgstate = MsgState.NoMsg;
+                                    result.Msgstate = MsgState.Deleted;
                                 }
 
-                                element.Results.RemoveAll(x => x.Msgstate == MsgState.NoMsg);
+                                element.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
 
                                 if (element.T1 < subsystem.T1)
                                 {
-                                    updateResult(element, "Err_SEIEC_LowT1", ResultStatus.Fatal, element.DisplayName + " : " + Localization.Err_SEIEC_LowT1 + " " + element.T1 + " " + Localization.Years);
+                                    updateResult(element, "Err_SEIEC_LowT1", ResultStatus.Error, element.DisplayName + " : " + Localization.Err_SEIEC_LowT1 + " " + element.T1 + " " + Localization.Years);
                                 }
 
                                 // The subsystem counts as fault-excluded only when every element
@@ -211,7 +211,7 @@ namespace EVRIVIK.Analyser
                                     ResultContext cntxt = new ResultContext();
                                     cntxt.NameofEntity = element.DisplayName;
                                     cntxt.ValueOfEntity = element;
-                                    updateResult(element, "Err_Low_T10d", ResultStatus.Fatal, element.DisplayName + " : " + Localization.Err_Low_T10d + " " + SCTcommon.Roundoff(element.T10dstr, 2) + " " + Localization.Years, cntxt);
+                                    updateResult(element, "Err_Low_T10d", ResultStatus.Error, element.DisplayName + " : " + Localization.Err_Low_T10d + " " + SCTcommon.Roundoff(element.T10dstr, 2) + " " + Localization.Years, cntxt);
                                 }
 
                                 if (element.Mode == 2 && element.LambdaD <= 0)
@@ -257,7 +257,7 @@ namespace EVRIVIK.Analyser
                     updateResult(subsystem, "Err_Low_SFFthanDC", ResultStatus.Warning, subsystem.DisplayName + " : " + Localization.Err_Low_SFFthanDC);
                 }
 
-                subsystem.Results.RemoveAll(x => x.Msgstate == MsgState.NoMsg);
+                subsystem.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
 
                 // HasWarnings reflects only Warning status. Fatal and Information results do not
                 // set it.
@@ -292,15 +292,15 @@ namespace EVRIVIK.Analyser
             {
                 if (element.Results != null)
                 {
-                    element.Results.AssignAll(x => x.Msgstate = MsgState.NoMsg);
+                    element.Results.AssignAll(x => x.Msgstate = MsgState.Deleted);
                 }
 
                 if (element.Mode == 3 && string.IsNullOrEmpty(element.FaultExclusionDescription))
                 {
-                    updateResult(element, "No_FaultDescription", ResultStatus.Information, element.DisplayName + " : " + Localization.Err_No_FaultDescription);
+                    updateResult(element, "No_FaultDescription", ResultStatus.Info, element.DisplayName + " : " + Localization.Err_No_FaultDescription);
                 }
 
-                element.Results.RemoveAll(x => x.Msgstate == MsgState.NoMsg);
+                element.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
 
                 Result result = element.Results.Where(res => res.Status.Equals(ResultStatus.Warning)).FirstOrDefault();
                 element.HasWarnings = result != null;
@@ -322,7 +322,7 @@ namespace EVRIVIK.Analyser
         /// <param name="self">Calculate full SafetyFunction</param>
         public void Calculate(SafetyFunction safetyFunction, bool self)
         {
-            SILCL sfSil = SILCL.BelowStandard;
+            SILCL sfSil = SILCL._;
             int count = 0;
 
             // A safety function with no subsystems keeps its old values and is not analysed here.
@@ -383,7 +383,7 @@ namespace EVRIVIK.Analyser
             if (hasundefinedsb)
             {
                 safetyFunction.PfhdValue = 0;
-                safetyFunction.SILCL = SILCL.BelowStandard;
+                safetyFunction.SILCL = SILCL._;
                 safetyFunction.PFHdstr = string.Empty;
                 // Passing true makes Analyse report SF_NoCalculate instead of the SIL comparison.
                 this.Analyse(safetyFunction, true);
@@ -435,7 +435,7 @@ namespace EVRIVIK.Analyser
                 {
                     safetyFunction.PfhdValue = 0;
                     safetyFunction.PFHdstr = string.Empty;
-                    safetyFunction.SILCL = SILCL.BelowStandard;
+                    safetyFunction.SILCL = SILCL._;
                     return;
                 }
 
@@ -451,7 +451,7 @@ namespace EVRIVIK.Analyser
             else
             {
                 safetyFunction.PfhdValue = 0;
-                safetyFunction.SILCL = SILCL.BelowStandard;
+                safetyFunction.SILCL = SILCL._;
                 safetyFunction.PFHdstr = string.Empty;
             }
 
@@ -497,9 +497,9 @@ namespace EVRIVIK.Analyser
                         {
                             if (!this.IsLambdaUnspecified(subsystem.Channels[0].Elements))
                             {
-                                // The out parameter returns the channel's total failure rate.
+                                // The ref parameter returns the channel's total failure rate.
                                 // calcSFF must receive it before GetSFFforOneChannel is called.
-                                subsystem.IECPFHd = CoreCalculation.CalculatePFHd.IECSingleChanlPFHd(subsystem, out tmpChannel1Lambda);
+                                subsystem.IECPFHd = CoreCalculation.CalculatePFHd.IECSingleChanlPFHd(subsystem, ref tmpChannel1Lambda);
                                 this.calcSFF.C1totFailrate = tmpChannel1Lambda;
                                 // SFF and DC come back as fractions and are stored as percentages
                                 // rounded to 2 places. For example, 0.9234 becomes 92.34.
@@ -527,7 +527,7 @@ namespace EVRIVIK.Analyser
                                 subsystem.IECPFHd = 0;
                                 subsystem.SFF = 0;
                                 subsystem.DcValueIEC = 0;
-                                subsystem.SIL = SILCL.BelowStandard;
+                                subsystem.SIL = SILCL._;
                                 subsystem.SFFstr = string.Empty;
                                 subsystem.DCstrIEC = string.Empty;
                                 subsystem.IECPFHdstr = string.Empty;
@@ -540,7 +540,7 @@ namespace EVRIVIK.Analyser
                             subsystem.IECPFHd = 0;
                             subsystem.SFF = 0;
                             subsystem.DcValueIEC = 0;
-                            subsystem.SIL = SILCL.BelowStandard;
+                            subsystem.SIL = SILCL._;
                             subsystem.SFFstr = string.Empty;
                             subsystem.DCstrIEC = string.Empty;
                             subsystem.IECPFHdstr = string.Empty;
@@ -627,7 +627,7 @@ namespace EVRIVIK.Analyser
                             {
                                 // Both channels' total failure rates must be given to calcSFF
                                 // before GetSFFforTwoChannel is called.
-                                subsystem.IECPFHd = CoreCalculation.CalculatePFHd.IECTwoChanlPFHd(subsystem, out tmpChannel1Lambda, out tmpChannel2Lambda);
+                                subsystem.IECPFHd = CoreCalculation.CalculatePFHd.IECTwoChanlPFHd(subsystem, ref tmpChannel1Lambda, ref tmpChannel2Lambda);
                                 this.calcSFF.C1totFailrate = tmpChannel1Lambda;
                                 this.calcSFF.C2totFailrate = tmpChannel2Lambda;
                                 subsystem.SFF = (float)Math.Round(this.calcSFF.GetSFFforTwoChannel(subsystem) * 100, 2);
@@ -648,7 +648,7 @@ namespace EVRIVIK.Analyser
                                 subsystem.IECPFHd = 0;
                                 subsystem.SFF = 0;
                                 subsystem.DcValueIEC = 0;
-                                subsystem.SIL = SILCL.BelowStandard;
+                                subsystem.SIL = SILCL._;
                                 subsystem.SFFstr = string.Empty;
                                 subsystem.DCstrIEC = string.Empty;
                                 subsystem.IECPFHdstr = string.Empty;
@@ -661,7 +661,7 @@ namespace EVRIVIK.Analyser
                             subsystem.IECPFHd = 0;
                             subsystem.SFF = 0;
                             subsystem.DcValueIEC = 0;
-                            subsystem.SIL = SILCL.BelowStandard;
+                            subsystem.SIL = SILCL._;
                             subsystem.SFFstr = string.Empty;
                             subsystem.DCstrIEC = string.Empty;
                             subsystem.IECPFHdstr = string.Empty;
@@ -676,7 +676,7 @@ namespace EVRIVIK.Analyser
                         subsystem.IECPFHd = 0;
                         subsystem.SFF = 0;
                         subsystem.DcValueIEC = 0;
-                        subsystem.SIL = SILCL.BelowStandard;
+                        subsystem.SIL = SILCL._;
                         subsystem.SFFstr = string.Empty;
                         subsystem.DCstrIEC = string.Empty;
                         subsystem.IECPFHdstr = string.Empty;
@@ -704,7 +704,7 @@ namespace EVRIVIK.Analyser
                             Element noneFaultexludedele = subsystem.Channels[0].Elements.Where(ele => ele.Mode != 3).FirstOrDefault();
                             if (noneFaultexludedele == null)
                             {
-                                subsystem.SIL = SILCL.TwoLess;
+                                subsystem.SIL = SILCL.SIL2;
                                 subsystem.IECPFHd = 0;
                                 subsystem.IECPFHdstr = 0.ToString("0.##E0", CultureInfo.CurrentCulture);
                             }
@@ -715,9 +715,9 @@ namespace EVRIVIK.Analyser
                                 Element faultexludedele = subsystem.Channels[0].Elements.Where(ele => ele.Mode == 3).FirstOrDefault();
                                 if (faultexludedele != null)
                                 {
-                                    if (subsystem.SIL > SILCL.TwoLess)
+                                    if (subsystem.SIL > SILCL.SIL2)
                                     {
-                                        subsystem.SIL = SILCL.TwoLess;
+                                        subsystem.SIL = SILCL.SIL2;
                                     }
                                 }
                             }
@@ -740,7 +740,7 @@ namespace EVRIVIK.Analyser
                             // with a zero PFHd.
                             if (noneFaultexludedele == null && channel2Noneelement == null)
                             {
-                                subsystem.SIL = SILCL.ThreeEqual;
+                                subsystem.SIL = SILCL.SIL3;
                                 subsystem.IECPFHd = 0;
                                 subsystem.IECPFHdstr = 0.ToString("0.##E0", CultureInfo.CurrentCulture);
                             }
@@ -921,8 +921,8 @@ namespace EVRIVIK.Analyser
         /// <param name="subsystem">Subsystem object. Should not be null.</param>
         private static void GetSubsystemSIL(Subsystem subsystem)
         {
-            SILCL pfhdSIL = SILCL.BelowStandard;
-            SILCL sffSIL = SILCL.BelowStandard;
+            SILCL pfhdSIL = SILCL._;
+            SILCL sffSIL = SILCL._;
             // SFF is compared as a percentage in the range 0 to 100, matching how Calculate stores
             // it after the × 100 scaling.
             int channelCount = subsystem.ChannelCount;
@@ -951,19 +951,19 @@ namespace EVRIVIK.Analyser
                 // "less than", so 1e-7 itself falls into TwoLess.
                 if (pfhdTotal < (float)Math.Pow(10, -7))
                 {
-                    return SILCL.ThreeEqual;
+                    return SILCL.SIL3;
                 }
                 else if (pfhdTotal < (float)Math.Pow(10, -6))
                 {
-                    return SILCL.TwoLess;
+                    return SILCL.SIL2;
                 }
                 else if (pfhdTotal < (float)Math.Pow(10, -5))
                 {
-                    return SILCL.OneLess;
+                    return SILCL.SIL1;
                 }
             }
 
-            return SILCL.BelowStandard;
+            return SILCL._;
         }
 
         /// <summary>
@@ -982,40 +982,40 @@ namespace EVRIVIK.Analyser
                 case 1:
                     if (sffvalue >= 60 && sffvalue < 90)
                     {
-                        return SILCL.OneLess;
+                        return SILCL.SIL1;
                     }
                     else if (sffvalue >= 90 && sffvalue < 99)
                     {
-                        return SILCL.TwoLess;
+                        return SILCL.SIL2;
                     }
                     else if (sffvalue >= 90)
                     {
-                        return SILCL.ThreeEqual;
+                        return SILCL.SIL3;
                     }
 
-                    return SILCL.BelowStandard;
+                    return SILCL._;
                 case 2:
                     if (sffvalue < 60)
                     {
-                        return SILCL.OneLess;
+                        return SILCL.SIL1;
                     }
 
                     if (sffvalue >= 60 && sffvalue < 90)
                     {
-                        return SILCL.TwoLess;
+                        return SILCL.SIL2;
                     }
                     else if (sffvalue >= 90 && sffvalue < 99)
                     {
-                        return SILCL.ThreeEqual;
+                        return SILCL.SIL3;
                     }
                     else if (sffvalue >= 99)
                     {
-                        return SILCL.ThreeEqual;
+                        return SILCL.SIL3;
                     }
 
-                    return SILCL.BelowStandard;
+                    return SILCL._;
                 default:
-                    return SILCL.BelowStandard;
+                    return SILCL._;
             }
         }
 
@@ -1035,7 +1035,7 @@ namespace EVRIVIK.Analyser
             Result result = modelObj.Results.FirstOrDefault(x => x.MessageID.Equals(MsgId));
             if (result != null)
             {
-                result.Msgstate = MsgState.Update;
+                result.Msgstate = MsgState.Existing;
                 result.Message = msg;
                 result.Context = cntxt;
             }
@@ -1046,7 +1046,7 @@ namespace EVRIVIK.Analyser
                 result = new Result();
                 result.Status = status;
                 result.MessageID = MsgId;
-                result.Msgstate = MsgState.Insert;
+                result.Msgstate = MsgState.New;
                 result.Message = msg;
                 result.Context = cntxt;
                 modelObj.AddResult(result);
@@ -1058,7 +1058,7 @@ namespace EVRIVIK.Analyser
             Result result = sf.Results.FirstOrDefault(x => x.MessageID.Equals(MsgId));
             if (result != null)
             {
-                result.Msgstate = MsgState.Update;
+                result.Msgstate = MsgState.Existing;
                 result.Message = msg;
             }
             else
@@ -1066,7 +1066,7 @@ namespace EVRIVIK.Analyser
                 result = new Result();
                 result.Status = status;
                 result.MessageID = MsgId;
-                result.Msgstate = MsgState.Insert;
+                result.Msgstate = MsgState.New;
                 result.Message = msg;
                 sf.AddResult(result);
             }

@@ -47,27 +47,35 @@ namespace EVRIVIK.Analyser
             {
                 //Assign msg state to conext result msgstates
                 if (element.Results != null)
-                    element.Results.AssignAll(x => { x.Msgstate = MsgState.DELETE; });
+                    element.Results.AssignAll(x => { x.Msgstate = MsgState.Deleted; });
 
                 // An excluded element needs a written reason. Without one, a warning is raised.
                 if (element.Mode == (int)ItemModes.ExcludedMode
                     && string.IsNullOrEmpty(element.FaultExclusionDescription))
                 {
-                    updateResult(element, "No_FaultDescription", ResultStatus.ANALYSER_WARNING,
+                    updateResult(element, "No_FaultDescription", ResultStatus.Info,
                         element.DisplayName + " : " + Localization.Err_No_FaultDescription);
                 }
 
                 // This purges messages not raised again in this pass. It must run after every
                 // updateResult call.
-                element.Results.RemoveAll(x => x.Msgstate == MsgState.DELETE);
+                element.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
 
                 // HasWarnings reflects errors only. Alarms and warnings do not set it.
-                Result Wrn = element.Results.Where(res => res.Status.Equals(ResultStatus.ANALYSER_ERROR)).FirstOrDefault();
+                Result Wrn = element.Results.Where(res => res.Status.Equals(ResultStatus.Error)).FirstOrDefault();
                 element.HasWarnings = Wrn != null;
             }
             catch (NullReferenceException)
             {
             }
+        }
+
+        /// <summary>
+        ///  Analysis of Channel. A channel has no checks of its own; its subsystem reports them.
+        /// </summary>
+        /// <param name="channel"></param>
+        public void Analyse(Channel channel)
+        {
         }
 
         /// <summary>
@@ -80,13 +88,13 @@ namespace EVRIVIK.Analyser
             {
                 //Assign msg state to conext result msgstates
                 if (subsystem.Results != null)
-                    subsystem.Results.AssignAll(x => { x.Msgstate = MsgState.DELETE; });
+                    subsystem.Results.AssignAll(x => { x.Msgstate = MsgState.Deleted; });
                 #region tm Check.
                 // TM is in years. A mission time under 20 years alarms on both the subsystem and
                 // its safety function.
                 if (subsystem.TM < 20)
                 {
-                    updateResult(subsystem, "Err_Low_TM", ResultStatus.ANALYSER_ALARM,
+                    updateResult(subsystem, "Err_Low_TM", ResultStatus.Warning,
                         subsystem.DisplayName + " : " + Localization.SB_Low_TM + " " + subsystem.TMstr.Roundoff(2)
                         + " " + Localization.Years);
                     if (subsystem.OwningContainer != null)
@@ -95,14 +103,14 @@ namespace EVRIVIK.Analyser
                         + Localization.SF_Low_TM_P1 + subsystem.DisplayName + " : "
                             + Localization.SF_Low_TM_P2 + " "
                             + subsystem.TMstr.Roundoff(2) + " " + Localization.Years;
-                        updateResult(((SafetyFunction)subsystem.OwningContainer), "Err_Low_TM", ResultStatus.ANALYSER_ALARM,
+                        updateResult(((SafetyFunction)subsystem.OwningContainer), "Err_Low_TM", ResultStatus.Warning,
                             sbwarning);
                     }
 
                 }
                 #endregion
                 #region Advanced Mode
-                if (subsystem.IsExpertMode && subsystem.Category == Category.CategoryThreeExpert)
+                if (subsystem.IsExpertMode && subsystem.Category == Category.Category2)
                 {
 
                     if (!subsystem.MTTFdTE)
@@ -110,13 +118,13 @@ namespace EVRIVIK.Analyser
                         ResultContext conxt = new ResultContext();
                         conxt.NameofEntity = subsystem.DisplayName;
 
-                        updateResult(subsystem, "Err_SB_MTTFdTE_Not_Set", ResultStatus.ANALYSER_ALARM,
+                        updateResult(subsystem, "Err_SB_MTTFdTE_Not_Set", ResultStatus.Warning,
                             subsystem.DisplayName + " : " + Localization.Err_SB_MTTFdTE_Not_Set, conxt);
                     }
 
                     if (!subsystem.Demandrate)
                     {
-                        updateResult(subsystem, "NotConfirm_Demanadrate", ResultStatus.ANALYSER_ALARM,
+                        updateResult(subsystem, "NotConfirm_Demanadrate", ResultStatus.Warning,
                             subsystem.DisplayName + " : " + Localization.NotConfirm_Demanadrate);
                     }
 
@@ -127,33 +135,33 @@ namespace EVRIVIK.Analyser
                 {
                     // Fault Exclusion Mode
                     case (int)ISOModeType.ByFaultExclusion:
-                        updateResult(subsystem, "Err_Fault_Enabled", ResultStatus.ANALYSER_ALARM,
+                        updateResult(subsystem, "Err_Fault_Enabled", ResultStatus.Warning,
                             subsystem.DisplayName + " : " + Localization.Err_Fault_Enabled);
                         if (string.IsNullOrEmpty(subsystem.FaultExclusionDescription))
                         {
-                            updateResult(subsystem, "Err_No_FaultDescription", ResultStatus.ANALYSER_ERROR,
+                            updateResult(subsystem, "Err_No_FaultDescription", ResultStatus.Error,
                                 subsystem.DisplayName + " : " + Localization.Err_No_FaultDescription);
                         }
                         subsystem.IsFaultexcluded = true;
                         if ((subsystem.OwningContainer != null) && (subsystem.PerformanceLevel < ((SafetyFunction)subsystem.OwningContainer).RequiredPL))
                         {
-                            updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.ANALYSER_ERROR,
+                            updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.Error,
                                 subsystem.DisplayName + " : " + Localization.Err_SB_PL_Not_Met);
                         }
                         break;
                     // ByCategory mode
                     case (int)ISOModeType.ByCategory:
                         subsystem.IsFaultexcluded = false;
-                        if (subsystem.Category != Category.CategoryNone
+                        if (subsystem.Category != Category._
                             && !String.IsNullOrEmpty(subsystem.CCFstr) && subsystem.CCFScore < 65)
                         {
-                            updateResult(subsystem, "Err_CCF_Low", ResultStatus.ANALYSER_WARNING,
+                            updateResult(subsystem, "Err_CCF_Low", ResultStatus.Info,
                                 subsystem.DisplayName + " : " + Localization.Err_CCF_Low);
                         }
 
                         if ((subsystem.OwningContainer != null) && (subsystem.PerformanceLevel < ((SafetyFunction)subsystem.OwningContainer).RequiredPL))
                         {
-                            updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.ANALYSER_ERROR,
+                            updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.Error,
                                 subsystem.DisplayName + " : " + Localization.Err_SB_PL_Not_Met);
                         }
                         break;
@@ -177,7 +185,7 @@ namespace EVRIVIK.Analyser
                             }
                             if (iselement)
                             {
-                                updateResult(subsystem, "Err_No_Elements", ResultStatus.ANALYSER_ERROR,
+                                updateResult(subsystem, "Err_No_Elements", ResultStatus.Error,
                                   subsystem.DisplayName + " : " + Localization.Err_No_Elements);
                                 subsystem.Haselements = false;
                             }
@@ -204,15 +212,15 @@ namespace EVRIVIK.Analyser
                                         // analysis does not manage them.
                                         Result rs = ele.Results.FirstOrDefault(x => x.MessageID.Equals("Err_SE_LowT1"));
                                         if (rs != null)
-                                            rs.Msgstate = MsgState.DELETE;
+                                            rs.Msgstate = MsgState.Deleted;
                                         rs = ele.Results.FirstOrDefault(x => x.MessageID.Equals("Err_Low_T10dTM"));
                                         if (rs != null)
-                                            rs.Msgstate = MsgState.DELETE;
-                                        ele.Results.RemoveAll(x => x.Msgstate == MsgState.DELETE);
+                                            rs.Msgstate = MsgState.Deleted;
+                                        ele.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
 
                                         if (ele.T1 < subsystem.TM)
                                         {
-                                            updateResult(ele, "Err_SE_LowT1", ResultStatus.ANALYSER_ALARM,
+                                            updateResult(ele, "Err_SE_LowT1", ResultStatus.Warning,
                                                 ele.DisplayName + " : " + Localization.Err_SE_LowT1 + " " + ele.T1str.Roundoff(2) + " " + Localization.Years);
                                         }
 
@@ -238,13 +246,13 @@ namespace EVRIVIK.Analyser
                                             ResultContext cntxt = new ResultContext();
                                             cntxt.NameofEntity = ele.DisplayName;
                                             cntxt.ValueOfEntity = ele;
-                                            updateResult(ele, "Err_Low_T10dTM", ResultStatus.ANALYSER_ALARM,
+                                            updateResult(ele, "Err_Low_T10dTM", ResultStatus.Warning,
                                                 ele.DisplayName + " : " + Localization.Err_Low_T10dTM + " " + ele.T10dstr.Roundoff(2) + " " + Localization.Years, cntxt);
                                         }
                                         // MTTFd set check
                                         if (ele.Mode == (int)ItemModes.Calculated && ele.MTTFd <= 0)
                                         {
-                                            updateResult(ele, "Err_Ele_Not_Spec", ResultStatus.ANALYSER_ERROR,
+                                            updateResult(ele, "Err_Ele_Not_Spec", ResultStatus.Error,
                                             ele.DisplayName + " : " + Localization.Err_Ele_Not_Spec);
                                         }
                                     }
@@ -258,7 +266,7 @@ namespace EVRIVIK.Analyser
                                 {
                                     if (subsystem.Channels[0].Elements != null && subsystem.Channels[0].Elements.Count > 0 && chnl1Fltexcldtd)
                                     {
-                                        updateResult(subsystem, "PLAllelementsFaultexcluded", ResultStatus.ANALYSER_ALARM,
+                                        updateResult(subsystem, "PLAllelementsFaultexcluded", ResultStatus.Warning,
                                             subsystem.DisplayName + " : " + Localization.PLAllelementsFaultexcluded);
                                         subsystem.DcValue = 0;
                                         subsystem.DCstrISO = string.Empty;
@@ -269,7 +277,7 @@ namespace EVRIVIK.Analyser
                                     if (((subsystem.Channels[0].Elements != null && subsystem.Channels[0].Elements.Count > 0 && chnl1Fltexcldtd)
                                         || (subsystem.Channels[1].Elements != null && subsystem.Channels[1].Elements.Count > 0 && chnl2Fltexcldtd)))
                                     {
-                                        updateResult(subsystem, "PLAllelementsFaultexcluded", ResultStatus.ANALYSER_ALARM,
+                                        updateResult(subsystem, "PLAllelementsFaultexcluded", ResultStatus.Warning,
                                             subsystem.DisplayName + " : " + Localization.PLAllelementsFaultexcluded);
                                     }
                                     if (chnl1Fltexcldtd && chnl2Fltexcldtd)
@@ -282,49 +290,49 @@ namespace EVRIVIK.Analyser
 
                             if (subsystem.Haselements)
                             {
-                                if (subsystem.Category != Category.CategoryNone && subsystem.EffectiveCategory != Category.CategoryNone
+                                if (subsystem.Category != Category._ && subsystem.EffectiveCategory != Category._
                                     && subsystem.Category != subsystem.EffectiveCategory)
                                 {
                                     // Category enum values sit one above the displayed category
-                                    // number. CategoryOne is shown as "B", and others as value
-                                    // minus 1, so CategoryFour is shown as "3".
-                                    string eff = subsystem.EffectiveCategory == Category.CategoryOne ? "B" : ((int)subsystem.EffectiveCategory - 1).ToString(CultureInfo.InvariantCulture);
-                                    updateResult(subsystem, "Err_Cat_Reduced", ResultStatus.ANALYSER_ALARM,
+                                    // number. CategoryB is shown as "B", and others as value
+                                    // minus 1, so Category3 is shown as "3".
+                                    string eff = subsystem.EffectiveCategory == Category.CategoryB ? "B" : ((int)subsystem.EffectiveCategory - 1).ToString(CultureInfo.InvariantCulture);
+                                    updateResult(subsystem, "Err_Cat_Reduced", ResultStatus.Warning,
                                       subsystem.DisplayName + " : " + Localization.Err_Cat_Reduced + " " + eff);
                                 }
                                 if (!subsystem.IsFaultexcluded
 
-                                    && subsystem.Category != Category.CategoryNone && subsystem.EffectiveCategory == Category.CategoryNone)
+                                    && subsystem.Category != Category._ && subsystem.EffectiveCategory == Category._)
                                 {
-                                    updateResult(subsystem, "Err_NoCat", ResultStatus.ANALYSER_ERROR,
+                                    updateResult(subsystem, "Err_NoCat", ResultStatus.Error,
                                         subsystem.DisplayName + " : " + Localization.Err_NoCat);
                                 }
 
                                 if ((subsystem.OwningContainer != null) && (subsystem.PerformanceLevel < ((SafetyFunction)subsystem.OwningContainer).RequiredPL))
                                 {
-                                    updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.ANALYSER_ERROR,
+                                    updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.Error,
                                         subsystem.DisplayName + " : " + Localization.Err_SB_PL_Not_Met);
                                 }
                             }
                         }
                         else
                         {
-                            if (subsystem.Category != Category.CategoryNone && subsystem.EffectiveCategory != Category.CategoryNone
+                            if (subsystem.Category != Category._ && subsystem.EffectiveCategory != Category._
                                    && subsystem.Category != subsystem.EffectiveCategory)
                             {
-                                string eff = subsystem.EffectiveCategory == Category.CategoryOne ? "B" : ((int)subsystem.EffectiveCategory - 1).ToString(CultureInfo.InvariantCulture);
-                                updateResult(subsystem, "Err_Cat_Reduced", ResultStatus.ANALYSER_ALARM,
+                                string eff = subsystem.EffectiveCategory == Category.CategoryB ? "B" : ((int)subsystem.EffectiveCategory - 1).ToString(CultureInfo.InvariantCulture);
+                                updateResult(subsystem, "Err_Cat_Reduced", ResultStatus.Warning,
                                   subsystem.DisplayName + " : " + Localization.Err_Cat_Reduced + " " + eff);
                             }
-                            if (subsystem.Category != Category.CategoryNone && subsystem.EffectiveCategory == Category.CategoryNone)
+                            if (subsystem.Category != Category._ && subsystem.EffectiveCategory == Category._)
                             {
-                                updateResult(subsystem, "Err_NoCat", ResultStatus.ANALYSER_ERROR,
+                                updateResult(subsystem, "Err_NoCat", ResultStatus.Error,
                                     subsystem.DisplayName + " : " + Localization.Err_NoCat);
                             }
 
                             if ((subsystem.OwningContainer != null) && (subsystem.PerformanceLevel < ((SafetyFunction)subsystem.OwningContainer).RequiredPL))
                             {
-                                updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.ANALYSER_ERROR,
+                                updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.Error,
                                     subsystem.DisplayName + " : " + Localization.Err_SB_PL_Not_Met);
                             }
                         }
@@ -333,17 +341,17 @@ namespace EVRIVIK.Analyser
                     case (int)ISOModeType.SensorCalculator:
                         if ((subsystem.OwningContainer != null) && (subsystem.PerformanceLevel < ((SafetyFunction)subsystem.OwningContainer).RequiredPL))
                         {
-                            updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.ANALYSER_ERROR,
+                            updateResult(subsystem, "Err_SB_PL_Not_Met", ResultStatus.Error,
                                 subsystem.DisplayName + " : " + Localization.Err_SB_PL_Not_Met);
                         }
                         break;
                     default: break;
                 }
                 #endregion
-                subsystem.Results.RemoveAll(x => x.Msgstate == MsgState.DELETE);
+                subsystem.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
 
                 // Only ANALYSER_ERROR results set HasWarnings.
-                Result Wrn = subsystem.Results.Where(res => res.Status.Equals(ResultStatus.ANALYSER_ERROR)).FirstOrDefault();
+                Result Wrn = subsystem.Results.Where(res => res.Status.Equals(ResultStatus.Error)).FirstOrDefault();
                 subsystem.HasWarnings = Wrn != null;
             }
             catch (NullReferenceException)
@@ -365,29 +373,29 @@ namespace EVRIVIK.Analyser
             // to NOCHANGE by updateResult, so after the final RemoveAll only current messages
             // remain.
             if (safetyFunction.Results != null)
-                safetyFunction.Results.AssignAll(x => { x.Msgstate = MsgState.DELETE; });
+                safetyFunction.Results.AssignAll(x => { x.Msgstate = MsgState.Deleted; });
 
             // Common CCF.
             if (safetyFunction.CommonCCF)
             {
-                updateResult(safetyFunction, "Err_CommonCCF", ResultStatus.ANALYSER_ALARM,
+                updateResult(safetyFunction, "Err_CommonCCF", ResultStatus.Warning,
                     safetyFunction.DisplayName + " : " + Localization.Err_CommonCCF);
             }
 
             if (safetyFunction.EnableGrouping)
             {
-                updateResult(safetyFunction, "Err_Group_Enabled", ResultStatus.ANALYSER_ALARM,
+                updateResult(safetyFunction, "Err_Group_Enabled", ResultStatus.Warning,
                     safetyFunction.DisplayName + " : " + Localization.Err_Group_Enabled);
             }
 
             if (safetyFunction.Subsystems.Count == 0)
             {
-                updateResult(safetyFunction, "Err_No_Subsystems", ResultStatus.ANALYSER_ALARM,
+                updateResult(safetyFunction, "Err_No_Subsystems", ResultStatus.Warning,
                     safetyFunction.DisplayName + " : " + Localization.Err_No_Subsystems);
             }
             else if (hasundefinedsb)
             {
-                updateResult(safetyFunction, "SF_NoCalculate", ResultStatus.ANALYSER_ERROR,
+                updateResult(safetyFunction, "SF_NoCalculate", ResultStatus.Error,
                     safetyFunction.DisplayName + " : " + Localization.SF_NoCalculate);
             }
             else
@@ -395,7 +403,7 @@ namespace EVRIVIK.Analyser
                 // Required PL not met.
                 if (safetyFunction.RequiredPL > safetyFunction.Performancelevel)
                 {
-                    updateResult(safetyFunction, "Err_PL_Not_Met", ResultStatus.ANALYSER_ERROR,
+                    updateResult(safetyFunction, "Err_PL_Not_Met", ResultStatus.Error,
                         safetyFunction.DisplayName + " : " + Localization.Err_PL_Not_Met);
                 }
                 else
@@ -411,7 +419,7 @@ namespace EVRIVIK.Analyser
                 //advanced - expert mode.
                 if (safetyFunction.IsExpertMode && safetyFunction.EnableGrouping)
                 {
-                    List<Subsystem> expSbLst = safetyFunction.Subsystems.Where(child => child.Category == Category.CategoryThreeExpert).ToList();
+                    List<Subsystem> expSbLst = safetyFunction.Subsystems.Where(child => child.Category == Category.Category2).ToList();
                     // A missing test channel is reported only when more than one category 3
                     // subsystem exists, because grouping merges them by test channel.
                     if (expSbLst != null && expSbLst.Count > 1)
@@ -419,16 +427,16 @@ namespace EVRIVIK.Analyser
                         foreach (Subsystem sb in expSbLst)
                         {
                             // Testing Channel Enabled but no Test Channel Assigned
-                            if (sb.Category == Category.CategoryThreeExpert && string.IsNullOrEmpty(sb.Testchannel))
+                            if (sb.Category == Category.Category2 && string.IsNullOrEmpty(sb.Testchannel))
                             {
-                                updateResult(sb, "Err_No_Testchanl", ResultStatus.ANALYSER_ALARM,
+                                updateResult(sb, "Err_No_Testchanl", ResultStatus.Warning,
                                     sb.DisplayName + " : " + Localization.Err_No_Testchanl);
                             }
                         }
                     }
                 }
             }
-            safetyFunction.Results.RemoveAll(x => x.Msgstate == MsgState.DELETE);
+            safetyFunction.Results.RemoveAll(x => x.Msgstate == MsgState.Deleted);
         }
 
         // Grouping subsystems based on category for Expert mode.
@@ -479,7 +487,7 @@ namespace EVRIVIK.Analyser
                     // check for group subsystem.
                     switch (sb.EffectiveCategory)
                     {
-                        case Category.CategoryOne:
+                        case Category.CategoryB:
                             if (catOne == null)
                             {
                                 catOne = copysubsystemdata(sb);
@@ -493,7 +501,7 @@ namespace EVRIVIK.Analyser
                                 catOne.Channels[0].Elements.Add(ele);
                             }
                             break;
-                        case Category.CategoryTwo:
+                        case Category.Category1:
                             if (catTwo == null)
                             {
                                 catTwo = copysubsystemdata(sb);
@@ -505,7 +513,7 @@ namespace EVRIVIK.Analyser
                                 catTwo.Channels[0].Elements.Add(ele);
                             }
                             break;
-                        case Category.CategoryThreeExpert:
+                        case Category.Category2:
                             {
                                 if (catThreeExpList == null)
                                 {
@@ -547,7 +555,7 @@ namespace EVRIVIK.Analyser
                                 }
                             }
                             break;
-                        case Category.CategoryFour:
+                        case Category.Category3:
                             if (catFour == null)
                             {
                                 catFour = copysubsystemdata(sb);
@@ -567,7 +575,7 @@ namespace EVRIVIK.Analyser
                                 catFour.Channels[1].Elements.Add(ele);
                             }
                             break;
-                        case Category.CategoryFive:
+                        case Category.Category4:
                             if (catFive == null)
                             {
                                 catFive = copysubsystemdata(sb);
@@ -716,7 +724,7 @@ namespace EVRIVIK.Analyser
             }
 
             //MTTFd Channel
-            if (cat == Category.CategoryThreeExpert || cat == Category.CategoryFour || cat == Category.CategoryFive)
+            if (cat == Category.Category2 || cat == Category.Category3 || cat == Category.Category4)
             {
                 arrayOfDCaverage = new float[channel.Elements.Count];
                 counter = 0;
@@ -741,7 +749,7 @@ namespace EVRIVIK.Analyser
 
             //calculate convervative pl
             PerformanceLevel pllow = safetyFunction.Subsystems.Min(pl => pl.PerformanceLevel);
-            if (pllow != PerformanceLevel.NONE)
+            if (pllow != PerformanceLevel._)
             {
                 plList = safetyFunction.Subsystems.Where(sb => sb.PerformanceLevel == pllow).ToList();
             }
@@ -762,7 +770,7 @@ namespace EVRIVIK.Analyser
                 {
                     case PerformanceLevel.a:
                         // More than three subsystems at PL a leave no valid PL.
-                        safetyFunction.Performancelevel = cnt <= 3 ? PerformanceLevel.a : PerformanceLevel.NONE;
+                        safetyFunction.Performancelevel = cnt <= 3 ? PerformanceLevel.a : PerformanceLevel._;
                         break;
                     case PerformanceLevel.b:
                         safetyFunction.Performancelevel = cnt <= 2 ? PerformanceLevel.b : PerformanceLevel.a;
@@ -823,7 +831,7 @@ namespace EVRIVIK.Analyser
             {
                 safetyFunction.PfhdValue = 0;
                 safetyFunction.PFHdstr = string.Empty;
-                safetyFunction.Performancelevel = PerformanceLevel.NONE;
+                safetyFunction.Performancelevel = PerformanceLevel._;
                 return;
             }
             // The PL from the summed PFHd may not exceed the weakest subsystem's PL.
@@ -843,7 +851,7 @@ namespace EVRIVIK.Analyser
         {
             // This tracks the lowest PL among the defined subsystems only. It is used when every
             // subsystem is fault-excluded.
-            PerformanceLevel innerpl = PerformanceLevel.NONE;
+            PerformanceLevel innerpl = PerformanceLevel._;
             int i = 0;
             foreach (Subsystem subsystem in safetyFunction.Subsystems)
             {
@@ -880,7 +888,7 @@ namespace EVRIVIK.Analyser
             {
                 safetyFunction.PfhdValue = 0;
                 safetyFunction.PFHdstr = string.Empty;
-                safetyFunction.Performancelevel = PerformanceLevel.NONE;
+                safetyFunction.Performancelevel = PerformanceLevel._;
                 Analyse(safetyFunction, true);
                 return;
             }
@@ -928,7 +936,7 @@ namespace EVRIVIK.Analyser
             else
             {
                 safetyFunction.PfhdValue = 0;
-                safetyFunction.Performancelevel = (PerformanceLevel.NONE);
+                safetyFunction.Performancelevel = (PerformanceLevel._);
             }
             Analyse(safetyFunction);
         }
@@ -959,7 +967,7 @@ namespace EVRIVIK.Analyser
             {
                 subsystem.PFHd = 0;
                 subsystem.PFHdstr = string.Empty;
-                subsystem.PerformanceLevel = PerformanceLevel.NONE;
+                subsystem.PerformanceLevel = PerformanceLevel._;
                 return;
             }
 
@@ -990,7 +998,7 @@ namespace EVRIVIK.Analyser
             {
                 subsystem.PFHd = 0;
                 subsystem.PFHdstr = string.Empty;
-                subsystem.PerformanceLevel = PerformanceLevel.NONE;
+                subsystem.PerformanceLevel = PerformanceLevel._;
                 return;
             }
 
@@ -1002,16 +1010,16 @@ namespace EVRIVIK.Analyser
                 // in both channels is excluded.
                 subsystem.IsFaultexcluded = checkElementtypes(subsystem);
 
-                if (subsystem.Category == Category.CategoryNone)
+                if (subsystem.Category == Category._)
                 {
                     subsystem.PFHd = 0;
                     subsystem.PFHdstr = string.Empty;
-                    subsystem.PerformanceLevel = PerformanceLevel.NONE;
+                    subsystem.PerformanceLevel = PerformanceLevel._;
                     subsystem.DcValue = 0;
                     subsystem.DCstrISO = string.Empty;
                     subsystem.MTTFd = 0;
                     subsystem.MTTFdstr = string.Empty;
-                    subsystem.EffectiveCategory = Category.CategoryNone;
+                    subsystem.EffectiveCategory = Category._;
                     return;
                 }
 
@@ -1027,7 +1035,7 @@ namespace EVRIVIK.Analyser
                 {
                     haselement = false;
                 }
-                else if ((subsystem.Category == Category.CategoryFour) || (subsystem.Category == Category.CategoryFive)) //Category 4 & 5 test
+                else if ((subsystem.Category == Category.Category3) || (subsystem.Category == Category.Category4)) //Category 4 & 5 test
                 {
                     if (subsystem.Channels.Count == 1)
                     {
@@ -1046,20 +1054,20 @@ namespace EVRIVIK.Analyser
             {
                 subsystem.PFHd = 0;
                 subsystem.PFHdstr = string.Empty;
-                subsystem.PerformanceLevel = PerformanceLevel.NONE;
+                subsystem.PerformanceLevel = PerformanceLevel._;
                 subsystem.DcValue = 0;
                 subsystem.DCstrISO = string.Empty;
                 subsystem.MTTFd = 0;
                 subsystem.MTTFdstr = string.Empty;
-                subsystem.EffectiveCategory = Category.CategoryNone;
+                subsystem.EffectiveCategory = Category._;
                 return;
             }
 
 
             switch (subsystem.Category)
             {
-                case Category.CategoryOne:
-                case Category.CategoryTwo:
+                case Category.CategoryB:
+                case Category.Category1:
                     if (!subsystem.Basicsafety)
                     {
                         return;
@@ -1119,7 +1127,7 @@ namespace EVRIVIK.Analyser
                     // recompute it.
                     subsystem.PFHd = CalculatePFHd.GetPFHd(subsystem.MTTFd);
 
-                    if (subsystem.Category == Category.CategoryOne)
+                    if (subsystem.Category == Category.CategoryB)
                     {
                         categoryBCheck(subsystem);
                     }
@@ -1129,7 +1137,7 @@ namespace EVRIVIK.Analyser
                     }
                     break;
 
-                case Category.CategoryThreeExpert:
+                case Category.Category2:
                     if (subsystem.IsoModeType == (int)ISOModeType.Advanced)
                     {
                         //MTTFd & DCavg check for Elements.
@@ -1178,8 +1186,8 @@ namespace EVRIVIK.Analyser
                     category2Check(subsystem);
                     break;
 
-                case Category.CategoryFour:
-                case Category.CategoryFive:
+                case Category.Category3:
+                case Category.Category4:
 
                     if ((subsystem.IsoModeType == (int)ISOModeType.Advanced) && haselement)
                     {
@@ -1238,7 +1246,7 @@ namespace EVRIVIK.Analyser
                                 }
                             }
 
-                            if (subsystem.Category == Category.CategoryFive)
+                            if (subsystem.Category == Category.Category4)
                             {
                                 // Category 5 caps each channel's MTTFd at 2500 years, while
                                 // category 4 caps it at 100. The uncapped channel values go into
@@ -1304,7 +1312,7 @@ namespace EVRIVIK.Analyser
                     // The checks for categories 4 and 5 step down. category4Check falls to
                     // category3Check, then to category1Check, then to categoryBCheck, until a rule
                     // holds. That sets EffectiveCategory.
-                    if (subsystem.Category == Category.CategoryFive)
+                    if (subsystem.Category == Category.Category4)
                     {
                         category4Check(subsystem);
                     }
@@ -1318,7 +1326,7 @@ namespace EVRIVIK.Analyser
                 default:
                     subsystem.PFHd = 0;
                     subsystem.PFHdstr = string.Empty;
-                    subsystem.PerformanceLevel = PerformanceLevel.NONE;
+                    subsystem.PerformanceLevel = PerformanceLevel._;
                     return;
             }
 
@@ -1347,7 +1355,7 @@ namespace EVRIVIK.Analyser
 
             // Only an effective category 5 with MTTFd above 100 years uses the extended table.
             // Every other case goes through the standard table, which caps MTTFd at 100.
-            if (subsystem.EffectiveCategory == Category.CategoryFive && subsystem.MTTFd > 100)
+            if (subsystem.EffectiveCategory == Category.Category4 && subsystem.MTTFd > 100)
             {
                 GetExtendedPL(subsystem);
             }
@@ -1388,7 +1396,7 @@ namespace EVRIVIK.Analyser
         /// </summary>
         /// <param name="channel"></param>
         /// <param name="cat"></param>
-        private void CalculateChannel(Channel channel, Category cat = Category.CategoryNone)
+        private void CalculateChannel(Channel channel, Category cat = Category._)
         {
             float[] arrayOfDCaverage = null;
 
@@ -1423,9 +1431,9 @@ namespace EVRIVIK.Analyser
             #region Calculate DCavg
             switch (cat)
             {
-                case Category.CategoryThreeExpert:
-                case Category.CategoryFour:
-                case Category.CategoryFive:
+                case Category.Category2:
+                case Category.Category3:
+                case Category.Category4:
                     {
                         arrayOfDCaverage = new float[channel.Elements.Count];
                         counter = 0;
@@ -1442,7 +1450,7 @@ namespace EVRIVIK.Analyser
                     }
                     break;
 
-                case Category.CategoryNone:
+                case Category._:
                     channel.DcValue = 0;
                     break;
 
@@ -1578,7 +1586,7 @@ namespace EVRIVIK.Analyser
             {
                 return PerformanceLevel.a;
             }
-            return PerformanceLevel.NONE;
+            return PerformanceLevel._;
         }
 
         /// <summary>
@@ -1597,7 +1605,7 @@ namespace EVRIVIK.Analyser
             // returns before the table lookup, so GetPFHdAndPLValues never sees MTTFd below 3.
             if (subsystem.MTTFd < 3)
             {
-                subsystem.PerformanceLevel = PerformanceLevel.NONE;
+                subsystem.PerformanceLevel = PerformanceLevel._;
                 subsystem.PFHd = 0;
                 subsystem.PFHdstr = string.Empty;
                 return;
@@ -1626,9 +1634,9 @@ namespace EVRIVIK.Analyser
 
             if (lowerPLIndex != null || upperPLIndex != null)
             {
-                if (subsystem.EffectiveCategory == Category.CategoryThreeExpert
-                    || subsystem.EffectiveCategory == Category.CategoryFour
-                    || subsystem.EffectiveCategory == Category.CategoryFive)
+                if (subsystem.EffectiveCategory == Category.Category2
+                    || subsystem.EffectiveCategory == Category.Category3
+                    || subsystem.EffectiveCategory == Category.Category4)
                 {
                     if (isLowerEqualsUpper != null)
                     {
@@ -1656,7 +1664,7 @@ namespace EVRIVIK.Analyser
                 }
 
                 // frequent demand rate for category 3 test.
-                if (subsystem.EffectiveCategory == Category.CategoryThreeExpert && subsystem.Demandrate && subsystem.DemandrateSel == Demandrate.Frequent)
+                if (subsystem.EffectiveCategory == Category.Category2 && subsystem.Demandrate && subsystem.DemandrateSel == Demandrate.DemandRateLessthan25)
                 {
                     // For category 3 with a confirmed frequent demand rate, the PFHd rises by 10%
                     // before PL is derived. Example: 9.5E-7 becomes 1.045E-6, which moves the PL
@@ -1669,11 +1677,11 @@ namespace EVRIVIK.Analyser
             }
             else // not able to determne PL
             {
-                // With no table row found, only category B gets a fixed PL of c. Every other
+                // With no table row found, only category B gets a fixed PL of b, its cap. Every other
                 // category keeps whatever PL it had before.
-                if (subsystem.EffectiveCategory == Category.CategoryOne)
+                if (subsystem.EffectiveCategory == Category.CategoryB)
                 {
-                    subsystem.PerformanceLevel = PerformanceLevel.c;
+                    subsystem.PerformanceLevel = PerformanceLevel.b;
                 }
             }
         }
@@ -1776,7 +1784,7 @@ namespace EVRIVIK.Analyser
                 category3Check(subsystem);
                 return;
             }
-            subsystem.EffectiveCategory = Category.CategoryFive;
+            subsystem.EffectiveCategory = Category.Category4;
 
         }
         // Category 3-E 
@@ -1813,7 +1821,7 @@ namespace EVRIVIK.Analyser
                 category1Check(subsystem);
                 return;
             }
-            subsystem.EffectiveCategory = Category.CategoryFour;
+            subsystem.EffectiveCategory = Category.Category3;
         }
 
         // Category 2-E
@@ -1876,7 +1884,7 @@ namespace EVRIVIK.Analyser
                 category1Check(subsystem);
                 return;
             }
-            subsystem.EffectiveCategory = Category.CategoryThreeExpert;
+            subsystem.EffectiveCategory = Category.Category2;
         }
 
         // Category 1-E & 1
@@ -1909,7 +1917,7 @@ namespace EVRIVIK.Analyser
             }
 
             subsystem.PFHd = CalculatePFHd.GetPFHd(subsystem.MTTFd);
-            subsystem.EffectiveCategory = Category.CategoryTwo;
+            subsystem.EffectiveCategory = Category.Category1;
         }
 
         // Category - 0/B
@@ -1930,7 +1938,7 @@ namespace EVRIVIK.Analyser
                     result = subsystem.Basicsafety;
                 }
             }
-            subsystem.EffectiveCategory = result ? Category.CategoryOne : Category.CategoryNone;
+            subsystem.EffectiveCategory = result ? Category.CategoryB : Category._;
             subsystem.PFHd = CalculatePFHd.GetPFHd(subsystem.MTTFd);
         }
 
@@ -1944,7 +1952,7 @@ namespace EVRIVIK.Analyser
             Result ath = modelobj.Results.FirstOrDefault(x => x.MessageID.Equals(MsgId));
             if (ath != null)
             {
-                ath.Msgstate = MsgState.NOCHANGE;
+                ath.Msgstate = MsgState.Existing;
                 ath.Message = msg;
                 ath.Context = contxt;
             }
@@ -1953,7 +1961,7 @@ namespace EVRIVIK.Analyser
                 ath = new Result();
                 ath.Status = status;
                 ath.MessageID = MsgId;
-                ath.Msgstate = MsgState.NEW;
+                ath.Msgstate = MsgState.New;
                 ath.Message = msg;
                 ath.Context = contxt;
                 modelobj.AddResult(ath);
@@ -1966,7 +1974,7 @@ namespace EVRIVIK.Analyser
             Result ath = modelobj.Results.FirstOrDefault(x => x.MessageID.Equals(MsgId));
             if (ath != null)
             {
-                ath.Msgstate = MsgState.NOCHANGE;
+                ath.Msgstate = MsgState.Existing;
                 ath.Message = msg;
                 ath.Context = cntxt;
             }
@@ -1975,7 +1983,7 @@ namespace EVRIVIK.Analyser
                 ath = new Result();
                 ath.Status = status;
                 ath.MessageID = MsgId;
-                ath.Msgstate = MsgState.NEW;
+                ath.Msgstate = MsgState.New;
                 ath.Message = msg;
                 ath.Context = cntxt;
                 modelobj.AddResult(ath);
@@ -1991,7 +1999,7 @@ namespace EVRIVIK.Analyser
             Result ath = sf.Results.FirstOrDefault(x => x.MessageID.Equals(MsgId));
             if (ath != null)
             {
-                ath.Msgstate = MsgState.NOCHANGE;
+                ath.Msgstate = MsgState.Existing;
                 ath.Message = msg;
             }
             else
@@ -1999,7 +2007,7 @@ namespace EVRIVIK.Analyser
                 ath = new Result();
                 ath.Status = status;
                 ath.MessageID = MsgId;
-                ath.Msgstate = MsgState.NEW;
+                ath.Msgstate = MsgState.New;
                 ath.Message = msg;
                 sf.AddResult(ath);
             }

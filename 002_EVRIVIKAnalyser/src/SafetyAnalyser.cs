@@ -20,9 +20,9 @@ namespace EVRIVIK.Analyser
             this.project.addChildElementEventHandlers += new EventHandler(this.HookEvents);
             // With no standard set, the choice waits until the first calculation, which then picks
             // by the project's standard at that time.
-            if (project.ProjectStandard != Standard.NA)
+            if (project.ProjectStandard != Standard.None)
             {
-                if (project.ProjectStandard == Standard.ISO13849)
+                if (project.ProjectStandard == Standard.ISO13849_1)
                 {
                     icalculationStandard = new ISOCalculation();
                 }
@@ -43,11 +43,11 @@ namespace EVRIVIK.Analyser
 
         #region Functions
         /// <summary>
-        /// Any standard other than ISO13849, NA included, selects the IEC calculation.
+        /// Any standard other than ISO13849_1, None included, selects the IEC calculation.
         /// </summary>
         public void SeticalculationStandard()
         {
-            if (project.ProjectStandard == Standard.ISO13849)
+            if (project.ProjectStandard == Standard.ISO13849_1)
             {
                 icalculationStandard = new ISOCalculation();
             }
@@ -59,7 +59,7 @@ namespace EVRIVIK.Analyser
 
         public void SeticalculationStandard(EVRIVIK.Utilities.Standard calcstd)
         {
-            if (calcstd == Standard.ISO13849)
+            if (calcstd == Standard.ISO13849_1)
             {
                 icalculationStandard = new ISOCalculation();
             }
@@ -105,8 +105,8 @@ namespace EVRIVIK.Analyser
                 case Utilities.Type.Subsystem:
                     icalculationStandard.Calculate(sender as EVRIVIK.Model.Subsystem, evrivikEventArgs.IsSeftCalculation);
                     break;
-                // SafetyNode parts are passed on as SafetyFunction.
-                case Utilities.Type.SafetyNode:
+                // Safety functions are passed on as SafetyFunction.
+                case Utilities.Type.SafetyFunction:
                     icalculationStandard.Calculate(sender as EVRIVIK.Model.SafetyFunction, evrivikEventArgs.IsSeftCalculation);
                     break;
                 default:
