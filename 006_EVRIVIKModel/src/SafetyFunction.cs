@@ -12,7 +12,7 @@ namespace EVRIVIK.Model
     /// <summary>
     /// It describes about Safety function specifications and properties
     /// </summary>
-    public class SafetyFunction : INotify, IResult, IType, IAttachments
+    public class SafetyFunction : INotify, IResult, IType, IAttachments, INotifyPropertyChanged
     {
         /// <summary>
         ///  Stores desciption about the safety function
@@ -610,7 +610,7 @@ namespace EVRIVIK.Model
                 {
                     this.requiredSIL = value;
 
-                    // Setting NA stores the value and raises change notifications, but runs
+                    // Setting _ stores the value and raises change notifications, but runs
                     // neither the calculation nor the PL update.
                     if (this.requiredSIL != SILCL._)
                     {
@@ -1226,9 +1226,9 @@ namespace EVRIVIK.Model
 
                         if (msg != null)
                         {
-                            // When common CCF is switched off, its message is demoted to Normal so
+                            // When common CCF is switched off, its message is demoted to Deleted so
                             // that the sweep below removes it. Every other result already in the
-                            // Normal state is removed too.
+                            // Deleted state is removed too.
                             msg.Msgstate = MsgState.Deleted;
                         }
 

@@ -1320,7 +1320,7 @@ namespace EVRIVIK.Model
                 if (value != welltriedcomponents)
                 {
                     welltriedcomponents = value;
-                    OnPropertyChanged("welltriedcomponents");
+                    OnPropertyChanged("Welltriedcomponents");
                     ValidateCatRequirements();
                 }
             }
@@ -1586,7 +1586,7 @@ namespace EVRIVIK.Model
                 if (value != dcValueIEC)
                 {
                     dcValueIEC = value;
-                    OnPropertyChanged("DcValue");
+                    OnPropertyChanged("DcValueIEC");
                     if (IsoModeType != 3)
                     {
                         InvokepropertyChange(this, false);
