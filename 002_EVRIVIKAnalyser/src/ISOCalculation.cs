@@ -420,7 +420,7 @@ namespace EVRIVIK.Analyser
                 if (safetyFunction.IsExpertMode && safetyFunction.EnableGrouping)
                 {
                     List<Subsystem> expSbLst = safetyFunction.Subsystems.Where(child => child.Category == Category.Category2).ToList();
-                    // A missing test channel is reported only when more than one category 3
+                    // A missing test channel is reported only when more than one category 2
                     // subsystem exists, because grouping merges them by test channel.
                     if (expSbLst != null && expSbLst.Count > 1)
                     {
@@ -530,7 +530,7 @@ namespace EVRIVIK.Analyser
                                 }
                                 else
                                 {
-                                    // Category 3 subsystems sharing a test channel merge into one
+                                    // Category 2 subsystems sharing a test channel merge into one
                                     // group. Each distinct test channel gets its own group.
                                     Subsystem matchedsb = catThreeExpList.Where(tmpsb => tmpsb.Testchannel == sb.Testchannel).FirstOrDefault();
 
@@ -1035,7 +1035,7 @@ namespace EVRIVIK.Analyser
                 {
                     haselement = false;
                 }
-                else if ((subsystem.Category == Category.Category3) || (subsystem.Category == Category.Category4)) //Category 4 & 5 test
+                else if ((subsystem.Category == Category.Category3) || (subsystem.Category == Category.Category4)) //Category 3 & 4 test
                 {
                     if (subsystem.Channels.Count == 1)
                     {
@@ -1102,8 +1102,8 @@ namespace EVRIVIK.Analyser
                                     : subsystem.UnlimitMTTFd;
                                 subsystem.DcValue = subsystem.Channels[0].DcValue;
 
-                                // For categories B and 1, a zero DC shows as blank. Categories 3
-                                // to 5 show it as "0".
+                                // For categories B and 1, a zero DC shows as blank. Categories 2
+                                // to 4 show it as "0".
                                 if (subsystem.DcValue == 0)
                                     subsystem.DCstrISO = string.Empty;
                             }
@@ -1181,7 +1181,7 @@ namespace EVRIVIK.Analyser
                             subsystem.DCstrISO = string.Empty;
                         }
                     }
-                    // The category 3 check may fall back to lower categories, which changes
+                    // The category 2 check may fall back to lower categories, which changes
                     // EffectiveCategory and PFHd.
                     category2Check(subsystem);
                     break;
@@ -1248,8 +1248,8 @@ namespace EVRIVIK.Analyser
 
                             if (subsystem.Category == Category.Category4)
                             {
-                                // Category 5 caps each channel's MTTFd at 2500 years, while
-                                // category 4 caps it at 100. The uncapped channel values go into
+                                // Category 4 caps each channel's MTTFd at 2500 years, while
+                                // category 3 caps it at 100. The uncapped channel values go into
                                 // UnlimitMTTFd below.
                                 eMTTFdTotal = subsystem.Channels[0].MTTFd > 2500 ? 2500 : subsystem.Channels[0].MTTFd;
                                 if (subsystem.Channels.Count > 1)
@@ -1268,8 +1268,8 @@ namespace EVRIVIK.Analyser
                             if (subsystem.Symmetrization)
                             {
                                 subsystem.MTTFd = CalculateMTTFd.GetMTTFdFromSymmetrization(eMTTFdTotal, cMTTFdTotal);
-                                // This reads Channels[1] with no count check, so categories 4 and
-                                // 5 depend on the two-channel test made when haselement was set.
+                                // This reads Channels[1] with no count check, so categories 3 and
+                                // 4 depend on the two-channel test made when haselement was set.
                                 subsystem.UnlimitMTTFd = CalculateMTTFd.GetMTTFdFromSymmetrization(subsystem.Channels[0].MTTFd, subsystem.Channels[1].MTTFd);
                             }
                             else
@@ -1295,8 +1295,8 @@ namespace EVRIVIK.Analyser
                         bool Chnl2Fltxcld = false;
 
                         Chnl1Fltxcld = subsystem.Channels[0].Elements.Where(ele => ele.Mode != (int)ItemModes.ExcludedMode).FirstOrDefault() == null;
-                        // This assumes a second channel exists. That holds because categories 4
-                        // and 5 cleared haselement and returned earlier when only one channel was
+                        // This assumes a second channel exists. That holds because categories 3
+                        // and 4 cleared haselement and returned earlier when only one channel was
                         // present.
                         Chnl2Fltxcld = subsystem.Channels[1].Elements.Where(ele => ele.Mode != (int)ItemModes.ExcludedMode).FirstOrDefault() == null;
 
@@ -1309,7 +1309,7 @@ namespace EVRIVIK.Analyser
                     }
                     #endregion
 
-                    // The checks for categories 4 and 5 step down. category4Check falls to
+                    // The checks for categories 3 and 4 step down. category4Check falls to
                     // category3Check, then to category1Check, then to categoryBCheck, until a rule
                     // holds. That sets EffectiveCategory.
                     if (subsystem.Category == Category.Category4)
@@ -1353,7 +1353,7 @@ namespace EVRIVIK.Analyser
                 }
             }
 
-            // Only an effective category 5 with MTTFd above 100 years uses the extended table.
+            // Only an effective category 4 with MTTFd above 100 years uses the extended table.
             // Every other case goes through the standard table, which caps MTTFd at 100.
             if (subsystem.EffectiveCategory == Category.Category4 && subsystem.MTTFd > 100)
             {
@@ -1663,10 +1663,10 @@ namespace EVRIVIK.Analyser
                     }
                 }
 
-                // frequent demand rate for category 3 test.
+                // frequent demand rate for category 2 test.
                 if (subsystem.EffectiveCategory == Category.Category2 && subsystem.Demandrate && subsystem.DemandrateSel == Demandrate.DemandRateLessthan25)
                 {
-                    // For category 3 with a confirmed frequent demand rate, the PFHd rises by 10%
+                    // For category 2 with a confirmed frequent demand rate, the PFHd rises by 10%
                     // before PL is derived. Example: 9.5E-7 becomes 1.045E-6, which moves the PL
                     // from d to c.
                     subsystem.PFHd = subsystem.PFHd * 1.1f;
@@ -1724,7 +1724,7 @@ namespace EVRIVIK.Analyser
                     subsystem.PFHd = (float)lower;
                 }
             }
-            // The extended table is used only for category 5 with MTTFd above 100, so PL e is
+            // The extended table is used only for category 4 with MTTFd above 100, so PL e is
             // fixed here whatever PFHd comes out.
             subsystem.PerformanceLevel = PerformanceLevel.e;
         }
