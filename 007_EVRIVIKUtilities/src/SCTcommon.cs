@@ -416,12 +416,21 @@ namespace EVRIVIK.Utilities
         }
 
         /// <summary>
-        /// The folder of the library databases, as the library manager configures it: the
-        /// machine-wide application data folder and the "LibrayDBFolder" setting.
+        /// The folder of the library databases. All library paths hang off
+        /// the machine-wide application data folder plus a fixed subfolder, and the setting
+        /// "LibrayDBFolder" (spelled so in the configuration file) is appended with no separator,
+        /// so it starts and ends with a backslash: "\Lib\" gives "...\Lib\". A fully qualified
+        /// folder ("C:\Libs\", "/tmp/libs/") is taken as it stands. Backslashes become this
+        /// system's separator.
         /// </summary>
-        private static string GetLibraryFolder()
+        public static string GetLibraryFolder()
         {
-            string folder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\DRAVEVIO\\Functional safety design" + ConfigurationManager.AppSettings["LibrayDBFolder"];
+            string folder = ConfigurationManager.AppSettings["LibrayDBFolder"] ?? string.Empty;
+            if (!Path.IsPathFullyQualified(folder))
+            {
+                folder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\DRAVEVIO\\Functional safety design" + folder;
+            }
+
             return folder.Replace('\\', Path.DirectorySeparatorChar);
         }
     }

@@ -5,7 +5,6 @@ namespace EVRIVIK.LibraryManager
     using System;
     using System.Configuration;
     using System.Globalization;
-    using System.IO;
     using System.Linq;
     using System.Text;
 
@@ -186,13 +185,7 @@ namespace EVRIVIK.LibraryManager
         /// <returns>DB Path</returns>
         public static string GetDBPath()
         {
-            // The folder sits under the machine-wide application data folder, and the configured
-            // subfolder is appended with no separator. If the "LibrayDBFolder" setting is missing,
-            // the base path is returned. A fully qualified folder is taken as it stands, and
-            // backslashes become this system's separator.
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\DRAVEVIO\\Functional safety design";
-            string folder = ConfigurationManager.AppSettings["LibrayDBFolder"] ?? string.Empty;
-            return Path.IsPathFullyQualified(folder) ? folder : string.Format(CultureInfo.InvariantCulture, "{0}{1}", path, folder).Replace('\\', Path.DirectorySeparatorChar);
+            return SCTcommon.GetLibraryFolder();
         }
 
         /// <summary>

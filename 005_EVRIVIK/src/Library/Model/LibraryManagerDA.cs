@@ -3111,26 +3111,12 @@ namespace EVRIVIK.Library.Model
         /// <returns>String</returns>
         private static string getConfigurationData(ConfigurationField field)
         {
-            CultureInfo deCi = new CultureInfo("");
-            deCi = CultureInfo.InvariantCulture;
-
-            // All library paths hang off the machine-wide application data folder plus a fixed
-            // subfolder. The configured folder name is appended with no separator, so the app
-            // setting must start and end with a backslash. With "\Lib\" the result ends in
-            // "...\Lib\", and file names are then appended straight onto it.
-            string strBasePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + "DRAVEVIO\\Functional safety design";
-
             // An unknown field returns an empty string, not null, so the lazy properties that use
             // this keep re-reading it on every access.
             switch (field)
             {
                 case ConfigurationField.LibPath:
-                    // The setting name is spelled "LibrayDBFolder" and must match the
-                    // configuration file exactly. Correcting the spelling here alone would return
-                    // an empty folder. A fully qualified folder ("C:\Libs\", "/tmp/libs/") is taken
-                    // as it stands, and backslashes become this system's separator.
-                    string folder = ConfigurationManager.AppSettings["LibrayDBFolder"] ?? string.Empty;
-                    return Path.IsPathFullyQualified(folder) ? folder : string.Format(deCi, "{0}{1}", strBasePath, folder).Replace('\\', Path.DirectorySeparatorChar);
+                    return SCTcommon.GetLibraryFolder();
                 case ConfigurationField.LibFile:
                     return ConfigurationManager.AppSettings["FSDTLibraryXmlFile"];
                 default:
