@@ -21,9 +21,8 @@ namespace System.Data.SqlServerCe
         {
             path = DataSourceOf(connectionString);
             Inner = new SqliteConnection(SqliteConnectionString(path, SqliteOpenMode.ReadWrite));
-            // SQL Server Compact functions the SQL may call; kept by the connection across Open.
+            // The SQL Server Compact function the SQL calls; kept by the connection across Open.
             Inner.CreateFunction("newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());
-            Inner.CreateFunction("getdate", () => SqlCeTypes.DateTimeText(DateTime.Now));
         }
 
         public ConnectionState State

@@ -12,15 +12,15 @@ namespace System.Data.SqlServerCe
     /// Rewrites, token by token (string literals, [names] and comments are left alone):
     /// SELECT [DISTINCT] TOP n / TOP (n) -> LIMIT n at the end of that SELECT; @@IDENTITY ->
     /// last_insert_rowid(); DELETE t -> DELETE FROM t; INFORMATION_SCHEMA.TABLES -> the tables in
-    /// sqlite_master; N'text' -> 'text'; ISNULL( -> ifnull(; LEN( -> length(; @Parameter names
+    /// sqlite_master; @Parameter names
     /// to lower case (bound without regard to case, as in SQL Server Compact). In CREATE TABLE and
     /// ALTER TABLE ... ADD: a column with IDENTITY becomes INTEGER PRIMARY KEY AUTOINCREMENT (a
     /// separate PRIMARY KEY on it is dropped); text and uniqueidentifier columns compare without
     /// regard to case (COLLATE NOCASE, as SQL Server Compact's default collation);
-    /// DEFAULT f() -> DEFAULT (f()); ROWGUIDCOL, CLUSTERED and NONCLUSTERED are dropped; ALTER
+    /// DEFAULT f() -> DEFAULT (f()); ALTER
     /// TABLE t ADD a ..., b ... adds each column; a column added with a DEFAULT that is not
-    /// constant (NEWID(), GETDATE(), CURRENT_TIMESTAMP) rebuilds the table, since SQLite only
-    /// adds columns with constant defaults. SET IDENTITY_INSERT t ON|OFF does nothing.
+    /// constant (NEWID()) rebuilds the table, since SQLite only
+    /// adds columns with constant defaults.
     /// </summary>
     internal static class SqlCeDialect
     {
@@ -56,7 +56,7 @@ namespace System.Data.SqlServerCe
         private const string InformationSchemaTables =
             "(SELECT name AS TABLE_NAME, 'TABLE' AS TABLE_TYPE FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%')";
 
-        private static readonly string[] TextTypes = { "nvarchar", "nchar", "ntext", "varchar", "char", "text", "uniqueidentifier" };
+        private static readonly string[] TextTypes = { "nvarchar", "ntext", "uniqueidentifier" };
 
         /// <summary>
         /// The parameter name as bound to SQLite: '@' and the name in lower case.
@@ -95,12 +95,7 @@ namespace System.Data.SqlServerCe
             for (int i = 0; i < t.Count; i++)
             {
                 Token token = t[i];
-                if (token.Kind == Kind.Word && (token.Value == "N" || token.Value == "n") && i + 1 < t.Count && t[i + 1].Kind == Kind.Text)
-                {
-                    t.RemoveAt(i);
-                    i--;
-                }
-                else if (token.Kind == Kind.Variable && string.Equals(token.Value, "@@IDENTITY", StringComparison.OrdinalIgnoreCase))
+                if (token.Kind == Kind.Variable && string.Equals(token.Value, "@@IDENTITY", StringComparison.OrdinalIgnoreCase))
                 {
                     t[i] = new Token(Kind.Word, "last_insert_rowid()");
                 }
@@ -112,10 +107,6 @@ namespace System.Data.SqlServerCe
                 {
                     t.RemoveRange(i, 3);
                     t.Insert(i, new Token(Kind.Word, InformationSchemaTables));
-                }
-                else if ((IsWord(token, "ISNULL") || IsWord(token, "LEN")) && IsSymbol(At(t, Next(t, i)), "("))
-                {
-                    t[i] = new Token(Kind.Word, IsWord(token, "LEN") ? "length" : "ifnull");
                 }
             }
             RewriteTop(t);
@@ -131,11 +122,6 @@ namespace System.Data.SqlServerCe
             else if (IsWord(At(t, first), "CREATE") && IsWord(At(t, Next(t, first)), "TABLE"))
             {
                 RewriteCreateTable(t);
-            }
-            else if (IsWord(At(t, first), "SET") && IsWord(At(t, Next(t, first)), "IDENTITY_INSERT"))
-            {
-                // SQLite always takes given values for an INTEGER PRIMARY KEY.
-                return "SELECT 0 WHERE 0";
             }
             else if (IsWord(At(t, first), "ALTER") && IsWord(At(t, Next(t, first)), "TABLE"))
             {
@@ -292,10 +278,6 @@ namespace System.Data.SqlServerCe
             for (int i = from; i < item.Count; i++)
             {
                 Token token = item[i];
-                if (IsWord(token, "ROWGUIDCOL") || IsWord(token, "CLUSTERED") || IsWord(token, "NONCLUSTERED"))
-                {
-                    continue;
-                }
                 if (identity >= 0 && IsWord(token, "CONSTRAINT") && IsWord(At(item, Next(item, Next(item, i))), "PRIMARY"))
                 {
                     i = Next(item, i);

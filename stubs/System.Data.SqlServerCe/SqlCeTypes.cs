@@ -72,38 +72,17 @@ namespace System.Data.SqlServerCe
                 case "int":
                 case "integer":
                     return typeof(int);
-                case "bigint":
-                    return typeof(long);
-                case "smallint":
-                    return typeof(short);
-                case "tinyint":
-                    return typeof(byte);
                 case "bit":
                     return typeof(bool);
                 case "float":
-                case "real":
-                case "double":
                     return typeof(double);
-                case "numeric":
-                case "decimal":
-                case "money":
-                    return typeof(decimal);
                 case "uniqueidentifier":
                     return typeof(Guid);
                 case "datetime":
                     return typeof(DateTime);
                 case "nvarchar":
-                case "nchar":
                 case "ntext":
-                case "varchar":
-                case "char":
-                case "text":
                     return typeof(string);
-                case "image":
-                case "varbinary":
-                case "binary":
-                case "rowversion":
-                    return typeof(byte[]);
                 default:
                     return null;
             }
