@@ -1,12 +1,13 @@
 namespace EVRIVIK.Utilities
 {
 	/// <summary>
-	/// Values of Element.Mode used by the ISO calculation: 2 wearing (from B10d), 3 fault
-	/// exclusion. Mode 1, non-wearing, has no member here.
+	/// Values of Element.Mode: 1 non-wearing (MTTFd given), 2 wearing (from B10d), 3 fault
+	/// exclusion.
 	/// </summary>
 	public enum ItemModes
 	{
-		Calculated = 2,
+		NonWearing = 1,
+		Calculated,
 		ExcludedMode
 	}
 }

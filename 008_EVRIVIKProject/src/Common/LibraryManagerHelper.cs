@@ -49,7 +49,7 @@ namespace EVRIVIK.Project.Common
 				var typtbl = typeTableDet as TypeTable1;
 				subSystem.DeviceId = typtbl.DeviceId.ToString(CultureInfo.InvariantCulture);
 				subSystem.IsoModeType = typtbl.ISOSubsystemMode;
-				if (typtbl.ISOSubsystemMode == (int)ModeValue.SAFETYPLC)
+				if (typtbl.ISOSubsystemMode == (int)ISOModeType.ByCategory)
 				{
 					subSystem.IsOutputPartChecked = true;
 				}
@@ -60,7 +60,7 @@ namespace EVRIVIK.Project.Common
 				subSystem.CRC = typtbl.CRC;
 				// Only minimal-cell records under IEC put PFHd and DC into the IEC fields. Every
 				// other mode stores them in the ISO fields, even for IEC records.
-				if (typtbl.ISOSubsystemMode == (int)ModeValue.MINIMALCELL)
+				if (typtbl.ISOSubsystemMode == (int)ISOModeType.Advanced)
 				{
 					if (!typtbl.ISOStandard)
 					{
@@ -162,7 +162,7 @@ namespace EVRIVIK.Project.Common
                 subSystem.EnableSimplePFHd = typtbl.SimplifiedPFHd;
                 ReadRequirementCheckList(typtbl.Requirements, subSystem);
 				// Only recalled subsystems rebuild their channel elements from the library.
-				if (SSType == (int)SubsystemType.RECALLED_SUBSYSTEM || SSType == (int)SubsystemType.RECALLED_SUBSYS_ELE)
+				if (SSType == (int)DeviceTypeSubSystem.SS || SSType == (int)DeviceTypeSubSystem.SSE)
 				{
 					AddelementstoSS(subSystem, subSystem.ISOStandard, libname);
 				}
@@ -174,7 +174,7 @@ namespace EVRIVIK.Project.Common
 				var ttbl = typeTableDet as TypeTable4;
 				// TypeTable4 always maps to a complex-element subsystem with zero PFHd. No MTTFd,
 				// CCF or requirements data is copied.
-				subSystem.IsoModeType = (int)ModeValue.COMPLEXELE;
+				subSystem.IsoModeType = (int)ISOModeType.ByFaultExclusion;
 				subSystem.DeviceId = ttbl.DeviceId.ToString(CultureInfo.InvariantCulture);
 				subSystem.Usecase = ttbl.UsecaseId.ToString(CultureInfo.InvariantCulture);
 				subSystem.UsecaseName = ucname;
@@ -378,7 +378,7 @@ namespace EVRIVIK.Project.Common
 			{
 				switch (child.DeviceType)
 				{
-					case (int)CategoryNames.DEVELOPMENT_TOOL:
+					case (int)TypeTableType.Type2:
 						int ucid = child.UsecaseId;
 						ObservableCollection<TypeTable2> devices = LibraryManagerDA.GetAllTypeTable2ByUsecaseId(ucid.ToString(CultureInfo.InvariantCulture));
 						if (devices != null)
@@ -417,7 +417,7 @@ namespace EVRIVIK.Project.Common
 						}
 
 						break;
-					case (int)CategoryNames.SUBSYSTEM_COMPONENT:
+					case (int)TypeTableType.Type3:
 						ucid = child.UsecaseId;
 						ObservableCollection<TypeTable3> subsys = LibraryManagerDA.GetAllTypeTable3ByUsecaseId(ucid.ToString(CultureInfo.InvariantCulture));
 						if (subsys != null)
@@ -509,7 +509,7 @@ namespace EVRIVIK.Project.Common
 			TypeTable1 tbltype1 = new TypeTable1();
             // Complex-element subsystems are written as TypeTable4. All other modes are written as
             // TypeTable1.
-            if (subSystemDet.IsoModeType != (int)ModeValue.COMPLEXELE)
+            if (subSystemDet.IsoModeType != (int)ISOModeType.ByFaultExclusion)
             {
                 // Ids go through Int16, so values above 32767 throw an overflow exception.
                 tbltype1.DeviceId = string.IsNullOrEmpty(deviceId) ? 0 : Convert.ToInt16(deviceId, CultureInfo.InvariantCulture);
@@ -535,7 +535,7 @@ namespace EVRIVIK.Project.Common
                     tbltype1.CCFtableISO = string.Empty;
                     // IEC records take the IEC DC only in minimal-cell mode, matching how
                     // ConvertTypeTablesToSubSystem reads it back.
-                    tbltype1.DC = subSystemDet.IsoModeType == (int)ModeValue.MINIMALCELL ? subSystemDet.DCstrIEC : subSystemDet.DCstrISO;
+                    tbltype1.DC = subSystemDet.IsoModeType == (int)ISOModeType.Advanced ? subSystemDet.DCstrIEC : subSystemDet.DCstrISO;
                 }
                 tbltype1.TM = getDoublevalue(subSystemDet.TMstr, subSystemDet.TM);
                 tbltype1.T1 = getDoublevalue(subSystemDet.T1str, subSystemDet.T1);
@@ -637,14 +637,14 @@ namespace EVRIVIK.Project.Common
 				// runs in MTTFd mode.
 				if (typetbl2.FaultExclusion)
 				{
-					ele.Mode = (int)ModeValue.FAULTEXCLUSION;
+					ele.Mode = (int)ItemModes.ExcludedMode;
 					ele.SuspendEvents = true;
 					ele.FaultExclusion = true;
 					ele.FaultExclusionDescription = typetbl2.FaultExclusionDescription;
 				}
 				else
 				{
-					ele.Mode = (int)ModeValue.MTTFD;
+					ele.Mode = (int)ItemModes.NonWearing;
 					ele.SuspendEvents = true;
 					ele.RDF = (float)typetbl2.RDF;
 					ele.MTTF = (float)typetbl2.MTTF;
@@ -727,7 +727,7 @@ namespace EVRIVIK.Project.Common
 				// The element mode chooses the record type. MTTFd and fault exclusion both produce
 				// TypeTable2. Any other mode, or a null element, gives null. Non-numeric ids
 				// throw.
-				if (ele.Mode == (int)ModeValue.MTTFD)
+				if (ele.Mode == (int)ItemModes.NonWearing)
 				{
 					TypeTable2 tbltype2 = new TypeTable2();
 					tbltype2.DeviceId = Convert.ToInt32(deviceId, CultureInfo.InvariantCulture);
@@ -817,7 +817,7 @@ namespace EVRIVIK.Project.Common
 					tbltype3.DCManual = ele.ManualDC;
 					return tbltype3;
 				}
-				else if (ele.Mode == (int)ModeValue.FAULTEXCLUSION)
+				else if (ele.Mode == (int)ItemModes.ExcludedMode)
 				{
 					TypeTable2 tbltype2 = new TypeTable2();
 					tbltype2.DeviceId = Convert.ToInt32(deviceId, CultureInfo.InvariantCulture);

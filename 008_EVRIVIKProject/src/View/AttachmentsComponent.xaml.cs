@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 
 using EVRIVIK.Model;
-using EVRIVIK.ViewModel;
 using EVRIVIK.Utilities;
 using EVRIVIK.Project.ViewModel;
 

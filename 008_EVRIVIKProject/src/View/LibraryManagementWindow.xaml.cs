@@ -3,18 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Xml.Serialization;
-using EVRIVIK.ABExchangeLibrary.Model;
 using EVRIVIK.LibraryManager;
-using EVRIVIK.Project.Library;
-using EVRIVIK.Project.Model;
-using EVRIVIK.Project.Resources;
-using EVRIVIK.Project.Resources.Localisation;
 using EVRIVIK.Project.ViewModel;
-using EVRIVIK.Project.SubSystemCatalog;
-using EVRIVIK.ProductLibDataProvider;
 using System.ComponentModel;
-using EVRIVIK.Project.Services;
-using ABLibraryUpgradeTask;
 using System.Windows.Resources;
 using System.Runtime.CompilerServices;
 

@@ -6,33 +6,13 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Microsoft.Win32;
-using EVRIVIK.UserControls.AuxiliaryView;
-using EVRIVIK.Core;
 using System.Windows.Threading;
 using System.ComponentModel;
 using EVRIVIK.Model;
-using EVRIVIK.UnitTestManagement;
-using EVRIVIK.UserControls.UserControls.View.Spfm;
-using EVRIVIK.Report;
-using EVRIVIK.ViewModels;
-using EVRIVIK.Util;
 using EVRIVIK.Project.ViewModel;
-using EVRIVIK.DatabaseManager;
-using EVRIVIK.SPFMComputation;
-using EVRIVIK.UserControls.CommonView;
-using EVRIVIK.UserControls.ViewModels;
-using EVRIVIK.UserControls.CommonView.DataGridActions;
 using System.Windows.Controls.Primitives;
-using EVRIVIK.Views;
 using System.ComponentModel.Design;
-using ResourcesLibrary;
-using SCCICFLItemSelector.FLItemSelector;
 using System.Windows.Media.Effects;
-using FSDT.Lib.Settings;
-using FSDT.Lib.Upgrade;
-using FSDT.Lib.Upgrade.ViewModels;
-using FSDT.Lib.DRAVEVIO.Library.Upgrader;
-using FSDT.Lib;
 
 namespace EVRIVIK.Project.View
 {

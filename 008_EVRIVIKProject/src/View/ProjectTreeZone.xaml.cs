@@ -6,9 +6,7 @@ namespace EVRIVIK.Project.View
     using System.Windows.Controls.Primitives;
     using System.Windows.Input;
     using EVRIVIK.Project.Common;
-    using EVRIVIK.Project.Model;
     using EVRIVIK.Project.ViewModel;
-    using EVRIVIK.Types;
     using EVRIVIK.Utilities;
 
     public partial class ProjectTreeZone : UserControl

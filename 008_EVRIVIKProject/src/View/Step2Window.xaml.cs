@@ -3,14 +3,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Resources;
 using Microsoft.Expression.Shapes;
-using EVRIVIK.Project.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Model;
-using EVRIVIK.Project.Controller;
 
-using EVRIVIK.Project.SR_Model;
-using EVRIVIK.Project.SR_View;
-using EVRIVIK.Project.SR_ViewModel;
 
 using EVRIVIK.Utilities;
 

@@ -12,15 +12,12 @@ using System.Windows.Controls.Primitives;
 
 using EVRIVIK.Model;
 using EVRIVIK.Project.ViewModel;
-using EVRIVIK.Project.ViewModel.Logic;
 using EVRIVIK.Library.Model;
 using EVRIVIK.Project.Common;
-using EVRIVIK.Project.View.Logic;
 using System.Windows.Interactivity;
 using EVRIVIK.Controller;
 using System.Globalization;
 using EVRIVIK.Utilities;
-using EVRIVIK.Project.Menu;
 
 
 namespace EVRIVIK.Project.View

@@ -4,15 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using System.ComponentModel;
 using EVRIVIK.Utilities;
-using EVRIVIK.Project.Model;
 using EVRIVIK.Project.Common;
 using System.Windows.Input;
 using System.Windows;
-using FSDT.ABBlibraryUpgrade;
 using EVRIVIK.Model;
 using System.Windows.Threading;
 using MessageBox = System.Windows.MessageBox;
-using EVRIVIK.Project.Command;
 using System.Windows.Controls.Primitives;
 using System.Globalization;
 namespace EVRIVIK.Project.View

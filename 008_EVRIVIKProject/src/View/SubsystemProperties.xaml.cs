@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.IO;
 using EVRIVIK.Project.Common;
-using LibraryManager;
-using Controller;
-using Model;
 
 namespace EVRIVIK.Project.View
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using EVRIVIK.MainContainer;
 using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Utilities;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Input;
 using EVRIVIK.Model;
-using EVRIVIK.MainContainer;
 
 namespace EVRIVIK.Project.ViewModel
 {

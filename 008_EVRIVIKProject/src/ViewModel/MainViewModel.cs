@@ -20,12 +20,10 @@ using Microsoft.XmlDiffPatch;
 using EVRIVIK.Controller;
 using EVRIVIK.Library.Model;
 using EVRIVIK.Library.ViewModel;
-using EVRIVIK.Library.ViewModel.DataExchange;
 using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.License;
 using EVRIVIK.Project.Properties;
-using EVRIVIK.Project.ReportGenerator;
 using EVRIVIK.Utilities;
 
 namespace EVRIVIK.Project.ViewModel

@@ -1,7 +1,6 @@
 using EVRIVIK.Controller;
 using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
-using EVRIVIK.Project.Support;
 using EVRIVIK.Project.View;
 using EVRIVIK.Utilities;
 using System;

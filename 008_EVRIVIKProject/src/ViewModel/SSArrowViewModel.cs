@@ -5,8 +5,6 @@ using EVRIVIK.Project.Common;
 using EVRIVIK.Project.View;
 using EVRIVIK.Model;
 using EVRIVIK.Library.Model;
-using EVRIVIK.Library.Model.Safety;
-using EVRIVIK.Project.ViewModel.Safety;
 
 namespace EVRIVIK.Project.ViewModel
 {

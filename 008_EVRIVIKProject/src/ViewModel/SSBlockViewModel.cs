@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Microsoft.Expression.Drawing.Core;
 using EVRIVIK.Controller;
 using EVRIVIK.Library.Model;
 using EVRIVIK.Model;

@@ -1057,12 +1057,12 @@ namespace EVRIVIK.Project.ViewModel
                                             col2 = namestr,
                                             col3 = Localization.default_string,//generation
                                             col4 = Localization.default_string,
-                                            col5 = element.Mode == (int)ElementMode.FromExchange ? Localization.FE :
+                                            col5 = element.Mode == (int)ItemModes.ExcludedMode ? Localization.FE :
                                             !string.IsNullOrEmpty(element.MTTFdStr) ? SCTcommon.Roundoff(element.MTTFdStr, 2) + " " + Localization.Timeunit_years :
                                             Localization.default_string,
                                             col6 = t1str,
                                             col7 = Localization.default_string,//T10d
-                                            col8 = element.Mode == (int)ElementMode.FromExchange ? Localization.default_string : dcstr,
+                                            col8 = element.Mode == (int)ItemModes.ExcludedMode ? Localization.default_string : dcstr,
                                             col9 = Localization.default_string //T2
                                         };
                                         sfobjects.Add(data);
@@ -1078,15 +1078,15 @@ namespace EVRIVIK.Project.ViewModel
                                             col2 = namestr,
                                             col3 = Localization.default_string,//generation
                                             col4 = Localization.default_string,
-                                            col5 = element.Mode == (int)ElementMode.FromExchange ? Localization.default_string :
+                                            col5 = element.Mode == (int)ItemModes.ExcludedMode ? Localization.default_string :
                                              !string.IsNullOrEmpty(element.SFFstr) ? SCTcommon.Roundoff(element.SFFstr, 2) + " %" :
                                             Localization.default_string,
-                                            col6 = element.Mode == (int)ElementMode.FromExchange ? Localization.FE :
+                                            col6 = element.Mode == (int)ItemModes.ExcludedMode ? Localization.FE :
                                             !string.IsNullOrEmpty(element.LambdaDStr) ? element.LambdaD.ToString("0.##E0", CultureInfo.CurrentCulture) + " " + Localization.Step3_subsystemElement_Lambda_unit :
                                             Localization.default_string,
                                             col7 = t1str,
                                             col8 = Localization.default_string,//T10d
-                                            col9 = element.Mode == (int)ElementMode.FromExchange ? Localization.default_string : dcstr,
+                                            col9 = element.Mode == (int)ItemModes.ExcludedMode ? Localization.default_string : dcstr,
                                             col10 = Localization.default_string //T2
                                         };
                                         sfobjects.Add(data);
@@ -1506,7 +1506,7 @@ namespace EVRIVIK.Project.ViewModel
             string tmalt = !string.IsNullOrEmpty(system.TMstr) ? SCTcommon.Roundoff(system.TMstr, 2) + " " + Localization.Timeunit_years :
             Localization.default_string;
             string dc = string.Empty;
-            if (system.IsoModeType == (int)ISO13849Mode.Advanced)
+            if (system.IsoModeType == (int)ISOModeType.ByCategory)
             {
                 dc = !string.IsNullOrEmpty(system.DCstrISO) ? SCTcommon.Roundoff(system.DCstrISO, 2) + " %" : Localization.default_string;
             }
@@ -1540,7 +1540,7 @@ namespace EVRIVIK.Project.ViewModel
             }
             // In Detailed mode, if any channel has only exchange-sourced elements, both MTTFd
             // columns show FE.
-            if (system.IsoModeType == (int)ISO13849Mode.Detailed)
+            if (system.IsoModeType == (int)ISOModeType.Advanced)
             {
                 if (system.Channels != null && system.Channels.Count > 0)
                 {
@@ -1548,7 +1548,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         if (chan.Elements.Count > 0)
                         {
-                            Element ele = chan.Elements.Where(el => el.Mode != (int)ElementMode.FromExchange).FirstOrDefault();
+                            Element ele = chan.Elements.Where(el => el.Mode != (int)ItemModes.ExcludedMode).FirstOrDefault();
                             if (ele == null)
                             {
                                 mttfd = Localization.FE;
@@ -1565,7 +1565,7 @@ namespace EVRIVIK.Project.ViewModel
             int type = system.IsoModeType;
             switch (type)
             {
-                case (int)ISO13849Mode.SimplifiedEN:
+                case (int)ISOModeType.SensorCalculator:
                     var dataB = new
                     {
                         col1 = " " + system.RunningID + " ", col2 = deviceName, col3 = pl, col4 = cat, col5 = "-",
@@ -1573,7 +1573,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     ssproperties.Add(dataB);
                     break;
-                case (int)ISO13849Mode.Simplified:
+                case (int)ISOModeType.Simple:
                     var data = new
                     {
                         col1 = " " + system.RunningID + " ", col2 = deviceName, col3 = pl, col4 = cat, col5 = mttfd,
@@ -1581,7 +1581,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     ssproperties.Add(data);
                     break;
-                case (int)ISO13849Mode.Detailed:
+                case (int)ISOModeType.Advanced:
                     var dataDetailed = new
                     {
                         col1 = " " + system.RunningID + " ", col2 = deviceName, col3 = pl, col4 = cat, col5 = mttfd,
@@ -1589,7 +1589,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     ssproperties.Add(dataDetailed);
                     break;
-                case (int)ISO13849Mode.FromExchange:
+                case (int)ISOModeType.ByFaultExclusion:
                     var dummy = new
                     {
                         col1 = " " + system.RunningID + " ",
@@ -1606,7 +1606,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     ssproperties.Add(dummy);
                     break;
-                case (int)ISO13849Mode.Advanced:
+                case (int)ISOModeType.ByCategory:
                     var dataAdvanced = new
                     {
                         col1 = " " + system.RunningID + " ", col2 = deviceName, col3 = pl, col4 = cat, col5 = "-",
@@ -1639,7 +1639,7 @@ namespace EVRIVIK.Project.ViewModel
             string t1 = !string.IsNullOrEmpty(system.T1str) ? SCTcommon.Roundoff(system.T1str, 2) + " "
                 + Localization.Timeunit_years : Localization.default_string;
             // Only Detailed mode reads the IEC DC string. The other modes read the ISO DC string.
-            string dcBasemode = system.IsoModeType == (int)IEC62061Mode.Detailed ?
+            string dcBasemode = system.IsoModeType == (int)ISOModeType.Advanced ?
                 SCTcommon.Roundoff(system.DCstrIEC, 2) : SCTcommon.Roundoff(system.DCstrISO, 2);
             string dc = !string.IsNullOrEmpty(dcBasemode) ? dcBasemode + " %" : Localization.default_string;
             // T2 is converted to hours from the stored value and its unit index.
@@ -1653,7 +1653,7 @@ namespace EVRIVIK.Project.ViewModel
             int type = system.IsoModeType;
             switch (type)
             {
-                case (int)IEC62061Mode.Simplified:
+                case (int)ISOModeType.Simple:
                     var data = new
                     {
                         col1 = " " + system.RunningID + " ",
@@ -1671,7 +1671,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     ssproperties.Add(data);
                     break;
-                case (int)IEC62061Mode.Detailed:
+                case (int)ISOModeType.Advanced:
                     percentage = currentSF.PfhdValue != 0 ? (system.IECPFHd/ currentSF.PfhdValue * 100).ToString("0.00", CultureInfo.CurrentCulture) + " %" : Localization.default_string;
                     pfhd = !string.IsNullOrEmpty(system.IECPFHdstr) ? system.IECPFHd.ToString("0.##E0", CultureInfo.CurrentCulture) + " " + Localization.Step3_subsystem_PFHd_unit :
                  Localization.default_string;
@@ -1692,7 +1692,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     ssproperties.Add(dataDetailed);
                     break;
-                case (int)IEC62061Mode.FromExchange:
+                case (int)ISOModeType.ByFaultExclusion:
                     var dummy = new
                     {
                         col1 = " " + system.RunningID + " ",
@@ -1875,7 +1875,7 @@ namespace EVRIVIK.Project.ViewModel
                     // Unknown modes add no row.
                     switch(selSSE.CurrentElement.Mode)
                     {
-                        case (int)ElementMode.Mechanical:
+                        case (int)ItemModes.NonWearing:
                     var data = new //ESEDataEn954
                     {
                         col1 = rdf,
@@ -1890,7 +1890,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     sePropertiesData.Add(data);
                             break;
-                        case (int)ElementMode.Electrical:
+                        case (int)ItemModes.Calculated:
                             string B10 = !string.IsNullOrEmpty(selSSE.CurrentElement.B10Str) ? SCTcommon.Roundoff(selSSE.CurrentElement.B10Str, 2)
                          + " " + Localization.SubsystemElement_B10d_unit : Localization.default_string;
                             string B10d = !string.IsNullOrEmpty(selSSE.CurrentElement.B10dStr) ? SCTcommon.Roundoff(selSSE.CurrentElement.B10dStr, 2)
@@ -1912,7 +1912,7 @@ namespace EVRIVIK.Project.ViewModel
                             };
                             sePropertiesData.Add(dataB10);
                             break;
-                        case (int)ElementMode.FromExchange:
+                        case (int)ItemModes.ExcludedMode:
                             var dataFE = new //ESEDataEn954
                             {
                                 col1 = Localization.default_string,
@@ -1939,7 +1939,7 @@ namespace EVRIVIK.Project.ViewModel
                     string sff = !string.IsNullOrEmpty(selSSE.CurrentElement.SFFstr) ? SCTcommon.Roundoff(selSSE.CurrentElement.SFFstr, 2) + " %" : Localization.default_string;
                     switch (selSSE.CurrentElement.Mode)
                     {
-                        case (int)ElementMode.Mechanical:
+                        case (int)ItemModes.NonWearing:
                             var data = new //ESEDataEn954
                             {
                                 col1 = rdf,
@@ -1955,7 +1955,7 @@ namespace EVRIVIK.Project.ViewModel
                             };
                             sePropertiesData.Add(data);
                             break;
-                        case (int)ElementMode.Electrical:
+                        case (int)ItemModes.Calculated:
                             string B10 = !string.IsNullOrEmpty(selSSE.CurrentElement.B10Str) ? SCTcommon.Roundoff(selSSE.CurrentElement.B10Str, 2)
                          + " " + Localization.SubsystemElement_B10d_unit : Localization.default_string;
                             string B10d = !string.IsNullOrEmpty(selSSE.CurrentElement.B10dStr) ? SCTcommon.Roundoff(selSSE.CurrentElement.B10dStr, 2)
@@ -1979,7 +1979,7 @@ namespace EVRIVIK.Project.ViewModel
                             };
                             sePropertiesData.Add(dataB10);
                             break;
-                        case (int)ElementMode.FromExchange:
+                        case (int)ItemModes.ExcludedMode:
                             var dataFE = new //ESEDataEn954
                             {
                                 col1 = Localization.default_string,

@@ -7,9 +7,7 @@ using System.Windows;
 using EVRIVIK.Controller;
 using EVRIVIK.Library.Model;
 using EVRIVIK.Model;
-using EVRIVIK.Project.Commands;
 using EVRIVIK.Utilities;
-using EVRIVIK.Utilities.DocIO.Reporting;
 using Syncfusion.DocIO.DLS;
 
 namespace EVRIVIK.Project.ViewModel

@@ -537,7 +537,7 @@ namespace EVRIVIK.Project.ViewModel
                     // returns null, just as it does for a null element.
                     switch (element.Mode)
                     {
-                        case (int)FunctionalMode.DM:
+                        case (int)ItemModes.NonWearing:
                             node.SetAttribute("RDF", RDF);
                             node.SetAttribute("MTTF", MTTF);
                             node.SetAttribute("MTTFd", MTTFd);
@@ -548,7 +548,7 @@ namespace EVRIVIK.Project.ViewModel
                             node.SetAttribute("Nop", Localization.default_string);
                             node.SetAttribute("T10d", Localization.default_string);
                             return doc;
-                        case (int)FunctionalMode.LD:
+                        case (int)ItemModes.Calculated:
                             node.SetAttribute("RDF", RDF);
                             node.SetAttribute("MTTF", MTTF);
                             node.SetAttribute("MTTFd", MTTFd);
@@ -564,7 +564,7 @@ namespace EVRIVIK.Project.ViewModel
 
                         // In FE mode only Lifetime keeps a value. MTTFd carries the FE marker and
                         // the other attributes get the default string.
-                        case (int)FunctionalMode.FE:
+                        case (int)ItemModes.ExcludedMode:
                             node.SetAttribute("RDF", Localization.default_string);
                             node.SetAttribute("MTTF", Localization.default_string);
                             node.SetAttribute("MTTFd", Localization.FE);
@@ -588,7 +588,7 @@ namespace EVRIVIK.Project.ViewModel
 
                     switch (element.Mode)
                     {
-                        case (int)FunctionalMode.DM:
+                        case (int)ItemModes.NonWearing:
                             node.SetAttribute("RDF", RDF);
                             node.SetAttribute("Lambda", lambda);
                             node.SetAttribute("Lambda_d", lambdaD);
@@ -600,7 +600,7 @@ namespace EVRIVIK.Project.ViewModel
                             node.SetAttribute("T10d", Localization.default_string);
                             node.SetAttribute("Nop", Localization.default_string);
                             return doc;
-                        case (int)FunctionalMode.LD:
+                        case (int)ItemModes.Calculated:
                             node.SetAttribute("RDF", RDF);
                             node.SetAttribute("Lambda", lambda);
                             node.SetAttribute("Lambda_d", lambdaD);
@@ -614,7 +614,7 @@ namespace EVRIVIK.Project.ViewModel
                             return doc;
                         // As in the ISO branch, FE mode puts the marker in the dangerous-failure
                         // field, here Lambda_d, and defaults everything except Lifetime.
-                        case (int)FunctionalMode.FE:
+                        case (int)ItemModes.ExcludedMode:
                             node.SetAttribute("RDF", Localization.default_string);
                             node.SetAttribute("Lambda", Localization.default_string);
                             node.SetAttribute("Lambda_d", Localization.FE);

@@ -1,6 +1,5 @@
 using System.Xml;
 using EVRIVIK.Model;
-using EVRIVIK.ProjectGenerator.Model;
 using System.Linq;
 using System.Drawing;
 using Syncfusion.DocIO.DLS;
@@ -10,7 +9,6 @@ using EVRIVIK.Project.Common;
 using EVRIVIK.LibraryManager;
 using EVRIVIK.Controller;
 using Syncfusion.DocIO;
-using EVRIVIK.Model.Mapping;
 
 namespace EVRIVIK.Project.ViewModel
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Xml.Serialization;
 using EVRIVIK.Controller;
 using EVRIVIK.Model;
-using EVRIVIK.Properties;
 using EVRIVIK.Utilities;
 using Syncfusion.DocIO.DLS;
 using FSDTUtils = EVRIVIK.Utilities.SCTcommon;

@@ -430,7 +430,7 @@ namespace EVRIVIK.Project.ViewModel
                                     // library other than the one LibraryManagerDA currently has
                                     // loaded, the library name is passed through; otherwise an
                                     // empty string is passed.
-                                    if (subsystem.IsoModeType == (int)Utilities.SubsystemType.IsoRevised2011 && !Library.Model.LibraryManagerDA.LibraryFileName.Equals(this.usecaseSelected.LibraryName))
+                                    if (subsystem.IsoModeType == (int)Utilities.ISOModeType.Advanced && !Library.Model.LibraryManagerDA.LibraryFileName.Equals(this.usecaseSelected.LibraryName))
                                     {
                                         Common.LibraryManagerHelper.ConvertTypeTablesToSubSystem(data, subsystem, this.usecaseSelected.Name, this.versionSelected.DeviceType, this.versionSelected.Id, this.usecaseSelected.LibraryName, libMetaData.SelectedLanguageCode);
                                     }
