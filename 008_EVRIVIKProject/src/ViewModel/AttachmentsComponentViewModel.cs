@@ -152,7 +152,7 @@ namespace EVRIVIK.Project.ViewModel
                     OpenEnabler = RemoveEnabler;
                     // The notification always sends true, even when the selection has just been
                     // cleared to null.
-                    EVRIVIK.Project.Common.Notifier.Instance.NotifyChange(EVRIVIKMessages.isAttachmentSelected, true);
+                    Notifier.Instance.NotifyChange(EVRIVIKMessages.isAttachmentSelected, true);
                 }
             }
         }

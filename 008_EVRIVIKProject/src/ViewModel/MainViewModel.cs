@@ -187,7 +187,7 @@ namespace EVRIVIK.Project.ViewModel
         private Zone zoneSelectedItem;
 
         public static string clipboardObj = string.Empty;
-        public static Standard ClipboardStandard = Standard.NONE;
+        public static Standard ClipboardStandard = Standard.None;
 
         ObservableCollection<ProjectTreeViewModel> zonesGridItems;
         RelayCommand zoneRemoveHandler;
@@ -1327,7 +1327,7 @@ namespace EVRIVIK.Project.ViewModel
                     isoChecked = value;
                     if (isoChecked)
                     {
-                        currentProj.ProjectStandard = Utilities.Standard.ISO;
+                        currentProj.ProjectStandard = Utilities.Standard.ISO13849_1;
                        
                     }
                     OnPropertyChanged("IsoChecked");
@@ -1352,7 +1352,7 @@ namespace EVRIVIK.Project.ViewModel
                     iecChecked = value;
                     if (iecChecked)
                     {
-                        currentProj.ProjectStandard = Utilities.Standard.IEC;
+                        currentProj.ProjectStandard = Utilities.Standard.IEC62061;
                     }
                     OnPropertyChanged("IecChecked");
                 }
@@ -2804,13 +2804,13 @@ namespace EVRIVIK.Project.ViewModel
             {
                 zoneSelectedItem = currentProj.Zones[0];
             }
-            if (CurrentProject.ProjectStandard.Equals(Standard.NONE))
+            if (CurrentProject.ProjectStandard.Equals(Standard.None))
             {
                 MessageBox.Show(Localization.CheckProjectStandard, Localization.ERR_Type_Warning,
                     MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
-            if ((sf.IsoStandard && CurrentProject.ProjectStandard.Equals(Standard.IEC)) || (!sf.IsoStandard && CurrentProject.ProjectStandard.Equals(Standard.ISO)))
+            if ((sf.IsoStandard && CurrentProject.ProjectStandard.Equals(Standard.IEC62061)) || (!sf.IsoStandard && CurrentProject.ProjectStandard.Equals(Standard.ISO13849_1)))
             {
                 MessageBox.Show(Localization.SF_Paste_StdMismatch, Localization.ERR_Type_Warning,
                     MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -3330,8 +3330,8 @@ namespace EVRIVIK.Project.ViewModel
             OnPropertyChanged("Build");
             // The standard radio buttons are set from the project before any safety function view
             // model is created, because those view models copy isoChecked and iecChecked.
-            IsoChecked = currentProj.ProjectStandard == Standard.ISO;
-            IecChecked = currentProj.ProjectStandard == Standard.IEC;
+            IsoChecked = currentProj.ProjectStandard == Standard.ISO13849_1;
+            IecChecked = currentProj.ProjectStandard == Standard.IEC62061;
             OnPropertyChanged("Projects");
             foreach (Zone zone in CurrentProject.Zones)
             {
@@ -3758,7 +3758,7 @@ namespace EVRIVIK.Project.ViewModel
                                     isEmpty = !subsystem.FromLib;
                                     // Pasting is refused when the subsystem's standard differs
                                     // from the project's.
-                                    if ((subsystem.ISOStandard && CurrentProject.ProjectStandard.Equals(Standard.IEC)) || (!subsystem.ISOStandard && CurrentProject.ProjectStandard.Equals(Standard.ISO)))
+                                    if ((subsystem.ISOStandard && CurrentProject.ProjectStandard.Equals(Standard.IEC62061)) || (!subsystem.ISOStandard && CurrentProject.ProjectStandard.Equals(Standard.ISO13849_1)))
                                     {
                                         MessageBox.Show(Localization.Subsystem_Paste_StdMismatch, Localization.ERR_Type_Warning,
                                             MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -3867,10 +3867,10 @@ namespace EVRIVIK.Project.ViewModel
             if (CurrentProject != null && CurrentProject.Zones != null)
             {
                 Notificationsviewmodel gen = new Notificationsviewmodel();
-                gen.Type = SCTcommon.GetNotificationStatusTypeText(ResultStatus.GEN);
+                gen.Type = SCTcommon.GetNotificationStatusTypeText(ResultStatus.Message);
                 gen.Message = Localization.Gen_Msg;
                 gen.Items.Add(new Run(Localization.Gen_Msg));
-                gen.MsgState = MsgState.ALREADY_SHOWN.ToString();
+                gen.MsgState = MsgState.Existing.ToString();
                 notifications.Add(gen);
                 foreach (Zone zone in CurrentProject.Zones)
                 {
@@ -3914,10 +3914,10 @@ namespace EVRIVIK.Project.ViewModel
                 {
                     foreach (SafetyFunction sf in zone.SafetyFunctions)
                     {
-                        sf.Results.AssignAll(x => x.Msgstate = MsgState.ALREADY_SHOWN);
+                        sf.Results.AssignAll(x => x.Msgstate = MsgState.Existing);
                         foreach (Subsystem ss in sf.Subsystems)
                         {
-                            ss.Results.AssignAll(x => x.Msgstate = MsgState.ALREADY_SHOWN);
+                            ss.Results.AssignAll(x => x.Msgstate = MsgState.Existing);
                         }
                     }
                 }
@@ -4028,7 +4028,7 @@ namespace EVRIVIK.Project.ViewModel
                 nvm.Type = SCTcommon.GetNotificationStatusTypeText(r.Status);
                 nvm.MsgState = r.Msgstate.ToString();
 
-                if (r.Msgstate == MsgState.NEW)
+                if (r.Msgstate == MsgState.New)
                 {
                     latestNotifications.Add(nvm);
                 }
@@ -4075,7 +4075,7 @@ namespace EVRIVIK.Project.ViewModel
                 Step2ViewModel step2vm = step2VMSelected as Step2ViewModel;
                 if (step2vm.CurrentSF != null && step2vm.CurrentSF.Results != null)
                 {
-                    Result r = step2vm.CurrentSF.Results.FirstOrDefault(x => x.Status == ResultStatus.ERR);
+                    Result r = step2vm.CurrentSF.Results.FirstOrDefault(x => x.Status == ResultStatus.Error);
                     if (r != null)
                     {
                         return Visibility.Visible;
@@ -4777,7 +4777,7 @@ namespace EVRIVIK.Project.ViewModel
 
             }
             // if no changes update to new project ---add 
-            else if (CurrentProject.ProjectStandard != Standard.NONE)
+            else if (CurrentProject.ProjectStandard != Standard.None)
             {
                 isProjOrg = false;
             }

@@ -166,9 +166,7 @@ namespace EVRIVIK.Project.ViewModel
             set
             {
                 CurrentZone.Name = value;
-                // This raises "Name", not "ZoneName", so bindings to ZoneName are not refreshed by
-                // this setter. Callers raise "ZoneName" explicitly elsewhere.
-                OnPropertyChanged("Name");
+                OnPropertyChanged("ZoneName");
             }
         }
 
@@ -186,8 +184,7 @@ namespace EVRIVIK.Project.ViewModel
             {
 
                 CurrentZone.Description = value;
-                // This raises "Description", not "ZoneDescription", as the Name setter does.
-                OnPropertyChanged("Description");
+                OnPropertyChanged("ZoneDescription");
             }
         }
 
@@ -581,7 +578,7 @@ namespace EVRIVIK.Project.ViewModel
                             // The node's ISO flag is mapped to ISO or IEC and must equal the
                             // standard of the copied object. An ISO subsystem is never pasted into
                             // an IEC function.
-                            if ((sf.IsoStandard ? Standard.ISO : Standard.IEC) == MainViewModel.ClipboardStandard)
+                            if ((sf.IsoStandard ? Standard.ISO13849_1 : Standard.IEC62061) == MainViewModel.ClipboardStandard)
                             {
                                 EnableDisableMenu(true, "All");
                             }
@@ -597,7 +594,7 @@ namespace EVRIVIK.Project.ViewModel
                     }
                     else if (selectedNodeType == typeof(Subsystem))
                     {
-                        if ((((Subsystem)selectedTreenode).ISOStandard ? Standard.ISO : Standard.IEC) == MainViewModel.ClipboardStandard)
+                        if ((((Subsystem)selectedTreenode).ISOStandard ? Standard.ISO13849_1 : Standard.IEC62061) == MainViewModel.ClipboardStandard)
                         {
                             EnableDisableMenu(true, "All");
                         }
@@ -633,7 +630,7 @@ namespace EVRIVIK.Project.ViewModel
                         // This assumes a channel's owner is always a subsystem; any other owner
                         // makes the cast throw. The standard is taken from that subsystem because
                         // a channel keeps no standard of its own.
-                        if ((((Subsystem)((Channel)selectedTreenode).OwningContainer).ISOStandard ? Standard.ISO : Standard.IEC) == MainViewModel.ClipboardStandard)
+                        if ((((Subsystem)((Channel)selectedTreenode).OwningContainer).ISOStandard ? Standard.ISO13849_1 : Standard.IEC62061) == MainViewModel.ClipboardStandard)
                         {
                             // On a channel, only paste is enabled and copy, cut and delete are
                             // disabled. Channels themselves are never copied or deleted.
@@ -646,7 +643,7 @@ namespace EVRIVIK.Project.ViewModel
                     }
                     else if (selectedNodeType == typeof(Element))
                     {
-                        if ((((Element)selectedTreenode).IsoStandard ? Standard.ISO : Standard.IEC) == MainViewModel.ClipboardStandard)
+                        if ((((Element)selectedTreenode).IsoStandard ? Standard.ISO13849_1 : Standard.IEC62061) == MainViewModel.ClipboardStandard)
                         {
                             EnableDisableMenu(true, "All");
                         }
@@ -677,7 +674,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         if (selectedNodeType == typeof(Channel))
                         {
-                            if ((((Subsystem)((Channel)selectedTreenode).OwningContainer).ISOStandard ? Standard.ISO : Standard.IEC) == MainViewModel.ClipboardStandard)
+                            if ((((Subsystem)((Channel)selectedTreenode).OwningContainer).ISOStandard ? Standard.ISO13849_1 : Standard.IEC62061) == MainViewModel.ClipboardStandard)
                             {
                                 EnableDisableMenu(true, "OnlyPaste");
                             }
@@ -688,21 +685,21 @@ namespace EVRIVIK.Project.ViewModel
                         }
                         else
                         {
-                            // Any other node type keeps Standard.NONE. The ClipboardStandard set
+                            // Any other node type keeps Standard.None. The ClipboardStandard set
                             // in ExecuteAction is always ISO or IEC, so such a node ends up with
                             // paste disabled.
-                            var selectedItemStandard = Standard.NONE;
+                            var selectedItemStandard = Standard.None;
                             if (selectedNodeType == typeof(SafetyFunction))
                             {
-                                selectedItemStandard = (selectedTreenode as SafetyFunction).IsoStandard ? Standard.ISO : Standard.IEC;
+                                selectedItemStandard = (selectedTreenode as SafetyFunction).IsoStandard ? Standard.ISO13849_1 : Standard.IEC62061;
                             }
                             else if (selectedNodeType == typeof(Subsystem))
                             {
-                                selectedItemStandard = (selectedTreenode as Subsystem).ISOStandard ? Standard.ISO : Standard.IEC;
+                                selectedItemStandard = (selectedTreenode as Subsystem).ISOStandard ? Standard.ISO13849_1 : Standard.IEC62061;
                             }
                             else if (selectedNodeType == typeof(Element))
                             {
-                                selectedItemStandard = (selectedTreenode as Element).IsoStandard ? Standard.ISO : Standard.IEC;
+                                selectedItemStandard = (selectedTreenode as Element).IsoStandard ? Standard.ISO13849_1 : Standard.IEC62061;
                             }
 
                             if (selectedItemStandard == MainViewModel.ClipboardStandard)
@@ -728,19 +725,19 @@ namespace EVRIVIK.Project.ViewModel
         {
             switch (ProjectName1.CurrentProject.ProjectStandard)
             {
-                case Standard.IEC:
+                case Standard.IEC62061:
                     // For IEC, risk data counts as complete when SIL was set by hand or when all
                     // four parameters are set. A value of -1 means the parameter is not set.
                     if (sf.ManualSIL || (sf.Severity != -1 && sf.Frequency != -1 && sf.Avoiding != -1 && sf.Occurance != -1))
                         return true;
                     return false;
-                case Standard.ISO:
+                case Standard.ISO13849_1:
                     // For ISO, the same rule applies with manual PL or with all three risk
                     // parameters set.
                     if (sf.ManualPL || (sf.S1 != -1 && sf.F1 != -1 && sf.P1 != -1))
                         return true;
                     return false;
-                case Standard.NONE:
+                case Standard.None:
                     return false;
             }
             return false;
@@ -946,7 +943,7 @@ namespace EVRIVIK.Project.ViewModel
                         // "All" for a safety function, "SS" for a subsystem and "SSE" for an
                         // element. UpdateTreeViewCtxtMenu switches on this tag to set the menu.
                         MainViewModel.clipboardObj = "All";
-                        MainViewModel.ClipboardStandard = sf.IsoStandard ? Standard.ISO : Standard.IEC;
+                        MainViewModel.ClipboardStandard = sf.IsoStandard ? Standard.ISO13849_1 : Standard.IEC62061;
                         // A safety function can be pasted at once, so paste is enabled, while
                         // subsystem and element paste are switched off through the notifier.
                         PasteEnabled = true;
@@ -962,7 +959,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         SerializeObjectstoClipboard<Subsystem>(ss);
                         MainViewModel.clipboardObj = "SS";
-                        MainViewModel.ClipboardStandard = ss.ISOStandard ? Standard.ISO : Standard.IEC;
+                        MainViewModel.ClipboardStandard = ss.ISOStandard ? Standard.ISO13849_1 : Standard.IEC62061;
                         PasteEnabled = false;
                         PasteSFEnabled = false;
                         Notifier.Instance.NotifyChange(EVRIVIKMessages.PasteMenuEnabled, false);
@@ -974,7 +971,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         SerializeObjectstoClipboard<Element>(sse);
                         MainViewModel.clipboardObj = "SSE";
-                        MainViewModel.ClipboardStandard = sse.IsoStandard ? Standard.ISO : Standard.IEC;
+                        MainViewModel.ClipboardStandard = sse.IsoStandard ? Standard.ISO13849_1 : Standard.IEC62061;
                         PasteSFEnabled = false;
                         PasteEnabled = false;
                         Notifier.Instance.NotifyChange(EVRIVIKMessages.PasteMenuEnabled, false);

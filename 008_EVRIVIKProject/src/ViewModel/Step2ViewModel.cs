@@ -1974,7 +1974,7 @@ namespace EVRIVIK.Project.ViewModel
         }
 
         /// <summary>
-        /// Marks the unique-name result as Certified and then removes every Certified result. Any
+        /// Marks the unique-name result as Deleted and then removes every Deleted result. Any
         /// other result already in that state is removed as well.
         /// </summary>
         private static void deleteError(SafetyFunction CurrentSF)
@@ -1984,14 +1984,14 @@ namespace EVRIVIK.Project.ViewModel
                 Result result = CurrentSF.Results.FirstOrDefault((x) => { return x.MessageID.Equals("Err_Uniquename"); });
                 if (result != null)
                 {
-                    result.Msgstate = MsgState.Certified;
-                    CurrentSF.Results.RemoveAll((x) => { return x.Msgstate == MsgState.Certified; });
+                    result.Msgstate = MsgState.Deleted;
+                    CurrentSF.Results.RemoveAll((x) => { return x.Msgstate == MsgState.Deleted; });
                 }
             }
         }
 
         /// <summary>
-        /// Reuses an existing unique-name result by setting it back to Error, so repeated checks
+        /// Reuses an existing unique-name result by setting it back to New, so repeated checks
         /// never add a duplicate entry.
         /// </summary>
         private static void addError(SafetyFunction sf)
@@ -2001,13 +2001,13 @@ namespace EVRIVIK.Project.ViewModel
                 Result result = sf.Results.FirstOrDefault((x) => { return x.MessageID.Equals("Err_Uniquename"); });
                 if (result != null)
                 {
-                    result.Msgstate = MsgState.Error;
+                    result.Msgstate = MsgState.New;
                 }
                 else
                 {
                     // The "name : text" form is what updateNotificationOnSFNameChange splits on
                     // when the function is renamed.
-                    result = new Result() { Message = sf.DisplayName + " : " + Localization.Err_Uniquename, MessageID = "Err_Uniquename", Msgstate = MsgState.Error };
+                    result = new Result() { Message = sf.DisplayName + " : " + Localization.Err_Uniquename, MessageID = "Err_Uniquename", Msgstate = MsgState.New };
                     sf.Results.Add(result);
                 }
             }

@@ -170,7 +170,7 @@ namespace EVRIVIK.Project.ViewModel
             var currentproject = ProjectController.GetInstance.CurrentProject;
             if (currentproject != null)
             {
-                var isoStandard = currentproject.ProjectStandard == Standard.ISO13849;
+                var isoStandard = currentproject.ProjectStandard == Standard.ISO13849_1;
                 
                 foreach (EVRIVIK.Model.Zone zone in currentproject.Zones)
                 {
