@@ -173,8 +173,7 @@ namespace EVRIVIK.Project.License
 
 
         /// <summary>
-        /// isvalid is overwritten for every character, so the result reflects the final character
-        /// only. Empty text returns false.
+        /// True when every character is a hex digit. Empty text returns false.
         /// </summary>
         private bool IsInputValid(string text)
         {
@@ -189,7 +188,7 @@ namespace EVRIVIK.Project.License
                 }
                 else 
                 {
-                    isvalid = false;
+                    return false;
                 }
             }
             return isvalid;

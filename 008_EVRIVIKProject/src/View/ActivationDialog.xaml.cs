@@ -158,7 +158,7 @@ namespace EVRIVIK.Project.View
                 }
                 else
                 {
-                    ret = false;
+                    return false;
                 }
             }
             return ret;

@@ -1,3 +1,5 @@
+// The activation page address below is a stand-in (a reserved .example domain): no page answers
+// there, so registration never succeeds and IsRegistered stays false.
 using System;
 using System.Linq;
 using System.Windows;

@@ -2,6 +2,7 @@ using EVRIVIK.Project.Common;
 using EVRIVIK.Project.License;
 using EVRIVIK.Project.View;
 using EVRIVIK.Utilities;
+using Localization = EVRIVIK.Utilities.Localization;
 using System;
 using System.Text;
 using System.Windows;
@@ -158,7 +159,7 @@ namespace EVRIVIK.Project.ViewModel
 
             // Elapsed ticks at or under the limit means the trial is still active; the boundary
             // itself counts as active.
-            if (iNow - iCurrentTime <= iTime)
+            if (_licence.IsTrialRunning(iNow))
             {
                 _licence.FirstTime = true;
                 _licence.Save();
