@@ -4,7 +4,7 @@ using System.IO;
 namespace EVRIVIK.Project.Common
 {
     /// <summary>
-    /// Runs CheckSum.exe with an action keyword and the quoted file name, then reads the result
+    /// Runs CheckSum.exe with an action keyword and the file name (quoted by the caller), then reads the result
     /// from its standard output.
     /// </summary>
     public class CheckSumWrapper
@@ -71,8 +71,8 @@ namespace EVRIVIK.Project.Common
             proc.UseShellExecute = false;
             proc.FileName = "CheckSum.exe";
             proc.WindowStyle = ProcessWindowStyle.Hidden;
-            // The quotes keep file names with spaces as a single argument.
-            proc.Arguments = action + " \"" + fileName + "\"";
+            // Callers pass the file name already quoted, so names with spaces stay one argument.
+            proc.Arguments = action + " " + fileName;
             proc.RedirectStandardOutput = true;
             try
             {

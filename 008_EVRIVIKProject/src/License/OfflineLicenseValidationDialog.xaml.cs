@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 using EVRIVIK.Project.View;
 
 

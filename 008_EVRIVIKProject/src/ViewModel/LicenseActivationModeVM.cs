@@ -2,7 +2,6 @@ using EVRIVIK.Project.Common;
 using EVRIVIK.Project.License;
 using EVRIVIK.Project.View;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 using System;
 using System.Text;
 using System.Windows;
