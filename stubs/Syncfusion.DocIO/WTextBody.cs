@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Syncfusion.DocIO.DLS
 {
-    public abstract class WTextBody : Entity
+    public abstract class WTextBody
     {
         internal readonly WordDocument Document;
 
