@@ -1306,6 +1306,12 @@ namespace EVRIVIK.Utilities {
             }
         }
         
+        public static string Rep_PFH {
+            get {
+                return ResourceManager.GetString("Rep_PFH", resourceCulture);
+            }
+        }
+        
         public static string Rep_PFHd {
             get {
                 return ResourceManager.GetString("Rep_PFHd", resourceCulture);
