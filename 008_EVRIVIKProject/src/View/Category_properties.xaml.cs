@@ -5,11 +5,15 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using EVRIVIK.Utilities;
 using EVRIVIK.Library.Model;
+using Category = EVRIVIK.Library.Model.Category;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.LibraryBLayer;
+using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.View
 {
+    using LibraryManager = EVRIVIK.Project.LibraryBLayer.LibraryManager;
+
     /// <summary>
     /// Interaction logic for Category_properties.xaml
     /// </summary>

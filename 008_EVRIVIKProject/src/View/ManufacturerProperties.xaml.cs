@@ -12,9 +12,12 @@ using EVRIVIK.Project.Common;
 using EVRIVIK.Project.LibraryBLayer;
 using EVRIVIK.Utilities;
 using Microsoft.Win32;
+using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.View
 {
+    using LibraryManager = EVRIVIK.Project.LibraryBLayer.LibraryManager;
+
     public partial class Manufacturer_properties : UserControl
     {
 

@@ -11,9 +11,12 @@ using EVRIVIK.Utilities;
 using EVRIVIK.Project.ViewModel;
 using EVRIVIK.Project.LibraryBLayer;
 using EVRIVIK.Project.Common;
+using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.View
 {
+    using LibraryManager = EVRIVIK.Project.LibraryBLayer.LibraryManager;
+
     /// <summary>
     /// Interaction logic for Usecase properties
     /// </summary>

@@ -13,6 +13,8 @@ using EVRIVIK.Project.View;
 using EVRIVIK.Project.ViewModel;
 using EVRIVIK.Utilities;
 using EVRIVIK.Library.Model;
+using Category = EVRIVIK.Library.Model.Category;
+using Localization = EVRIVIK.Utilities.Localization;
 
 
 #endregion
@@ -676,8 +678,8 @@ namespace EVRIVIK.Library.ViewModel
             else if (lovm.Option.Equals(Localization.LIB_Subsystem))
             {
 
-                if (dev.IsSubsystem == (int)DeviceType.SubSystem ||
-                    dev.IsSubsystem == (int)DeviceType.ElementSubSystem)
+                if (dev.IsSubsystem == (int)DeviceTypeSubSystem.SS ||
+                    dev.IsSubsystem == (int)DeviceTypeSubSystem.SSE)
                 {
 
                     return true;
@@ -687,7 +689,7 @@ namespace EVRIVIK.Library.ViewModel
             }
             else if (lovm.Option.Equals(Localization.LIB_Elements))
             {
-                if (dev.IsSubsystem == (int)DeviceType.Element)
+                if (dev.IsSubsystem == (int)DeviceTypeSubSystem.Element)
                 {
 
                     return true;
@@ -1012,12 +1014,12 @@ namespace EVRIVIK.Library.ViewModel
         private void updateFilterOptions(Device dev)
         {
             string option = string.Empty;
-            if (dev.IsSubsystem == (int)DeviceType.SubSystem
-                    || dev.IsSubsystem == (int)DeviceType.ElementSubSystem)
+            if (dev.IsSubsystem == (int)DeviceTypeSubSystem.SS
+                    || dev.IsSubsystem == (int)DeviceTypeSubSystem.SSE)
             {
                 option = Localization.LIB_Subsystem;
             }
-            else if (dev.IsSubsystem == (int)DeviceType.Element)
+            else if (dev.IsSubsystem == (int)DeviceTypeSubSystem.Element)
             {
                 option = Localization.LIB_Elements;
             }
