@@ -98,8 +98,7 @@ namespace EVRIVIK.Library.ViewModel
             {
                 return;
             }
-            // Libraries are appended without clearing, so each notification can add entries that
-            // are already in the list. updateOnListOfLibrariesChanged clears the list first.
+            libraries.Clear();
             if (libmd.Count > 0)
             {
                 foreach (LibraryMetaData item in libmd)
@@ -1106,15 +1105,14 @@ namespace EVRIVIK.Library.ViewModel
         /// </summary>
         private void openLibrary()
         {
-            // Each branch assigns the value the panel already has, so the IsLibPanelOpen setter
-            // ignores both assignments and this command changes nothing.
+            // Toggles the panel: a collapsed panel opens, an open one collapses.
             if (IsLibPanelOpen == Visibility.Collapsed)
             {
-                IsLibPanelOpen = Visibility.Collapsed;
+                IsLibPanelOpen = Visibility.Visible;
             }
             else
             {
-                IsLibPanelOpen = Visibility.Visible;
+                IsLibPanelOpen = Visibility.Collapsed;
             }
 
         }
