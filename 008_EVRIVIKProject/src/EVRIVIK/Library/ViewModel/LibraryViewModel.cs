@@ -13,6 +13,8 @@ using EVRIVIK.Project.View;
 using EVRIVIK.Project.ViewModel;
 using EVRIVIK.Utilities;
 using EVRIVIK.Library.Model;
+using Category = EVRIVIK.Library.Model.Category;
+using Localization = EVRIVIK.Utilities.Localization;
 
 
 #endregion
@@ -96,8 +98,7 @@ namespace EVRIVIK.Library.ViewModel
             {
                 return;
             }
-            // Libraries are appended without clearing, so each notification can add entries that
-            // are already in the list. updateOnListOfLibrariesChanged clears the list first.
+            libraries.Clear();
             if (libmd.Count > 0)
             {
                 foreach (LibraryMetaData item in libmd)
@@ -676,8 +677,8 @@ namespace EVRIVIK.Library.ViewModel
             else if (lovm.Option.Equals(Localization.LIB_Subsystem))
             {
 
-                if (dev.IsSubsystem == (int)DeviceType.SubSystem ||
-                    dev.IsSubsystem == (int)DeviceType.ElementSubSystem)
+                if (dev.IsSubsystem == (int)DeviceTypeSubSystem.SS ||
+                    dev.IsSubsystem == (int)DeviceTypeSubSystem.SSE)
                 {
 
                     return true;
@@ -687,7 +688,7 @@ namespace EVRIVIK.Library.ViewModel
             }
             else if (lovm.Option.Equals(Localization.LIB_Elements))
             {
-                if (dev.IsSubsystem == (int)DeviceType.Element)
+                if (dev.IsSubsystem == (int)DeviceTypeSubSystem.Element)
                 {
 
                     return true;
@@ -1012,12 +1013,12 @@ namespace EVRIVIK.Library.ViewModel
         private void updateFilterOptions(Device dev)
         {
             string option = string.Empty;
-            if (dev.IsSubsystem == (int)DeviceType.SubSystem
-                    || dev.IsSubsystem == (int)DeviceType.ElementSubSystem)
+            if (dev.IsSubsystem == (int)DeviceTypeSubSystem.SS
+                    || dev.IsSubsystem == (int)DeviceTypeSubSystem.SSE)
             {
                 option = Localization.LIB_Subsystem;
             }
-            else if (dev.IsSubsystem == (int)DeviceType.Element)
+            else if (dev.IsSubsystem == (int)DeviceTypeSubSystem.Element)
             {
                 option = Localization.LIB_Elements;
             }
@@ -1104,15 +1105,14 @@ namespace EVRIVIK.Library.ViewModel
         /// </summary>
         private void openLibrary()
         {
-            // Each branch assigns the value the panel already has, so the IsLibPanelOpen setter
-            // ignores both assignments and this command changes nothing.
+            // Toggles the panel: a collapsed panel opens, an open one collapses.
             if (IsLibPanelOpen == Visibility.Collapsed)
             {
-                IsLibPanelOpen = Visibility.Collapsed;
+                IsLibPanelOpen = Visibility.Visible;
             }
             else
             {
-                IsLibPanelOpen = Visibility.Visible;
+                IsLibPanelOpen = Visibility.Collapsed;
             }
 
         }
