@@ -8,7 +8,6 @@ using EVRIVIK.Library.Model;
 using Category = EVRIVIK.Library.Model.Category;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.LibraryBLayer;
-using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.View
 {

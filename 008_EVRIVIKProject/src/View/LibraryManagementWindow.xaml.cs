@@ -16,7 +16,6 @@ using System.IO;
 using System.Linq;
 using EVRIVIK.Library.Model;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.View
 {

@@ -12,7 +12,6 @@ using EVRIVIK.Project.Common;
 using EVRIVIK.Project.LibraryBLayer;
 using EVRIVIK.Utilities;
 using Microsoft.Win32;
-using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.View
 {

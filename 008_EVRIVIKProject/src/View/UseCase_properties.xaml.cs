@@ -11,7 +11,6 @@ using EVRIVIK.Utilities;
 using EVRIVIK.Project.ViewModel;
 using EVRIVIK.Project.LibraryBLayer;
 using EVRIVIK.Project.Common;
-using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.View
 {

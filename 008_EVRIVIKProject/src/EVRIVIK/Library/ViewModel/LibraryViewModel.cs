@@ -14,7 +14,6 @@ using EVRIVIK.Project.ViewModel;
 using EVRIVIK.Utilities;
 using EVRIVIK.Library.Model;
 using Category = EVRIVIK.Library.Model.Category;
-using Localization = EVRIVIK.Utilities.Localization;
 
 
 #endregion
