@@ -11,11 +11,6 @@ namespace EVRIVIK.Project.License
     /// </summary>
     public class Licence
     {
-        /// <summary>
-        /// 30 days in ticks, the trial period.
-        /// </summary>
-        public const long TrialPeriod = 25920000000000;
-
         private readonly string _file;
 
         public Licence(string file)
@@ -102,13 +97,5 @@ namespace EVRIVIK.Project.License
             return new EVRIVIK.Project.View.RegisteredCheck().check(ref key, ref keyBytes, ref message);
         }
 
-        /// <summary>
-        /// True while the trial started at InstallTime has not run out at nowTicks; the boundary
-        /// itself counts as running.
-        /// </summary>
-        public bool IsTrialRunning(long nowTicks)
-        {
-            return nowTicks - InstallTime <= TrialPeriod;
-        }
     }
 }

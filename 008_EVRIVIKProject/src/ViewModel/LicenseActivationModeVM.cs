@@ -158,7 +158,7 @@ namespace EVRIVIK.Project.ViewModel
 
             // Elapsed ticks at or under the limit means the trial is still active; the boundary
             // itself counts as active.
-            if (_licence.IsTrialRunning(iNow))
+            if (iNow - iCurrentTime <= iTime)
             {
                 _licence.FirstTime = true;
                 _licence.Save();
