@@ -115,7 +115,7 @@ namespace EVRIVIK.Project.View
                 {
                     SSBlockViewModel viewModel = (SSBlockViewModel)this.DataContext;
                     LibraryManagerHelper.GetSubsystemType(device.categoryname);
-                    if ((viewModel.SubsystemType == Utilities.SubsystemTypes.Undefined
+                    if ((viewModel.SubsystemType == Utilities.SubsystemTypes.None
                        || IsTypeFoundInDeviceUsecase(device, viewModel.SubsystemType))
                        && (device.IsSubsystem == 1 || device.IsSubsystem == 2))
                     {
@@ -148,11 +148,11 @@ namespace EVRIVIK.Project.View
         /// </summary>
         private bool IsTypeFoundInDeviceUsecase(Device device, Utilities.SubsystemTypes ssType)
         {
-            // Multi use cases are requested only under IEC62061. PROFIsafe and any other standard
+            // Multi use cases are requested only under IEC62061. ISO13849_1 and any other standard
             // query with false.
             bool isMulti = false;
             
-            if (ProjectController.GetInstance.CurrentProject.ProjectStandard.Equals(Utilities.Standard.PROFIsafe))
+            if (ProjectController.GetInstance.CurrentProject.ProjectStandard.Equals(Utilities.Standard.ISO13849_1))
                 isMulti = false;
             else if (ProjectController.GetInstance.CurrentProject.ProjectStandard.Equals(Utilities.Standard.IEC62061))
                 isMulti = true;
@@ -166,15 +166,15 @@ namespace EVRIVIK.Project.View
                 IEnumerable<Usecase> tempUsecases = null;
                 switch (ssType)
                 {
-                    case Utilities.SubsystemTypes.LG:
+                    case Utilities.SubsystemTypes.Logic:
                         tempUsecases = deviceUsecaseCollection.Where(usecase => usecase.LogicFunction);
                         break;
-                    case Utilities.SubsystemTypes.IN:
-                    case Utilities.SubsystemTypes.R_IN:
+                    case Utilities.SubsystemTypes.Input:
+                    case Utilities.SubsystemTypes.Sensor:
                         tempUsecases = deviceUsecaseCollection.Where(usecase => usecase.InputFunction);
                         break;
-                    case Utilities.SubsystemTypes.OUT:
-                    case Utilities.SubsystemTypes.R_OUT:
+                    case Utilities.SubsystemTypes.Output:
+                    case Utilities.SubsystemTypes.Actuator:
                         tempUsecases = deviceUsecaseCollection.Where(usecase => usecase.OutputFunction);
                         break;
                 }

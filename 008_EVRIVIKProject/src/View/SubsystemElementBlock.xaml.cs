@@ -22,7 +22,7 @@ namespace EVRIVIK.Project.View
             if (e.Data.GetDataPresent("MyFormat1"))
             {
                 Device device = (Device)e.Data.GetData("MyFormat1");
-                if (device != null && device.IsSubsystem == EVRIVIK.Library.Interface.IDevice.Subsystem.SSE)
+                if (device != null && device.IsSubsystem == (int)EVRIVIK.Utilities.DeviceTypeSubSystem.Element)
                 {
                     // Throws if DataContext is not an SSEBlockViewModel. Blocks whose subsystem
                     // came from the library refuse any element device.
@@ -74,7 +74,7 @@ namespace EVRIVIK.Project.View
 
                 if (device != null)
                 {
-                    if (device.IsSubsystem == EVRIVIK.Library.Interface.IDevice.Subsystem.SSE)
+                    if (device.IsSubsystem == (int)EVRIVIK.Utilities.DeviceTypeSubSystem.Element)
                         ((SSEBlockViewModel)this.DataContext).UpdateSSElement(device, false);
                 }
             }

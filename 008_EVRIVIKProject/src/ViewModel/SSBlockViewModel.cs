@@ -11,6 +11,8 @@ using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.View;
 using EVRIVIK.Utilities;
+using Localization = EVRIVIK.Utilities.Localization;
+using Category = EVRIVIK.Utilities.Category;
 using System.Globalization;
 using System.IO;
 
@@ -156,7 +158,7 @@ namespace EVRIVIK.Project.ViewModel
                 OnPropertyChanged("Iso");
                 // Paste stays enabled only while the clipboard holds a subsystem that was not
                 // copied under IEC, the other standard for an ISO block.
-                PasteEnabled = MainViewModel.clipboardObj.Equals("SS") && (MainViewModel.ClipboardStandard != Standard.IEC);
+                PasteEnabled = MainViewModel.clipboardObj.Equals("SS") && (MainViewModel.ClipboardStandard != Standard.IEC62061);
             }
         }
 
@@ -184,7 +186,7 @@ namespace EVRIVIK.Project.ViewModel
                 OnPropertyChanged("Iec");
                 // Paste stays enabled only while the clipboard holds a subsystem that was not
                 // copied under ISO.
-                PasteEnabled = MainViewModel.clipboardObj.Equals("SS") && (MainViewModel.ClipboardStandard != Standard.ISO);
+                PasteEnabled = MainViewModel.clipboardObj.Equals("SS") && (MainViewModel.ClipboardStandard != Standard.ISO13849_1);
             }
         }
 
@@ -876,9 +878,9 @@ namespace EVRIVIK.Project.ViewModel
             {
                 // The subsystem is written to the clipboard before the delete notice goes out,
                 // while it is still set here.
-                ProjectTreeViewModel.SerializeObjectstoClipboard(subsystem) ;
+                ProjectTreeViewModel.SerializeObjectstoClipboard<Subsystem>(subsystem) ;
                 MainViewModel.clipboardObj = "SS";
-                MainViewModel.ClipboardStandard = subsystem.ISOStandard ? Standard.ISO : Standard.IEC;
+                MainViewModel.ClipboardStandard = subsystem.ISOStandard ? Standard.ISO13849_1 : Standard.IEC62061;
                 // A subsystem on the clipboard enables subsystem paste and disables element paste,
                 // so only one kind is pasteable at a time.
                 Notifier.Instance.NotifyChange(EVRIVIKMessages.SSPasteEnabled, true);
@@ -939,9 +941,9 @@ namespace EVRIVIK.Project.ViewModel
         {
             if (subsystem == null)
                 return;
-            ProjectTreeViewModel.SerializeObjectstoClipboard(subsystem) ;
+            ProjectTreeViewModel.SerializeObjectstoClipboard<Subsystem>(subsystem) ;
             MainViewModel.clipboardObj = "SS";
-            MainViewModel.ClipboardStandard = subsystem.ISOStandard ? Standard.ISO : Standard.IEC;
+            MainViewModel.ClipboardStandard = subsystem.ISOStandard ? Standard.ISO13849_1 : Standard.IEC62061;
 
             Notifier.Instance.NotifyChange(EVRIVIKMessages.SSPasteEnabled, true); //enables paste button
             Notifier.Instance.NotifyChange(EVRIVIKMessages.SSEPasteEnabled, false);
@@ -991,9 +993,9 @@ namespace EVRIVIK.Project.ViewModel
 
                 // Only Type_B uses the type-table layout. Type_A and every other value use the
                 // normal layout.
-                if (subsystem.TypeTableType == TypeTableType.Type_A)
+                if (subsystem.TypeTableType == TypeTableType.Type1)
                     UpdateBlockDetails();
-                else if (subsystem.TypeTableType == TypeTableType.Type_B)
+                else if (subsystem.TypeTableType == TypeTableType.Type4)
                     UpdateBlockDetailsTypeTable4();
                 else
                     UpdateBlockDetails();
@@ -1030,8 +1032,8 @@ namespace EVRIVIK.Project.ViewModel
             switch (subsystem.SSType)
             {
                 
-                case SubsystemTypes.InputDI:
-                case SubsystemTypes.InputOE:
+                case SubsystemTypes.Input:
+                case SubsystemTypes.Sensor:
                     if (uc.InputFunction)
                         flag = true;
                     break;
@@ -1039,8 +1041,8 @@ namespace EVRIVIK.Project.ViewModel
                     if (uc.LogicFunction)
                         flag = true;
                     break;
-                case SubsystemTypes.ActuatorDA:
-                case SubsystemTypes.ActuatorContacter:
+                case SubsystemTypes.Actuator:
+                case SubsystemTypes.Output:
                     if (uc.OutputFunction)
                         flag = true;
                     break;
@@ -1055,19 +1057,19 @@ namespace EVRIVIK.Project.ViewModel
         {
             switch (type)
             {
-                case SubsystemTypes.ActuatorDA:
+                case SubsystemTypes.Actuator:
                     SSType = Localization.Step3_template_actuator;
                     break;
-                case SubsystemTypes.InputDI:
+                case SubsystemTypes.Input:
                     SSType = Localization.Step3_template_input;
                     break;
                 case SubsystemTypes.Logic:
                     SSType = Localization.Step3_template_logic;
                     break;
-                case SubsystemTypes.ActuatorContacter:
+                case SubsystemTypes.Output:
                     SSType = Localization.Step3_template_output;
                     break;
-                case SubsystemTypes.InputOE:
+                case SubsystemTypes.Sensor:
                     SSType = Localization.Step3_template_sensor;
                     break;
                 default:
@@ -1251,7 +1253,7 @@ namespace EVRIVIK.Project.ViewModel
                     foreach (var chnl in subsystem.Channels)
                         chnl.ID = new ItemID(subsystem.ID.SFID, subsystem.ID.SSID, ++j);
                 }
-                if (subsystem.TypeTableType == TypeTableType.Type_B)
+                if (subsystem.TypeTableType == TypeTableType.Type4)
                     UpdateBlockDetailsTypeTable4();
                 else
                     UpdateBlockDetails();
@@ -1307,9 +1309,9 @@ namespace EVRIVIK.Project.ViewModel
                     }
                     // The edit handler is registered only once the block holds a saved subsystem.
                     RegisterForEdit();
-                    if (subsystem.TypeTableType == TypeTableType.Type_A)
+                    if (subsystem.TypeTableType == TypeTableType.Type1)
                         UpdateBlockDetails();
-                    else if (subsystem.TypeTableType == TypeTableType.Type_B)
+                    else if (subsystem.TypeTableType == TypeTableType.Type4)
                         UpdateBlockDetailsTypeTable4();
                     else
                         UpdateBlockDetails();
@@ -1401,7 +1403,7 @@ namespace EVRIVIK.Project.ViewModel
             else if (iec)
             {
                 // SIL is shown as its integer value. None shows the default text.
-                if (subsystem.SIL == SILCL.None)
+                if (subsystem.SIL == SILCL._)
                     Silcl = Localization.default_string;
                 else
                     Silcl = ((int)subsystem.SIL).ToString(CultureInfo.CurrentCulture);
@@ -1607,7 +1609,7 @@ namespace EVRIVIK.Project.ViewModel
                 // Adding an element to a block turns the subsystem into the catalogue mode, type
                 // 3. For ISO it also starts at category B with basic safety, and for IEC at one
                 // channel.
-                subsystem.Category = Category.B;
+                subsystem.Category = Category.CategoryB;
                 subsystem.Basicsafety = true;
             }
             else if (iec)
@@ -1698,17 +1700,17 @@ namespace EVRIVIK.Project.ViewModel
             if (iso)
             {
                 // An undefined performance level is shown as the default text, not the enum name.
-                PL = (subsystem.PerformanceLevel == PerformanceLevel.NotDefined) ? Localization.default_string : subsystem.PerformanceLevel.ToString();
+                PL = (subsystem.PerformanceLevel == PerformanceLevel._) ? Localization.default_string : subsystem.PerformanceLevel.ToString();
 
                 // PFHd is shown in short scientific form. Example: 0.000000025 is shown as 2.5E-8.
                 PFHD = String.IsNullOrEmpty(subsystem.PFHdstr) ? Localization.default_string : subsystem.PFHd.ToString("0.##E0", CultureInfo.CurrentCulture);
 
                 if ((subsystem.IsoModeType == 2) || (subsystem.IsoModeType == 3) || (subsystem.IsoModeType == 5))
                 {
-                    // DC is not shown for category B or Bv unless the mode is 5. In mode 3 it is
+                    // DC is not shown for category B or 1 unless the mode is 5. In mode 3 it is
                     // also hidden when faults are excluded. Modes other than 2, 3 and 5 never show
                     // DC.
-                    if ((subsystem.IsoModeType != 5) && ((subsystem.EffectiveCategory == Category.Bv) || (subsystem.EffectiveCategory == Category.B)))
+                    if ((subsystem.IsoModeType != 5) && ((subsystem.EffectiveCategory == Category.Category1) || (subsystem.EffectiveCategory == Category.CategoryB)))
                     {
                         DCAvg = Localization.default_string;
                     }
@@ -1736,10 +1738,10 @@ namespace EVRIVIK.Project.ViewModel
             else if (iec)
             {
 
-                if (subsystem.SIL == SILCL.None)
+                if (subsystem.SIL == SILCL._)
                     Silcl = Localization.default_string;
                 else
-                    Silcl = (subsystem.SIL == SILCL.None) ? Localization.default_string : ((int)subsystem.SIL).ToString(CultureInfo.CurrentCulture);
+                    Silcl = (subsystem.SIL == SILCL._) ? Localization.default_string : ((int)subsystem.SIL).ToString(CultureInfo.CurrentCulture);
 
                 Sff = String.IsNullOrEmpty(subsystem.SFFstr) ? Localization.default_string : SCTcommon.Roundoff(subsystem.SFFstr, 2);
                 string PFDTemp = String.Empty, DCTemp = String.Empty;

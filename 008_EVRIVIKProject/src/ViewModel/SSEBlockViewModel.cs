@@ -170,7 +170,7 @@ namespace EVRIVIK.Project.ViewModel
                     this.OnPropertyChanged("Iso");
                     // Paste is blocked when the clipboard element came from the other standard;
                     // PasteSSElement checks the same rule again.
-                    this.PasteEnabled = MainViewModel.clipboardObj.Equals("SSE") && !(MainViewModel.ClipboardStandard == EVRIVIK.Utilities.Standard.IEC62061_2005);
+                    this.PasteEnabled = MainViewModel.clipboardObj.Equals("SSE") && !(MainViewModel.ClipboardStandard == EVRIVIK.Utilities.Standard.IEC62061);
                 }
             }
         }
@@ -188,7 +188,7 @@ namespace EVRIVIK.Project.ViewModel
                 {
                     this.iec = value;
                     OnPropertyChanged("Iec");
-                    this.PasteEnabled = MainViewModel.clipboardObj.Equals("SSE") && !(MainViewModel.ClipboardStandard == EVRIVIK.Utilities.Standard.ISO13849_2008);
+                    this.PasteEnabled = MainViewModel.clipboardObj.Equals("SSE") && !(MainViewModel.ClipboardStandard == EVRIVIK.Utilities.Standard.ISO13849_1);
                 }
             }
         }
@@ -596,11 +596,11 @@ namespace EVRIVIK.Project.ViewModel
         {
             if (this.cutSubsytemFlag)
             {
-                ProjectTreeViewModel.SerializeObjectstoClipboard(element);
+                ProjectTreeViewModel.SerializeObjectstoClipboard<EVRIVIK.Model.Element>(element);
                 MainViewModel.clipboardObj = "SSE";
                 // Records the standard of the copied element so paste can be enabled only for
                 // blocks of the same standard.
-                MainViewModel.ClipboardStandard = this.element.IsoStandard ? EVRIVIK.Utilities.Standard.ISO13849_2008 : EVRIVIK.Utilities.Standard.IEC62061_2005;
+                MainViewModel.ClipboardStandard = this.element.IsoStandard ? EVRIVIK.Utilities.Standard.ISO13849_1 : EVRIVIK.Utilities.Standard.IEC62061;
                 // An element on the clipboard disables subsystem paste and enables element paste.
                 Notifier.Instance.NotifyChange(EVRIVIKMessages.SSPasteEnabled, false);
                 Notifier.Instance.NotifyChange(EVRIVIKMessages.SSEPasteEnabled, true);
@@ -616,9 +616,9 @@ namespace EVRIVIK.Project.ViewModel
         {
             if (this.element != null)
             {
-                ProjectTreeViewModel.SerializeObjectstoClipboard(element);
+                ProjectTreeViewModel.SerializeObjectstoClipboard<EVRIVIK.Model.Element>(element);
                 MainViewModel.clipboardObj = "SSE";
-                MainViewModel.ClipboardStandard = this.element.IsoStandard ? EVRIVIK.Utilities.Standard.ISO13849_2008 : EVRIVIK.Utilities.Standard.IEC62061_2005;
+                MainViewModel.ClipboardStandard = this.element.IsoStandard ? EVRIVIK.Utilities.Standard.ISO13849_1 : EVRIVIK.Utilities.Standard.IEC62061;
                 Notifier.Instance.NotifyChange(EVRIVIKMessages.SSPasteEnabled, false);
                 Notifier.Instance.NotifyChange(EVRIVIKMessages.SSEPasteEnabled, true);
             }

@@ -12,6 +12,7 @@ using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.View;
 using EVRIVIK.Utilities;
+using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.ViewModel
 {
@@ -235,7 +236,7 @@ namespace EVRIVIK.Project.ViewModel
                     };
                     OnPropertyChanged("AvailAttachments");
                     UpdateView();
-                    ProjectController.GetInstance.SetCalculationStandard(Iso ? Standard.ISO : Standard.IEC);
+                    ProjectController.GetInstance.SetCalculationStandard(Iso ? Standard.ISO13849_1 : Standard.IEC62061);
                     ProjectController.GetInstance.BindChildEvents(currElement);                    
                 }
             }
@@ -320,7 +321,7 @@ namespace EVRIVIK.Project.ViewModel
 
                     if (currElement != null)
                     {
-                        ProjectController.GetInstance.SetCalculationStandard(Iso ? Standard.ISO : Standard.IEC);
+                        ProjectController.GetInstance.SetCalculationStandard(Iso ? Standard.ISO13849_1 : Standard.IEC62061);
                         ProjectController.GetInstance.BindChildEvents(currElement);
 
                         currElement.IsoStandard = Iso;

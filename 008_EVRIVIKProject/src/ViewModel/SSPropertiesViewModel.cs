@@ -15,6 +15,8 @@ using EVRIVIK.Library.Model;
 using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Utilities;
+using Localization = EVRIVIK.Utilities.Localization;
+using Category = EVRIVIK.Utilities.Category;
 using EVRIVIK.Project.View;
 using System.Windows.Controls;
 
@@ -589,7 +591,7 @@ namespace EVRIVIK.Project.ViewModel
                     // The calculation standard is set before the child events are bound, so that
                     // recalculations triggered by those events use the standard shown in the
                     // dialog.
-                    ProjectController.GetInstance.SetCalculationStandard(iso ? Standard.ISO13849 : Standard.IEC62061);
+                    ProjectController.GetInstance.SetCalculationStandard(iso ? Standard.ISO13849_1 : Standard.IEC62061);
                     ProjectController.GetInstance.BindChildEvents(subsystem);
                 }
                 // UpdateView runs even when the subsystem is null; it does nothing in that case.
@@ -970,7 +972,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         // The calculation standard and the child event bindings must follow the
                         // standard the subsystem now shows.
-                        ProjectController.GetInstance.SetCalculationStandard(iso ? Standard.ISO13849 : Standard.IEC62061);
+                        ProjectController.GetInstance.SetCalculationStandard(iso ? Standard.ISO13849_1 : Standard.IEC62061);
                         ProjectController.GetInstance.BindChildEvents(subsystem);
                         subsystem.ISOStandard = iso;
                     }
@@ -1871,7 +1873,7 @@ namespace EVRIVIK.Project.ViewModel
                             OnPropertyChanged("PLSpecialType");
                             // The PL choice for output without reliability is not offered for
                             // Category B or for library subsystems.
-                            if ((subsystem != null && !subsystem.FromLib) && subsystem.Category != Category.B)
+                            if ((subsystem != null && !subsystem.FromLib) && subsystem.Category != Category._)
                             {
                                 this.IsEnabledPLSpecialType = true;
                             }
@@ -1886,7 +1888,7 @@ namespace EVRIVIK.Project.ViewModel
                         // only in the first gives false.
                         if (subsystem.IsoModeType == 3)
                         {
-                            if ((subsystem.Category == Category.Cat_4) || (subsystem.Category == Category.Cat_5))
+                            if ((subsystem.Category == Category.Category3) || (subsystem.Category == Category.Category4))
                             {
                                 if (subsystem.Channels.Count == 2)
                                 {
@@ -2772,7 +2774,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         if (!CurrentSubSystem.IecCCFEdited)
                         {
-                            List<Inline> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_CCFSIL_Warning, "{0}", "PFHd");
+                            IList<string> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_CCFSIL_Warning, "{0}", "PFHd");
 
                             List<Inline> retinlines = InlineMessageGenerator.GetAllInlineElements(inlines);
                             MessageDialog messageBox = new MessageDialog(Localization.Caption, retinlines, MessageBoxImage.Exclamation);
@@ -2800,7 +2802,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         if (!CurrentSubSystem.T1Edited)
                         {
-                            List<Inline> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_T1Edit_Warning, "{0}", "PFHd");
+                            IList<string> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_T1Edit_Warning, "{0}", "PFHd");
 
                             List<Inline> retinlines = InlineMessageGenerator.GetAllInlineElements(inlines);
 
@@ -2847,7 +2849,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         if (!CurrentSubSystem.T2Edited)
                         {
-                            List<Inline> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_T2Edit_Warning, "{0}", "PFHd");
+                            IList<string> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_T2Edit_Warning, "{0}", "PFHd");
 
                             List<Inline> retinlines = InlineMessageGenerator.GetAllInlineElements(inlines);
 
@@ -2880,7 +2882,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         if (!CurrentSubSystem.IsoCCFEdited)
                         {
-                            List<Inline> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_CCFPL_Warning, "{0}", "PFHd");
+                            IList<string> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_CCFPL_Warning, "{0}", "PFHd");
 
                             List<Inline> retinlines = InlineMessageGenerator.GetAllInlineElements(inlines);
 
@@ -2894,7 +2896,7 @@ namespace EVRIVIK.Project.ViewModel
                         if (!CurrentSubSystem.IecCCFEdited)
                         {
 
-                            List<Inline> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_CCFPL_Warning, "{0}", "PFHd");
+                            IList<string> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_CCFPL_Warning, "{0}", "PFHd");
 
                             List<Inline> retinlines = InlineMessageGenerator.GetAllInlineElements(inlines);
 
@@ -2926,7 +2928,7 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         if (!CurrentSubSystem.DCAvgEdited)
                         {
-                            List<Inline> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_DCEdit_Warning, "{0}", "PFHd");
+                            IList<string> inlines = SCTcommon.ParsePlaceholderString(Localization.Tooltip_DCEdit_Warning, "{0}", "PFHd");
                             List<Inline> retinlines = InlineMessageGenerator.GetAllInlineElements(inlines);
                             MessageDialog messageBox = new MessageDialog(Localization.Caption, retinlines, MessageBoxImage.Exclamation);
                             messageBox.ShowDialog();
@@ -3008,21 +3010,21 @@ namespace EVRIVIK.Project.ViewModel
                                     // not suit the ISO category: Category 4 or 5 needs 2 channels,
                                     // Category B needs 0, and Categories 1 to 3 need 1.
                                     bool chanDiffers = true;
-                                    if ((isosb.Category == Category.Cat_4) || (isosb.Category == Category.Cat_5))
+                                    if ((isosb.Category == Category.Category3) || (isosb.Category == Category.Category4))
                                     {
                                         if (iecsb.ChannelCount != 2)
                                         {
                                             chanDiffers = false;
                                         }
                                     }
-                                    if ((isosb.Category == Category.B))
+                                    if ((isosb.Category == Category._))
                                     {
                                         if (iecsb.ChannelCount != 0)
                                         {
                                             chanDiffers = false;
                                         }
                                     }
-                                    else if ((isosb.Category == Category.Cat_1) || (isosb.Category == Category.Cat_2) || (isosb.Category == Category.Cat_3))
+                                    else if ((isosb.Category == Category.CategoryB) || (isosb.Category == Category.Category1) || (isosb.Category == Category.Category2))
                                     {
                                         if (iecsb.ChannelCount != 1)
                                         {
@@ -3106,21 +3108,21 @@ namespace EVRIVIK.Project.ViewModel
                             else if ((isosb.IsoModeType == 3))
                             {
                                 bool chanDiffers = true;
-                                if ((isosb.Category == Category.Cat_4) || (isosb.Category == Category.Cat_5))
+                                if ((isosb.Category == Category.Category3) || (isosb.Category == Category.Category4))
                                 {
                                     if (iecsb.ChannelCount != 2)
                                     {
                                         chanDiffers = false;
                                     }
                                 }
-                                if ((isosb.Category == Category.B))
+                                if ((isosb.Category == Category._))
                                 {
                                     if (iecsb.ChannelCount != 0)
                                     {
                                         chanDiffers = false;
                                     }
                                 }
-                                else if ((isosb.Category == Category.Cat_1) || (isosb.Category == Category.Cat_2) || (isosb.Category == Category.Cat_3))
+                                else if ((isosb.Category == Category.CategoryB) || (isosb.Category == Category.Category1) || (isosb.Category == Category.Category2))
                                 {
                                     if (iecsb.ChannelCount != 1)
                                     {
@@ -3475,7 +3477,7 @@ namespace EVRIVIK.Project.ViewModel
                 this.CategoryCmbEnable = true;
                 this.CCFStackPanelEnable = categoryIndex >= 3;
                 this.CategoryBtnEnable = (categoryIndex != 0);
-                if (subsystem.Category == Category.B)
+                if (subsystem.Category == Category._)
                 {
                     IsEnabledPLSpecialType = false;
                 }
@@ -3542,19 +3544,19 @@ namespace EVRIVIK.Project.ViewModel
             // value give index 0.
             switch (subsystem.Category)
             {
-                case Category.Cat_1:
+                case Category.CategoryB:
                     CategoryIndex = 1;
                     break;
-                case Category.Cat_2:
+                case Category.Category1:
                     CategoryIndex = 2;
                     break;
-                case Category.Cat_3:
+                case Category.Category2:
                     CategoryIndex = 3;
                     break;
-                case Category.Cat_4:
+                case Category.Category3:
                     CategoryIndex = 4;
                     break;
-                case Category.Cat_5:
+                case Category.Category4:
                     CategoryIndex = 5;
                     break;
                 default:
@@ -3574,17 +3576,17 @@ namespace EVRIVIK.Project.ViewModel
             switch (cat)
             {
                 case 1:
-                    return Category.Cat_1;
+                    return Category.CategoryB;
                 case 2:
-                    return Category.Cat_2;
+                    return Category.Category1;
                 case 3:
-                    return Category.Cat_3;
+                    return Category.Category2;
                 case 4:
-                    return Category.Cat_4;
+                    return Category.Category3;
                 case 5:
-                    return Category.Cat_5;
+                    return Category.Category4;
                 default:
-                    return Category.B;
+                    return Category._;
 
             }
         }
@@ -4076,7 +4078,7 @@ namespace EVRIVIK.Project.ViewModel
                 selectedTyp1 = typetbls.Where(type1 => type1.ISOStandard == this.iso).FirstOrDefault();
                 if (selectedTyp1 != null)
                 {
-                    subsystem.TypeTableType = Utilities.TypeTableType.TYPETBL_1;
+                    subsystem.TypeTableType = Utilities.TypeTableType.Type1;
                     if (!subsystem.FromLib && !isEmpty)
                     {
                         // The ID is taken from the library table only for project subsystems that
@@ -4250,7 +4252,7 @@ namespace EVRIVIK.Project.ViewModel
                     selectedTyp1 = type4tbls.Where(type4 => type4.ISOStandard == this.iso).FirstOrDefault();
                     if (selectedTyp1 != null)
                     {
-                        subsystem.TypeTableType = Utilities.TypeTableType.TYPETBL_4;
+                        subsystem.TypeTableType = Utilities.TypeTableType.Type4;
                         if (!subsystem.FromLib && !isEmpty)
                         {
                             subsystem.ID = new ItemID(0, selectedTyp1.Id, 0);
@@ -4734,7 +4736,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 isIsoProject = false;
             }
-            else if (ProjectController.GetInstance.CurrentProject.ProjectStandard.Equals(Standard.ISO13849))
+            else if (ProjectController.GetInstance.CurrentProject.ProjectStandard.Equals(Standard.ISO13849_1))
             {
                 isIsoProject = true;
             }

@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Utilities;
+using Localization = EVRIVIK.Utilities.Localization;
 using EVRIVIK.Model;
 using EVRIVIK.Controller;
 using System.Collections;
@@ -153,7 +154,7 @@ namespace EVRIVIK.Project.ViewModel
                     // Paste stays enabled in ISO mode only when the clipboard holds a subsystem
                     // that was not copied under EN62061. Iec applies the mirror rule.
                     PasteEnabled = MainViewModel.clipboardObj.Equals("SS") && 
-                        MainViewModel.ClipboardStandard!=Standard.EN62061;
+                        MainViewModel.ClipboardStandard!=Standard.IEC62061;
                 }
             }
         }
@@ -183,7 +184,7 @@ namespace EVRIVIK.Project.ViewModel
                     iec = value;
                     OnPropertyChanged("Iec");
                     PasteEnabled = MainViewModel.clipboardObj.Equals("SS") &&
-                        MainViewModel.ClipboardStandard != Standard.ISO13849;
+                        MainViewModel.ClipboardStandard != Standard.ISO13849_1;
                 }
             }
         }
@@ -658,7 +659,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 0,
-                SSType = SubsystemTypes.TypeA,
+                SSType = SubsystemTypes.Sensor,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -667,7 +668,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 1,
-                SSType = SubsystemTypes.TypeC,
+                SSType = SubsystemTypes.Logic,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -676,7 +677,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 2,
-                SSType = SubsystemTypes.TypeE,
+                SSType = SubsystemTypes.Actuator,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -711,7 +712,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 0,
-                SSType = SubsystemTypes.TypeB,
+                SSType = SubsystemTypes.Input,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -720,7 +721,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 1,
-                SSType = SubsystemTypes.TypeC,
+                SSType = SubsystemTypes.Logic,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -729,7 +730,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 2,
-                SSType =SubsystemTypes.TypeD,
+                SSType =SubsystemTypes.Output,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -766,7 +767,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 0,
-                SSType = SubsystemTypes.TypeA,
+                SSType = SubsystemTypes.Sensor,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -775,7 +776,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 1,
-                SSType = SubsystemTypes.TypeB,
+                SSType = SubsystemTypes.Input,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -784,7 +785,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 2,
-                SSType = SubsystemTypes.TypeC,
+                SSType = SubsystemTypes.Logic,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -793,7 +794,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 ISOStandard = iso,
                 Index = 3,
-                SSType = SubsystemTypes.TypeD,
+                SSType = SubsystemTypes.Output,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -801,7 +802,7 @@ namespace EVRIVIK.Project.ViewModel
             Subsystem subsystem4 = new Subsystem
             {
                 ISOStandard = iso,
-                SSType = SubsystemTypes.TypeE,
+                SSType = SubsystemTypes.Actuator,
                 CommonCCF = currentSF.CommonCCF,
                 FromLib = false,
                 IsExpertMode = isExpert
@@ -897,8 +898,8 @@ namespace EVRIVIK.Project.ViewModel
             }
             else if (iso)
             {
-                TargetPL = currentSF.RequiredPL == PerformanceLevel.None ? Localization.default_string : currentSF.RequiredPL.ToString();
-                CurrentPL = currentSF.Performancelevel == PerformanceLevel.None ? Localization.default_string : currentSF.Performancelevel.ToString();
+                TargetPL = currentSF.RequiredPL == PerformanceLevel._ ? Localization.default_string : currentSF.RequiredPL.ToString();
+                CurrentPL = currentSF.Performancelevel == PerformanceLevel._ ? Localization.default_string : currentSF.Performancelevel.ToString();
             }
             SFProperties = Visibility.Visible;
             SSProperties = Visibility.Collapsed;
@@ -916,54 +917,54 @@ namespace EVRIVIK.Project.ViewModel
                     {
                         // Category B
                         IEnumerable<Subsystem> itemsB = from subsys in currentSF.Subsystems
-                                                        where subsys.EffectiveCategory == Category.B//1
+                                                        where subsys.EffectiveCategory == Category.CategoryB//1
                                                         select subsys;
                         // Count() runs the query again against the live Subsystems collection. A
                         // null test on a LINQ query result is never true.
                         if (itemsB != null && itemsB.Count() > 0)
                         {
-                            GenarateXml(itemsB, SfisoDataItems, Category.B);
+                            GenarateXml(itemsB, SfisoDataItems, Category.CategoryB);
                         }
                         // Category 1
                         IEnumerable<Subsystem> itemsC1 = from subsys in currentSF.Subsystems
-                                                         where subsys.EffectiveCategory == Category.CAT1//2
+                                                         where subsys.EffectiveCategory == Category.Category1//2
                                                          select subsys;
                         if (itemsC1 != null && itemsC1.Count() > 0)
                         {
-                            GenarateXml(itemsC1, SfisoDataItems, Category.CAT1);
+                            GenarateXml(itemsC1, SfisoDataItems, Category.Category1);
                         }
                         // Category 2
                         IEnumerable<Subsystem> itemsC2 = from subsys in currentSF.Subsystems
-                                                         where subsys.EffectiveCategory == Category.CAT2  //3
+                                                         where subsys.EffectiveCategory == Category.Category2  //3
                                                          select subsys;
                         if (itemsC2 != null && itemsC2.Count() > 0)
                         {
-                            GenarateXml(itemsC2, SfisoDataItems, Category.CAT2);
+                            GenarateXml(itemsC2, SfisoDataItems, Category.Category2);
                         }
                         // Category 3
                         IEnumerable<Subsystem> itemsC3 = from subsys in currentSF.Subsystems
-                                                         where subsys.EffectiveCategory == Category.CAT3//4
+                                                         where subsys.EffectiveCategory == Category.Category3//4
                                                          select subsys;
                         if (itemsC3 != null && itemsC3.Count() > 0)
                         {
-                            GenarateXml(itemsC3, SfisoDataItems, Category.CAT3);
+                            GenarateXml(itemsC3, SfisoDataItems, Category.Category3);
                         }
                         // Category 4
                         IEnumerable<Subsystem> itemsC4 = from subsys in currentSF.Subsystems
-                                                         where subsys.EffectiveCategory == Category.CAT4 //5
+                                                         where subsys.EffectiveCategory == Category.Category4 //5
                                                          select subsys;
                         if (itemsC4 != null && itemsC4.Count() > 0)
                         {
-                            GenarateXml(itemsC4, SfisoDataItems, Category.CAT4);
+                            GenarateXml(itemsC4, SfisoDataItems, Category.Category4);
                         }
                         // Category Custom
                         IEnumerable<Subsystem> itemsCustom = from subsys in currentSF.Subsystems
-                                                             where subsys.EffectiveCategory == Category.Custom//0
+                                                             where subsys.EffectiveCategory == Category._//0
                                                                 && subsys.IsDefined == true
                                                              select subsys;
                         if (itemsCustom != null && itemsCustom.Count() > 0)
                         {
-                            GenarateXml(itemsCustom, SfisoDataItems, Category.Custom);
+                            GenarateXml(itemsCustom, SfisoDataItems, Category._);
                         }
                     }
                     else
@@ -1330,9 +1331,9 @@ namespace EVRIVIK.Project.ViewModel
             Notifier.Instance.Register(actUpdateSS, EVRIVIKMessages.UpdateSubSystemToSF);
             if (iso)
             {
-                Notifier.Instance.NotifyChange(EVRIVIKMessages.TargetPL, currentSF.RequiredPL == PerformanceLevel.None ? Localization.default_string:
+                Notifier.Instance.NotifyChange(EVRIVIKMessages.TargetPL, currentSF.RequiredPL == PerformanceLevel._ ? Localization.default_string:
                     currentSF.RequiredPL.ToString());
-                Notifier.Instance.NotifyChange(EVRIVIKMessages.CurrentPL, currentSF.Performancelevel == PerformanceLevel.None ? Localization.default_string :
+                Notifier.Instance.NotifyChange(EVRIVIKMessages.CurrentPL, currentSF.Performancelevel == PerformanceLevel._ ? Localization.default_string :
                     currentSF.Performancelevel.ToString());
                 // A RequiredPL whose integer value is 0 means no target was set, and the grid
                 // stays disabled until one exists. The IEC branch applies the same rule to
@@ -1483,7 +1484,7 @@ namespace EVRIVIK.Project.ViewModel
             // Displayed MTTFd is capped at 2500 years for Category 4 and at 100 years otherwise.
             // For example, 150 years in Category 3 shows as "100 years". The average column uses
             // the uncapped value.
-            float nonlimitmttfd = system.EffectiveCategory == Category.CAT4 ? 2500f : 100f;
+            float nonlimitmttfd = system.EffectiveCategory == Category.Category4 ? 2500f : 100f;
             string mttfd = (float)system.MTTFd > nonlimitmttfd ? nonlimitmttfd.ToString(CultureInfo.CurrentCulture) + " " + Localization.Timeunit_years :
             !string.IsNullOrEmpty(system.MTTFdstr) ? SCTcommon.Roundoff(system.MTTFdstr, 2) + " " + Localization.Timeunit_years :
             Localization.default_string;
@@ -1516,7 +1517,7 @@ namespace EVRIVIK.Project.ViewModel
                 Localization.default_string;
             }
             // Populate all asset
-            string pl = system.PerformanceLevel == PerformanceLevel.None ? Localization.default_string : system.PerformanceLevel.ToString();
+            string pl = system.PerformanceLevel == PerformanceLevel._ ? Localization.default_string : system.PerformanceLevel.ToString();
             string percentage = Localization.default_string;
             // The percentage is this subsystem's share of the function's PFHd. For example, 2E-8 /
             // 1E-7 * 100 gives "20 %". In expert mode it is only shown when UtilizePL is off. The
@@ -1724,9 +1725,9 @@ namespace EVRIVIK.Project.ViewModel
         {
             switch (categry)
             {
-                case Category.B:
+                case Category.CategoryB:
                     return "B";
-                case Category.Custom:
+                case Category._:
                     return Localization.default_string;
                 default:
                     return ((int)categry - 1).ToString(CultureInfo.InvariantCulture);
