@@ -275,19 +275,18 @@ namespace EVRIVIK.Project.Common
 				subSystem.CCFScore = system2.CCFScore;
 				subSystem.Symmetrization = system2.Symmetrization;
 				subSystem.ExtendMTTFd = system2.ExtendMTTFd;
-				// Every requirement flag is copied from Basicsafety of the other subsystem, not
-				// from its own flag, and the demand-rate selection is reset to less than once per
-				// month.
+				// Every requirement flag is copied from the other subsystem, and the demand-rate
+				// selection is reset to less than once per month.
 				subSystem.Basicsafety = system2.Basicsafety;
-				subSystem.Welltriedcomponents = system2.Basicsafety;
-				subSystem.Welltriedsafety = system2.Basicsafety;
-				subSystem.Singlefaulttolerant = system2.Basicsafety;
-				subSystem.Demandrate = system2.Basicsafety;
-				subSystem.DemandrateSel = Demandrate.LESSONCEPERMONTH;
-				subSystem.Diagnosticcheck = system2.Basicsafety;
-				subSystem.MTTFdTE = system2.Basicsafety;
-				subSystem.Faultreaction = system2.Basicsafety;
-				subSystem.Accumulatefault = system2.Basicsafety;
+				subSystem.Welltriedcomponents = system2.Welltriedcomponents;
+				subSystem.Welltriedsafety = system2.Welltriedsafety;
+				subSystem.Singlefaulttolerant = system2.Singlefaulttolerant;
+				subSystem.Demandrate = system2.Demandrate;
+				subSystem.DemandrateSel = Demandrate.DemandRateLessthan100;
+				subSystem.Diagnosticcheck = system2.Diagnosticcheck;
+				subSystem.MTTFdTE = system2.MTTFdTE;
+				subSystem.Faultreaction = system2.Faultreaction;
+				subSystem.Accumulatefault = system2.Accumulatefault;
 			}
 		}
 
@@ -305,8 +304,7 @@ namespace EVRIVIK.Project.Common
 			ObservableCollection<Usecase> children;
 			Usecase parent;
 			// An explicit libname switches the shared LibraryManagerDA file for all lookups below
-			// and is restored at the end. The early returns before the restore leave the switched
-			// name in place.
+			// and is restored at the end and before each early return.
 			string sslibname = LibraryManagerDA.LibraryFileName;
 			if (!string.IsNullOrEmpty(libname))
 			{
@@ -314,8 +312,9 @@ namespace EVRIVIK.Project.Common
 			}
 
 			// No channels are built for IEC with zero channels or for ISO with no category.
-			if ((!ssystem.ISOStandard && ssystem.ChannelCount == 0) || (ssystem.ISOStandard && ssystem.Category == Category.NONE))
+			if ((!ssystem.ISOStandard && ssystem.ChannelCount == 0) || (ssystem.ISOStandard && ssystem.Category == Category._))
 			{
+				LibraryManagerDA.LibraryFileName = sslibname;
 				return;
 			}
 
@@ -326,7 +325,7 @@ namespace EVRIVIK.Project.Common
 			// does.
 			if (ssystem.ISOStandard)
 			{
-				if (ssystem.Category == Category.THREE || ssystem.Category == Category.FOUR)
+				if (ssystem.Category == Category.Category3 || ssystem.Category == Category.Category4)
 				{
 					channelTwo = new Channel(2);
 					channelTwo.SuspendEvents = true;
@@ -345,6 +344,7 @@ namespace EVRIVIK.Project.Common
 			parent = LibraryManagerDA.GetAllUsecasesByUsecaseId(ssystem.Usecase);
 			if (parent == null || string.IsNullOrEmpty(parent.Children))
 			{
+				LibraryManagerDA.LibraryFileName = sslibname;
 				return;
 			}
 
@@ -355,6 +355,7 @@ namespace EVRIVIK.Project.Common
 			}
 			else
 			{
+				LibraryManagerDA.LibraryFileName = sslibname;
 				return;
 			}
 
@@ -541,8 +542,8 @@ namespace EVRIVIK.Project.Common
                 tbltype1.T1 = getDoublevalue(subSystemDet.T1str, subSystemDet.T1);
                 tbltype1.T2 = subSystemDet.T2str;
                 tbltype1.T2index = subSystemDet.T2Index;
-                tbltype1.Category = subSystemDet.Category != Category.NONE ? GetCategoryValue(subSystemDet.Category.ToString()) : string.Empty;
-                tbltype1.EffectiveCategory = subSystemDet.EffectiveCategory != Category.NONE ? GetCategoryValue(subSystemDet.EffectiveCategory.ToString()) : string.Empty;
+                tbltype1.Category = subSystemDet.Category != Category._ ? GetCategoryValue(subSystemDet.Category.ToString()) : string.Empty;
+                tbltype1.EffectiveCategory = subSystemDet.EffectiveCategory != Category._ ? GetCategoryValue(subSystemDet.EffectiveCategory.ToString()) : string.Empty;
                 tbltype1.ChannelCount = subSystemDet.ChannelCount;
                 tbltype1.ISOSubsystemMode = subSystemDet.IsoModeType;
                 DeviceAttachments deviceAttachments = new DeviceAttachments();
@@ -675,7 +676,7 @@ namespace EVRIVIK.Project.Common
 				ele.Usecase = typetbl3.UsecaseId.ToString(CultureInfo.InvariantCulture);
 				ele.UsecaseName = ucname;
 				ele.CRC = typetbl3.CRC;
-				ele.Mode = (int)ModeValue.PERMANENT_OPTIONS;
+				ele.Mode = (int)ItemModes.Calculated;
 				ele.SuspendEvents = true;
 				ele.RDF = (float)typetbl3.RDF;
 				ele.B10 = (float)typetbl3.B10;
@@ -771,7 +772,7 @@ namespace EVRIVIK.Project.Common
 					tbltype2.DCManual = ele.ManualDC;
 					return tbltype2;
 				}
-				else if (ele.Mode == (int)ModeValue.PERMANENT_OPTIONS)
+				else if (ele.Mode == (int)ItemModes.Calculated)
 				{
 					TypeTable3 tbltype3 = new TypeTable3();
 					tbltype3.DeviceId = Convert.ToInt32(deviceId, CultureInfo.InvariantCulture);
@@ -987,17 +988,17 @@ namespace EVRIVIK.Project.Common
 			switch (pl)
 			{
 				case "a":
-					return PerformanceLevel.A;
+					return PerformanceLevel.a;
 				case "b":
-					return PerformanceLevel.B;
+					return PerformanceLevel.b;
 				case "c":
-					return PerformanceLevel.C;
+					return PerformanceLevel.c;
 				case "d":
-					return PerformanceLevel.D;
+					return PerformanceLevel.d;
 				case "e":
-					return PerformanceLevel.E;
+					return PerformanceLevel.e;
 				default:
-					return PerformanceLevel.NONE;
+					return PerformanceLevel._;
 			}
 		}
 
@@ -1011,13 +1012,13 @@ namespace EVRIVIK.Project.Common
 			switch (sil)
 			{
 				case "1":
-					return SILCL.SILCLONE;
+					return SILCL.SIL1;
 				case "2":
-					return SILCL.SILCLTWO;
+					return SILCL.SIL2;
 				case "3":
-					return SILCL.SILCLTHREE;
+					return SILCL.SIL3;
 				default:
-					return SILCL.NONE;
+					return SILCL._;
 			}
 		}
 
@@ -1031,17 +1032,17 @@ namespace EVRIVIK.Project.Common
 			switch (cat)
 			{
 				case "1":
-					return Category.ONE;
+					return Category.Category1;
 				case "2":
-					return Category.TWO;
+					return Category.Category2;
 				case "3":
-					return Category.THREE;
+					return Category.Category3;
 				case "4":
-					return Category.FOUR;
+					return Category.Category4;
 				case "B":
-					return Category.B;
+					return Category.CategoryB;
 				default:
-					return Category.NONE;
+					return Category._;
 			}
 		}
 
@@ -1101,7 +1102,7 @@ namespace EVRIVIK.Project.Common
                 XmlNode node = reqDoc.DocumentElement.SelectSingleNode("DemandrateSelection");
 				if (node != null)
 				{
-					Demandrate demandrateval = Demandrate.LESSONCEPERMONTH;
+					Demandrate demandrateval = Demandrate.DemandRateLessthan100;
 					try
 					{
 						// An unparseable demand-rate value falls back to less than once per month.
@@ -1118,7 +1119,7 @@ namespace EVRIVIK.Project.Common
 					////To handle migration from earlier version
 					if (ssystem.Demandrate)
 					{
-						ssystem.DemandrateSel = Demandrate.LESSONCEPERMONTH;
+						ssystem.DemandrateSel = Demandrate.DemandRateLessthan100;
 					}
 				}
 
@@ -1190,27 +1191,27 @@ namespace EVRIVIK.Project.Common
 			// wins, so a name containing both "Input" and "Logic" counts as input.
 			if (catName.Contains(Localization.Step3_template_sensor) || catName.Contains(Localization.Step3_Sensor) || catName.Contains("sensor") || catName.Contains("Sensor"))
 			{
-				return SubsystemTypes.SENSOR;
+				return SubsystemTypes.Sensor;
 			}
 			else if (catName.Contains(Localization.Step3_template_actuator) || catName.Contains(Localization.Step3_Actuator) || catName.Contains("Actuator") || catName.Contains("actuator"))
 			{
-				return SubsystemTypes.ACTUATOR;
+				return SubsystemTypes.Actuator;
 			}
 			else if (catName.Contains(Localization.Step3_template_input) || catName.Contains(Localization.Step3_Input) || catName.Contains("Input") || catName.Contains("input"))
 			{
-				return SubsystemTypes.INPUT;
+				return SubsystemTypes.Input;
 			}
 			else if (catName.Contains(Localization.Step3_template_logic) || catName.Contains(Localization.Step3_Logic) || catName.Contains("Logic") || catName.Contains("logic"))
 			{
-				return SubsystemTypes.LOGIC;
+				return SubsystemTypes.Logic;
 			}
             else if (catName.Contains(Localization.Step3_template_output) || catName.Contains(Localization.Step3_Output) || catName.Contains("Output") || catName.Contains("output"))
 			{
-				return SubsystemTypes.OUTPUT;
+				return SubsystemTypes.Output;
 			}
 			else
 			{
-				return SubsystemTypes.UNKNOWN;
+				return SubsystemTypes.None;
 			}
 		}
 
@@ -2005,10 +2006,8 @@ namespace EVRIVIK.Project.Common
 				foreach (string file in files)
 				{
 					Attachments att = null;
-					// attlist is dereferenced even when null, and the catch below ends the whole
-					// sweep. Files matching neither an attachment name nor the icon name are
-					// deleted.
-					if (attlist != null || attlist.Count > 0)
+					// Files matching neither an attachment name nor the icon name are deleted.
+					if (attlist != null && attlist.Count > 0)
 					{
 						att = attlist.Where(item => Path.GetFileName(item.FilePath).Equals(Path.GetFileName(file))).FirstOrDefault();
 					}
@@ -2068,7 +2067,7 @@ namespace EVRIVIK.Project.Common
 				foreach (string file in files)
 				{
 					Attachments att = null;
-					if (sbits.AttachmentsList != null || sbits.AttachmentsList.Count > 0)
+					if (sbits.AttachmentsList != null && sbits.AttachmentsList.Count > 0)
 					{
 						att = sbits.AttachmentsList.Where(item => Path.GetFileName(item.FilePath).Equals(Path.GetFileName(file))).FirstOrDefault();
 					}
@@ -2189,7 +2188,7 @@ namespace EVRIVIK.Project.Common
 				subsystem.IECPFHd = 0;
 				subsystem.SFF = 0;
 				subsystem.DcValueIEC = 0;
-				subsystem.SIL = SILCL.NONE;
+				subsystem.SIL = SILCL._;
 				subsystem.SFFstr = string.Empty;
 				subsystem.DCstrIEC = string.Empty;
 				subsystem.IECPFHdstr = string.Empty;

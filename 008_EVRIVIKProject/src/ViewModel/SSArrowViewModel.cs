@@ -147,7 +147,7 @@ namespace EVRIVIK.Project.ViewModel
             if (subsystem != null)
             {
                 DiagSlotButtonData buttonData = new DiagSlotButtonData();
-                buttonData.CurrentDevice = subsystem as Device;
+                buttonData.CurrentDevice = subsystem;
                 buttonData.ArrowVM = this;
 
                 // Pasting reuses the same message as adding, with the copied subsystem as the
