@@ -3,7 +3,6 @@ using System.Windows.Input;
 using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.ViewModel
 {

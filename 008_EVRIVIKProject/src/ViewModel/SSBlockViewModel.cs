@@ -11,7 +11,6 @@ using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.View;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 using Category = EVRIVIK.Utilities.Category;
 using System.Globalization;
 using System.IO;

@@ -12,7 +12,6 @@ using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.View;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 
 namespace EVRIVIK.Project.ViewModel
 {

@@ -15,7 +15,6 @@ using EVRIVIK.Library.Model;
 using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 using Category = EVRIVIK.Utilities.Category;
 using EVRIVIK.Project.View;
 using System.Windows.Controls;

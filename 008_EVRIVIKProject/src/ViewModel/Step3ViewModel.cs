@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Utilities;
-using Localization = EVRIVIK.Utilities.Localization;
 using EVRIVIK.Model;
 using EVRIVIK.Controller;
 using System.Collections;
