@@ -35,9 +35,9 @@ namespace EVRIVIK.Project.ViewModel
                             int i = 1;
                             Step3ViewModel smodel = new Step3ViewModel();
                             smodel.CurrentSafetyFunction = sf;
-                            smodel.Iso = (prj.ProjectStandard == Utilities.Standard.ISO_13849) ? true : false;
+                            smodel.Iso = (prj.ProjectStandard == Utilities.Standard.ISO13849_1) ? true : false;
                             // Every standard other than ISO 13849 is treated as IEC.
-                            smodel.Iec = (prj.ProjectStandard == Utilities.Standard.ISO_13849) ? false : true;
+                            smodel.Iec = (prj.ProjectStandard == Utilities.Standard.ISO13849_1) ? false : true;
                             smodel.IsExpert = prj.IsExpertMode;
                             Step3VMS.Add(smodel);
                             foreach (Subsystem ss in sf.Subsystems)

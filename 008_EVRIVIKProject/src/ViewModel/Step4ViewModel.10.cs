@@ -284,7 +284,7 @@ namespace EVRIVIK.Project.ViewModel
 
             par1 = table1[1, 0].AddParagraph() as WParagraph;
             // Any standard other than ISO 13849-1 gets the IEC wording.
-            if (cont.CurrentProject.ProjectStandard == Utilities.Standard.ISO_13849_1)
+            if (cont.CurrentProject.ProjectStandard == Utilities.Standard.ISO13849_1)
                 text = par1.AppendText(Report.Rep_assesment_text + " " + Report.Rep_ISO_Standard);
             else
                 text = par1.AppendText(Report.Rep_assesment_text + " " + Report.Rep_IEC_Standard);

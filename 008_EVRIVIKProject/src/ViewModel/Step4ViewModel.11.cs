@@ -248,7 +248,7 @@ namespace EVRIVIK.Project.ViewModel
             // 390.
             float tableWidth = section.PageSetup.PageSize.Width - (section.PageSetup.Margins.Left + section.PageSetup.Margins.Right);
             // Any standard other than ISO, not only IEC, falls through to the IEC tables.
-            if (projController.CurrentProject.ProjectStandard == Standard.ISO)
+            if (projController.CurrentProject.ProjectStandard == Standard.ISO13849_1)
             {
                 table = section.Body.AddTable();
                 table.ResetCells(1, 1);

@@ -13,6 +13,8 @@ using System.Globalization;
 using Microsoft.Win32;
 namespace EVRIVIK.Project.ViewModel
 {
+    using Category = EVRIVIK.Utilities.Category;
+
     /// <summary>
     /// Defines the <see cref="Step4ViewModel" />.
     /// </summary>
@@ -485,20 +487,21 @@ namespace EVRIVIK.Project.ViewModel
         /// <returns>string type</returns>
         private static string convertCategoryToString(Category cat)
         {
-            // Category B and any unknown value both print as "-". Cat_B has its own report text.
+            // No category (_) and any unknown value both print as "-". CategoryB has its own report
+            // text.
             switch (cat)
             {
-                case Category.B:
+                case Category._:
                     return "-";
-                case Category.Cat1:
+                case Category.Category1:
                     return Report.Rep_category_1;
-                case Category.Cat2:
+                case Category.Category2:
                     return Report.Rep_category_2;
-                case Category.Cat3:
+                case Category.Category3:
                     return Report.Rep_category_3;
-                case Category.Cat4:
+                case Category.Category4:
                     return Report.Rep_category_4;
-                case Category.Cat_B:
+                case Category.CategoryB:
                     return Report.Rep_category_B;
                 default:
                     return "-";

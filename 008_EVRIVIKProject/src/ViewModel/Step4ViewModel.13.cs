@@ -14,6 +14,9 @@ using System.Windows.Data;
 
 namespace EVRIVIK.Project.ViewModel
 {
+    using Category = EVRIVIK.Utilities.Category;
+    using Type = System.Type;
+
     public partial class Step4ViewModel : ViewModelBase
     {
         //Frame the Subsystem data of Subsystem into Xml document.
@@ -53,7 +56,7 @@ namespace EVRIVIK.Project.ViewModel
                 {
                     dcAvg = cat.Equals("B") || cat.Equals("1") || cat.Equals(Localization.default_string) ? Localization.default_string : !string.IsNullOrEmpty(system.DCstrISO) ? SCTcommon.Roundoff(system.DCstrISO, 2) + " %" : Localization.default_string;
                 }
-                var pl = system.PerformanceLevel != PerformanceLevel.None ? system.PerformanceLevel.ToString() : Localization.default_string;
+                var pl = system.PerformanceLevel != PerformanceLevel._ ? system.PerformanceLevel.ToString() : Localization.default_string;
 
                 string contribution_to_total_pfhd = Localization.default_string;
                 // In expert mode, a safety function that uses a PL (UtilizePL) keeps the
@@ -161,7 +164,7 @@ namespace EVRIVIK.Project.ViewModel
                 // 40-character name becomes its first 30 characters plus "...". Only IEC mode 2
                 // uses this shortened name; the other IEC modes write the full name.
                 string comp = system.Name.Length > 30 ? system.Name.Substring(0, 30) + "..." : system.Name;
-                string sil = system.SIL != SILCL.Invalid ? ((int)system.SIL).ToString(CultureInfo.CurrentCulture) : Localization.default_string;
+                string sil = system.SIL != SILCL._ ? ((int)system.SIL).ToString(CultureInfo.CurrentCulture) : Localization.default_string;
 
                 string contribution_to_total_pfhd = Localization.default_string;
 
@@ -252,15 +255,15 @@ namespace EVRIVIK.Project.ViewModel
         {
             switch (categry)
             {
-                case Category.B:
+                case Category.CategoryB:
                     return "B";
-                case Category.NA:
+                case Category._:
                     return Localization.default_string;
             }
 
             // This relies on each numbered category's enum value being one above its number. For
-            // example, an enum value of 4 is printed as "3". B and NA are handled above because
-            // they don't follow that rule.
+            // example, an enum value of 4 is printed as "3". CategoryB and _ are handled above
+            // because they don't follow that rule.
             return ((int)categry - 1).ToString(CultureInfo.InvariantCulture);
         }
 

@@ -193,15 +193,15 @@ namespace EVRIVIK.Project.ViewModel
             paragraph1 = ((WTextBody)(tableF[1, 0])).AddParagraph() as WParagraph;
             // The text is wrapped to the width of the target cell in the given font, so a long
             // company header stays inside its column.
-            paragraph1.AppendText(this.wrapText1(companyHeader, tableF[1, 0].Width,"Arial"));
+            paragraph1.AppendText(wrapText1(companyHeader, tableF[1, 0].Width,"Arial"));
             paragraph1.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Left;
 
             paragraph1 = ((WTextBody)tableF[1, 1]).AddParagraph() as WParagraph;
-            paragraph1.AppendText(this.wrapText1(companyAddress, tableF[1, 1].Width, "Arial"));
+            paragraph1.AppendText(wrapText1(companyAddress, tableF[1, 1].Width, "Arial"));
             paragraph1.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Left;
 
             paragraph1 = ((WTextBody)tableF[0, 2]).AddParagraph() as WParagraph;
-            paragraph1.AppendText(this.wrapText1(companyInfo, tableF[0, 2].Width,"Arial"));
+            paragraph1.AppendText(wrapText1(companyInfo, tableF[0, 2].Width,"Arial"));
             paragraph1.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Left;
 
             IWTable table = ((WTextBody)section.HeadersFooters.Header).AddTable();
@@ -222,7 +222,7 @@ namespace EVRIVIK.Project.ViewModel
                 else {
                     pidprojName = projContrl.CurrentProject.ProjectName;
                 }
-                paragraph1.AppendText(this.wrapText1(pidprojName, table[0, 0].Width, "Arial"));
+                paragraph1.AppendText(wrapText1(pidprojName, table[0, 0].Width, "Arial"));
                 paragraph1.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Left;
 
             }
@@ -291,7 +291,7 @@ namespace EVRIVIK.Project.ViewModel
                 paragraph = ((WTextBody)(table[0, 1])).AddParagraph() as WParagraph;
                 // Wrapping uses the Title style's font so the measured width matches the rendered
                 // text.
-                text = paragraph.AppendText(this.wrapText1(projContrl.CurrentProject.ProjectName, table[0, 1].Width,titleStyle.CharacterFormat.FontName));
+                text = paragraph.AppendText(wrapText1(projContrl.CurrentProject.ProjectName, table[0, 1].Width,titleStyle.CharacterFormat.FontName));
                 paragraph.ApplyStyle("Title");
                 row_pos = 1;
             }
@@ -433,20 +433,20 @@ namespace EVRIVIK.Project.ViewModel
 
             paragraph = ((WTextBody)(table[0, 1])).AddParagraph() as WParagraph;
 
-            paragraph.AppendText(this.wrapText1(projContrl.CurrentProject.ProjectName, table[0, 1].Width, "Arial"));
+            paragraph.AppendText(wrapText1(projContrl.CurrentProject.ProjectName, table[0, 1].Width, "Arial"));
 
             paragraph = ((WTextBody)(table[1, 0])).AddParagraph() as WParagraph;
             text = paragraph.AppendText(Report.Rep_proj_ID);
 
             paragraph = ((WTextBody)(table[1, 1])).AddParagraph() as WParagraph;
-            paragraph.AppendText(this.wrapText1(projContrl.CurrentProject.ProjectIdentifier, table[1, 1].Width, "Arial"));
+            paragraph.AppendText(wrapText1(projContrl.CurrentProject.ProjectIdentifier, table[1, 1].Width, "Arial"));
 
             paragraph = ((WTextBody)(table[2, 0])).AddParagraph() as WParagraph;
             text = paragraph.AppendText(Report.Rep_proj_description);
 
             paragraph = ((WTextBody)(table[2, 1])).AddParagraph() as WParagraph;
 
-            paragraph.AppendText(this.wrapText1(projContrl.CurrentProject.ProjectDescription, table[2, 1].Width, "Arial"));
+            paragraph.AppendText(wrapText1(projContrl.CurrentProject.ProjectDescription, table[2, 1].Width, "Arial"));
 
             paragraph = ((WTextBody)(table[3, 0])).AddParagraph() as WParagraph;
             text = paragraph.AppendText(Report.Rep_proj_version);
@@ -459,13 +459,13 @@ namespace EVRIVIK.Project.ViewModel
             paragraph = ((WTextBody)(table[4, 0])).AddParagraph() as WParagraph;
             text = paragraph.AppendText(Report.Rep_authors);
             paragraph = ((WTextBody)(table[4, 1])).AddParagraph() as WParagraph;
-            paragraph.AppendText(this.wrapText1(projContrl.CurrentProject.Authors, table[4, 1].Width, "Arial"));
+            paragraph.AppendText(wrapText1(projContrl.CurrentProject.Authors, table[4, 1].Width, "Arial"));
 
             paragraph = ((WTextBody)(table[5, 0])).AddParagraph() as WParagraph;
             text = paragraph.AppendText(Report.Rep_approvers);
 
             paragraph = ((WTextBody)(table[5, 1])).AddParagraph() as WParagraph;
-            paragraph.AppendText(this.wrapText1(projContrl.CurrentProject.Reviewers, table[5, 1].Width, "Arial"));
+            paragraph.AppendText(wrapText1(projContrl.CurrentProject.Reviewers, table[5, 1].Width, "Arial"));
 
             paragraph = ((WTextBody)(table[6, 0])).AddParagraph() as WParagraph;
             text = paragraph.AppendText(Report.Rep_created_date);
@@ -536,10 +536,10 @@ namespace EVRIVIK.Project.ViewModel
             foreach (Zone z in projContrl.CurrentProject.Zones)
             {
                 paragraph = ((WTextBody)(table[r, 0])).AddParagraph() as WParagraph;
-                paragraph.AppendText(this.wrapText1(z.Name, table[r, 0].Width, "Arial"));
+                paragraph.AppendText(wrapText1(z.Name, table[r, 0].Width, "Arial"));
 
                 paragraph = ((WTextBody)(table[r, 1])).AddParagraph() as WParagraph;
-                paragraph.AppendText(this.wrapText1(z.Description, table[r, 1].Width, "Arial"));
+                paragraph.AppendText(wrapText1(z.Description, table[r, 1].Width, "Arial"));
                 r++;
             }
         }

@@ -37,7 +37,7 @@ namespace EVRIVIK.Project.ViewModel
 			IWTable table;
             IWParagraph paragraph;
 
-            if (controller.CurrentProject.ProjectStandard == Standard.ISO)
+            if (controller.CurrentProject.ProjectStandard == Standard.ISO13849_1)
             {
                 table = section.Body.AddTable();
                 table.ResetCells(1, 2);
@@ -310,7 +310,7 @@ namespace EVRIVIK.Project.ViewModel
                     paragraph = (SafetyfunctionHeadingTable[4, 1].AddParagraph()) as WParagraph;
                     paragraph.AppendText(wrapText1(sf.SafeState, SafetyfunctionHeadingTable[4, 1].Width, text.CharacterFormat.FontName));
 
-                    if (controller.CurrentProject.ProjectStandard.Equals(Standard.ISO))
+                    if (controller.CurrentProject.ProjectStandard.Equals(Standard.ISO13849_1))
                     {
                         paragraph = (SafetyfunctionHeadingTable[5, 0].AddParagraph()) as WParagraph;
                         text = paragraph.AppendText(Report.Rep_target_performance);
@@ -334,7 +334,7 @@ namespace EVRIVIK.Project.ViewModel
 
                         // The Default level prints the localized default text instead of the enum
                         // name.
-                        if (sf.Performancelevel == PerformanceLevel.Default)
+                        if (sf.Performancelevel == PerformanceLevel._)
                         {
                             text = paragraph.AppendText(Localization.default_string);
                         }
@@ -373,7 +373,7 @@ namespace EVRIVIK.Project.ViewModel
                         text.CharacterFormat.Bold = true;
                         paragraph = (SafetyfunctionHeadingTable[0, 1].AddParagraph()) as WParagraph;
 
-                        if (sf.SILCL == SILCL.Default)
+                        if (sf.SILCL == SILCL._)
                         {
                             text = paragraph.AppendText(Localization.default_string);
                         }

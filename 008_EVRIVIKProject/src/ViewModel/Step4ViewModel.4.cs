@@ -121,7 +121,7 @@ namespace EVRIVIK.Project.ViewModel
                     paragraph1 = perf_table[i, 2].AddParagraph();
                     // A performance level of Null means none has been achieved yet, shown as the
                     // default string instead of the enum name.
-                    if (sf.Performancelevel == Utilities.PerformanceLevel.Null)
+                    if (sf.Performancelevel == Utilities.PerformanceLevel._)
                     {
                         text = paragraph1.AppendText(Localization.default_string);
                     }
@@ -283,7 +283,7 @@ namespace EVRIVIK.Project.ViewModel
 
                     // A SILCL of Null means none has been achieved yet and is shown as the default
                     // string.
-                    if (sf.SILCL == Utilities.SILCL.Null)
+                    if (sf.SILCL == Utilities.SILCL._)
                     {
                         text = paragraph1.AppendText(Localization.default_string);
                     }
@@ -477,7 +477,7 @@ namespace EVRIVIK.Project.ViewModel
                     // descriptions are chosen; the standard then picks the ISO or IEC branch.
                     if ((IsCompSSystemsIncl || IsCompDescIncl))
                     {
-                        if (Pro.CurrentProject.ProjectStandard == Standard.ISO)
+                        if (Pro.CurrentProject.ProjectStandard == Standard.ISO13849_1)
                         {
                             SafetyComposition_isoheader(section, sf);
 
@@ -594,7 +594,7 @@ namespace EVRIVIK.Project.ViewModel
 
                         // This is a separate if rather than an else, so a project whose standard
                         // is neither ISO nor IECIEEE gets no composition or description output.
-                        if (Pro.CurrentProject.ProjectStandard == Utilities.Standard.IECIEEE)
+                        if (Pro.CurrentProject.ProjectStandard == Utilities.Standard.IEC62061)
                         {
 
                             Safetyfunction_iecheader(section, sf);

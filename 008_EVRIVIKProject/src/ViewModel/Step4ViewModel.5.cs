@@ -211,7 +211,7 @@ namespace EVRIVIK.Project.ViewModel
             par = table[1, 1].AddParagraph() as WParagraph;
             // When no PL has been achieved, the localized default string is shown, not the enum
             // name.
-            if (sf.Performancelevel == PerformanceLevel.NONE)
+            if (sf.Performancelevel == PerformanceLevel._)
             {
                 text = par.AppendText(Localization.default_string);
             }
@@ -324,13 +324,13 @@ namespace EVRIVIK.Project.ViewModel
             SSdatatable[0, 4].Width = 0.5f * columnwidth;
 
             par = SSdatatable[0, 0].AddParagraph() as WParagraph;
-            text = par.AppendText(this.wrapText1(ss.RunningID, SSdatatable[0, 0].Width, "Arial"));    // id
+            text = par.AppendText(wrapText1(ss.RunningID, SSdatatable[0, 0].Width, "Arial"));    // id
             par = SSdatatable[0, 1].AddParagraph() as WParagraph;
-            text = par.AppendText(this.wrapText1(ss.Name, SSdatatable[0, 1].Width, "Arial"));  //name
+            text = par.AppendText(wrapText1(ss.Name, SSdatatable[0, 1].Width, "Arial"));  //name
             par = SSdatatable[0, 2].AddParagraph() as WParagraph;
             // This checks the PL of the whole safety function, not the subsystem's own PL. Every
             // row shows the default string while the function has no PL.
-            if (sf.Performancelevel == PerformanceLevel.NONE)
+            if (sf.Performancelevel == PerformanceLevel._)
             {
                 text = par.AppendText(Localization.default_string);
             }
@@ -369,7 +369,7 @@ namespace EVRIVIK.Project.ViewModel
                 IWTable ssTable = section.Body.AddTable();
                 ssTable.ResetCells(1, 1);
                 IWParagraph par = ssTable[0, 0].AddParagraph() as WParagraph;
-                text = par.AppendText(this.wrapText1(ss.Name, ssTable[0, 0].Width, "Arial"));     // subsystem name
+                text = par.AppendText(wrapText1(ss.Name, ssTable[0, 0].Width, "Arial"));     // subsystem name
                 text.CharacterFormat.Bold = true;
                 ssTable.TableFormat.Borders.BorderType = BorderStyle.None;
                 // Here the usable width is split into thirds: one third for the label column and
@@ -428,9 +428,10 @@ namespace EVRIVIK.Project.ViewModel
                     par = SSlibtable[0, 1].AddParagraph() as WParagraph;                  //library data
                     String deviceFullName = String.Empty;
                     String strSplit = " /";
-                    // The same condition is tested twice. When there is no library, the name and
-                    // version are left out and the text starts with the " /" separator.
-                    if (!string.IsNullOrEmpty(ss.DeviceLibrary) && !string.IsNullOrEmpty(ss.DeviceLibrary))
+                    // The name and version are written only when both the library file and its
+                    // name are known. Otherwise they are left out and the text starts with the " /"
+                    // separator.
+                    if (!string.IsNullOrEmpty(ss.DeviceLibrary) && !string.IsNullOrEmpty(ss.DeviceLibraryName))
                     {
                         string file, version, extension;
                         deviceFullName = deviceFullName + ss.DeviceLibraryName + LibraryManagerHelper.GetLibraryVersionFromName(ss.DeviceLibrary, out file, out version, out extension);
@@ -450,20 +451,20 @@ namespace EVRIVIK.Project.ViewModel
 
                     // The wrap is worked out from the cell width as it is before the width below
                     // is set, so it may not use the final two-thirds width.
-                    text = par.AppendText(this.wrapText1(deviceFullName, SSlibtable[0, 1].Width, "Arial"));                          //library data
+                    text = par.AppendText(wrapText1(deviceFullName, SSlibtable[0, 1].Width, "Arial"));                          //library data
                     SSlibtable[0, 1].Width = columnwidth * 2;
 
                     // When the device name is empty, the cell is left without a paragraph.
                     if (!string.IsNullOrEmpty(ss.DeviceName))
                     {
                         par = SSlibtable[1, 1].AddParagraph() as WParagraph;      //library data
-                        text = par.AppendText(this.wrapText1(this.appendVersionToName(ss), SSlibtable[1, 1].Width, "Arial"));          //library data
+                        text = par.AppendText(wrapText1(appendVersionToName(ss), SSlibtable[1, 1].Width, "Arial"));          //library data
                         SSlibtable[1, 1].Width = columnwidth * 2;
                     }
 
                     par = SSlibtable[2, 1].AddParagraph() as WParagraph;             //library data
                     str = ss.UsecaseName == null ? string.Empty : ss.UsecaseName;
-                    text = par.AppendText(this.wrapText1(str, SSlibtable[2, 1].Width, "Arial"));
+                    text = par.AppendText(wrapText1(str, SSlibtable[2, 1].Width, "Arial"));
                     SSlibtable[2, 1].Width = columnwidth * 2;
 
                     // The string comparison keeps each library from being added to usedLibraries

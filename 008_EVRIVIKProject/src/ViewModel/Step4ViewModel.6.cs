@@ -9,6 +9,8 @@ using Syncfusion.DocIO.DLS;
 
 namespace EVRIVIK.Project.ViewModel
 {
+    using Category = EVRIVIK.Utilities.Category;
+
     public partial class Step4ViewModel : ViewModelBase
     {
         #region Output of ISO13849
@@ -71,13 +73,13 @@ namespace EVRIVIK.Project.ViewModel
             }
 
 
-            // Merged on the first cell and Last on the second join each row into a single cell.
+            // Start on the first cell and Continue on the second join each row into a single cell.
             // Both cells need the setting, or the row stays split.
-            itable.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.Merged;
-            itable.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Last;
+            itable.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.Start;
+            itable.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Continue;
 
-            itable.Rows[1].Cells[0].CellFormat.HorizontalMerge = CellMerge.Merged;
-            itable.Rows[1].Cells[1].CellFormat.HorizontalMerge = CellMerge.Last;
+            itable.Rows[1].Cells[0].CellFormat.HorizontalMerge = CellMerge.Start;
+            itable.Rows[1].Cells[1].CellFormat.HorizontalMerge = CellMerge.Continue;
 
             //3
             itable = section.Body.AddTable();
@@ -108,7 +110,7 @@ namespace EVRIVIK.Project.ViewModel
             paragraph = itable[0, 1].AddParagraph() as WParagraph;
             // The label depends on the mode. PL mode shows "PL/PFHD" with a subscript D. Mode 2
             // adds "MTTFD" after the mode name. Any other mode shows only the mode name.
-            if (ss.IsoModeType == SafetyFunction.iso13849_PLModeType)
+            if (ss.IsoModeType == (int)ISOModeType.SensorCalculator)
             {
                 text = paragraph.AppendText("PL/PFH");
                 text = paragraph.AppendText("D");
@@ -162,7 +164,7 @@ namespace EVRIVIK.Project.ViewModel
                 AddParagraphText(itableCell, Report.Rep_category_1_1);
             }
 
-            if (ss.Welltriedsafety && ss.Category != Category.B)
+            if (ss.Welltriedsafety && ss.Category != Category.CategoryB)
             {
                 AddParagraphText(itableCell, Report.Rep_category_1_3);
             }
@@ -171,9 +173,9 @@ namespace EVRIVIK.Project.ViewModel
             // the lines above.
             switch (ss.Category)
             {
-                case Category.B: //No extra
+                case Category.CategoryB: //No extra
                     break;
-                case Category.One:
+                case Category.Category1:
                     if (ss.Welltriedcomponents)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
@@ -182,7 +184,7 @@ namespace EVRIVIK.Project.ViewModel
 
                     // The T10D proven-in-use line applies only to S mode. If the placeholder
                     // cannot be split, no text is written, but the empty paragraph stays.
-                    if (ss.IsoModeType == SafetyFunction.iso13849_SModeType && ss.T10ProvenInUseData)
+                    if (ss.IsoModeType == (int)ISOModeType.ByCategory && ss.T10ProvenInUseData)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         var t10Strs = SCTcommon.ParsePlaceholderString(Report.Report_OutputWOReliability_T10, "{0}", "T10d");
@@ -192,7 +194,7 @@ namespace EVRIVIK.Project.ViewModel
                         }
                     }
                     break;
-                case Category.Two:
+                case Category.Category2:
                     if (ss.Diagnosticcheck)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
@@ -207,12 +209,12 @@ namespace EVRIVIK.Project.ViewModel
                         text = paragraph.AppendText(Report.Rep_category_2_6);
                         paragraph.AppendBreak(BreakType.LineBreak);
                     }
-                    if (ss.IsoModeType == SafetyFunction.iso13849_SModeType && ss.ProvenInUseOrWellTried)
+                    if (ss.IsoModeType == (int)ISOModeType.ByCategory && ss.ProvenInUseOrWellTried)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         text = paragraph.AppendText(Report.Report_ReqProvenInUse);
                     }
-                    if (ss.IsoModeType == SafetyFunction.iso13849_SModeType && ss.MTTFdTestChannel10Yrs)
+                    if (ss.IsoModeType == (int)ISOModeType.ByCategory && ss.MTTFdTestChannel10Yrs)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         var mttfdStrs = SCTcommon.ParsePlaceholderString(Report.Rep_OutputWOReliability_MTTFd, "{0}", "MTTFd");
@@ -240,9 +242,9 @@ namespace EVRIVIK.Project.ViewModel
                         text = paragraph.AppendText(str2);
                     }
 
-                    // Smaller and Greaterthan give different texts, and at most one of them is
+                    // The two demand rates give different texts, and at most one of them is
                     // written. With Demandrate off, neither is written.
-                    if (ss.Demandrate && (ss.DemandrateSel == Demandrate.Smaller))
+                    if (ss.Demandrate && (ss.DemandrateSel == Demandrate.DemandRateLessthan100))
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         paragraph.AppendBreak(BreakType.LineBreak);
@@ -251,7 +253,7 @@ namespace EVRIVIK.Project.ViewModel
                         text = paragraph.AppendText(str2);
                         paragraph.AppendBreak(BreakType.LineBreak);
                     }
-                    else if (ss.Demandrate && (ss.DemandrateSel == Demandrate.Greaterthan))
+                    else if (ss.Demandrate && (ss.DemandrateSel == Demandrate.DemandRateLessthan25))
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         text = paragraph.AppendText(Report.Rep_category_2_4_Lessthan25);
@@ -259,19 +261,19 @@ namespace EVRIVIK.Project.ViewModel
                         text = paragraph.AppendText(str);
                     }
                     break;
-                case Category.Three:
+                case Category.Category3:
                     if (ss.Singlefaulttolerant)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         text = paragraph.AppendText(Report.Rep_category_3_3);
                     }
-                    if (ss.IsoModeType == SafetyFunction.iso13849_SModeType && ss.ProvenInUseOrWellTried)
+                    if (ss.IsoModeType == (int)ISOModeType.ByCategory && ss.ProvenInUseOrWellTried)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         text = paragraph.AppendText(Report.Report_ReqProvenInUse);
                     }
                     break;
-                case Category.Four:
+                case Category.Category4:
                     if (ss.Singlefaulttolerant)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
@@ -282,7 +284,7 @@ namespace EVRIVIK.Project.ViewModel
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         text = paragraph.AppendText(Report.Rep_category_4_4);
                     }
-                    if (ss.IsoModeType == SafetyFunction.iso13849_SModeType && ss.ProvenInUseOrWellTried)
+                    if (ss.IsoModeType == (int)ISOModeType.ByCategory && ss.ProvenInUseOrWellTried)
                     {
                         paragraph = itable[4, 1].AddParagraph() as WParagraph;
                         text = paragraph.AppendText(Report.Report_ReqProvenInUse);
@@ -293,8 +295,8 @@ namespace EVRIVIK.Project.ViewModel
 
             // The well-tried components line for category 2 and above is written only outside S
             // mode. Category 1 writes its own variant inside the switch.
-            if (ss.Category != Category.B && ss.Category != Category.One
-                && ss.Welltriedcomponents && ss.IsoModeType != SafetyFunction.iso13849_SModeType)
+            if (ss.Category != Category.CategoryB && ss.Category != Category.Category1
+                && ss.Welltriedcomponents && ss.IsoModeType != (int)ISOModeType.ByCategory)
             {
                 paragraph = itable[4, 1].AddParagraph() as WParagraph;
                 text = paragraph.AppendText(Report.Rep_category_2_7);
@@ -419,7 +421,7 @@ namespace EVRIVIK.Project.ViewModel
             paragraph = itable[8, 1].AddParagraph() as WParagraph;
             // DCavg is shown only when it has a value and the mode is neither PL nor VacTr. In
             // those two modes the default string is written even if a value is stored.
-            if (string.IsNullOrEmpty(ss.DCstrISO) || ss.IsoModeType == SafetyFunction.iso13849_PLModeType || ss.IsoModeType == SafetyFunction.iso13849_VacTrModeType)
+            if (string.IsNullOrEmpty(ss.DCstrISO) || ss.IsoModeType == (int)ISOModeType.SensorCalculator || ss.IsoModeType == (int)ISOModeType.ByFaultExclusion)
             {
                 text = paragraph.AppendText(Localization.default_string);
             }
@@ -438,7 +440,7 @@ namespace EVRIVIK.Project.ViewModel
 
 
             //Fault exclusion
-            if (ss.IsoModeType == SafetyFunction.iso13849_VacTrModeType)
+            if (ss.IsoModeType == (int)ISOModeType.ByFaultExclusion)
             {
                 itable = section.Body.AddTable();
                 itable.ResetCells(1, 2);
@@ -496,11 +498,11 @@ namespace EVRIVIK.Project.ViewModel
 
             // Each heading row is merged into one full-width cell. Row 0 stays empty and works as
             // a spacer above the grey bar.
-            itable.Rows[1].Cells[0].CellFormat.HorizontalMerge = CellMerge.Merged;
-            itable.Rows[1].Cells[1].CellFormat.HorizontalMerge = CellMerge.Last;
+            itable.Rows[1].Cells[0].CellFormat.HorizontalMerge = CellMerge.Start;
+            itable.Rows[1].Cells[1].CellFormat.HorizontalMerge = CellMerge.Continue;
 
-            itable.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.Merged;
-            itable.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Last;
+            itable.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.Start;
+            itable.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Continue;
 
             //Symmetrization
             itable = section.Body.AddTable();

@@ -200,8 +200,8 @@ namespace EVRIVIK.Project.ViewModel
             }
             // Both cells are merged, so the grey bar shows as one full-width row carrying only the
             // bold label.
-            mytable1.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.First;
-            mytable1.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Last;
+            mytable1.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.Start;
+            mytable1.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Continue;
 
             //Description
             IWTable mytable2 = section.Body.AddTable();
@@ -328,11 +328,11 @@ namespace EVRIVIK.Project.ViewModel
 
             table1.Rows[1].Cells[0].CellFormat.BackColor = System.Drawing.Color.FromArgb(192, 192, 192);
             table1.Rows[1].Cells[1].CellFormat.BackColor = System.Drawing.Color.FromArgb(192, 192, 192);
-            table1.Rows[1].Cells[0].CellFormat.HorizontalMerge = CellMerge.First;
-            table1.Rows[1].Cells[1].CellFormat.HorizontalMerge = CellMerge.Last;
+            table1.Rows[1].Cells[0].CellFormat.HorizontalMerge = CellMerge.Start;
+            table1.Rows[1].Cells[1].CellFormat.HorizontalMerge = CellMerge.Continue;
 
-            table1.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.First;
-            table1.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Last;
+            table1.Rows[0].Cells[0].CellFormat.HorizontalMerge = CellMerge.Start;
+            table1.Rows[0].Cells[1].CellFormat.HorizontalMerge = CellMerge.Continue;
             // Each merged cell gets an empty paragraph with no space after it, which sets the
             // spacer and heading row heights.
             var my_par = table1[0, 1].AddParagraph(); //add an empty paragraph to have more space.

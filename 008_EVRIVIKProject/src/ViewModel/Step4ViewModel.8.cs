@@ -131,7 +131,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 // If pane data for any subsystem cannot be produced, the method stops here and
                 // leaves that row and all later rows empty; rows already filled stay in the table.
-                XmlDocument ssDoc = this.GetSSPaneData(ss, false, sf);
+                XmlDocument ssDoc = GetSSPaneData(ss, false, sf);
                 if (ssDoc == null)
                 {
                     return;
@@ -146,11 +146,11 @@ namespace EVRIVIK.Project.ViewModel
                 par = subsystable[row_count, 0].AddParagraph() as WParagraph;
                 // The wrap width is read from the cell before the width on the next line is set,
                 // so it is the cell's current width, not 4 * col.
-                text = par.AppendText(this.wrapText1(ss.RunningID, subsystable[row_count, 0].Width, "Arial"));
+                text = par.AppendText(wrapText1(ss.RunningID, subsystable[row_count, 0].Width, "Arial"));
                 subsystable[row_count, 0].Width = 4 * col;
 
                 par = subsystable[row_count, 1].AddParagraph() as WParagraph;
-                text = par.AppendText(this.wrapText1(ss.Name, subsystable[row_count, 1].Width, "Arial"));
+                text = par.AppendText(wrapText1(ss.Name, subsystable[row_count, 1].Width, "Arial"));
                 subsystable[row_count, 1].Width = 4 * col;
 
                 par = subsystable[row_count, 2].AddParagraph() as WParagraph;
@@ -220,7 +220,7 @@ namespace EVRIVIK.Project.ViewModel
 
             // If pane data cannot be produced, the method returns before any cells are filled,
             // leaving the empty heading table already added to the section.
-            XmlDocument ssDoc = this.GetSSPaneData(ss, false, sf);
+            XmlDocument ssDoc = GetSSPaneData(ss, false, sf);
             if (ssDoc == null)
             {
                 return;

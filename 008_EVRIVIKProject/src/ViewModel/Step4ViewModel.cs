@@ -1029,7 +1029,7 @@ namespace EVRIVIK.Project.ViewModel
             isFirstSection = false;
             // Which performance table is built depends on the project standard. EN ISO 13849 gets
             // its own layout, and every other standard gets the IEC layout.
-            if (ctrl.CurrentProject.ProjectStandard == Standard.EN_ISO_13849)
+            if (ctrl.CurrentProject.ProjectStandard == Standard.ISO13849_1)
             {
                 SF_Performance_ISO(sec);
 
