@@ -15,6 +15,8 @@ using System.Windows.Input;
 
 namespace EVRIVIK.Project
 {
+    using Localization = EVRIVIK.Utilities.Localization;
+
     /// <summary>
     /// Imports one library from the spreadsheet template into the library store, one import per
     /// call, reusing the same reader across calls.

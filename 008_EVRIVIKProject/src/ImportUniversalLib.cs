@@ -18,10 +18,13 @@ using EVRIVIK.Project.MultiLanguage;
 using EVRIVIK.Project.View;
 using EVRIVIK.Project.VDMALanguage;
 using EVRIVIK.Utilities;
+using Category = EVRIVIK.Library.Model.Category;
 using InfoConfig = EVRIVIK.Project.Common.tInfoConfig;
 
 namespace EVRIVIK.Project
 {
+	using Localization = EVRIVIK.Utilities.Localization;
+
 	internal class ImportUniversalLib
 	{
 		public const int DESC_MAX_SIZE = 1024;
@@ -1997,7 +2000,7 @@ namespace EVRIVIK.Project
 
 							//RDF is an optional attribute.Assuming rdf value as 100.
 							//the RDF value should be between 1 and 100
-							if(!pfdtype.Invalidinput.Equals("RDFempty") && pfdtype.RDFexist)
+							if(!pfdtype.Invalidinput.Equals("RDFempty") && pfdtype.RDFSpecified)
 							{
 								if(!(Validate(pfdtype.RDF.ToString(), 0)))
 								{
@@ -2234,7 +2237,7 @@ namespace EVRIVIK.Project
 							// RDF is checked before Invalidinput here, so a use case flagged
 							// "RDFempty" or without RDF is kept with RDF 100 even when
 							// Invalidinput is set.
-							if(pfdtype.Invalidinput.Equals("RDFempty") || !pfdtype.RDFexist)
+							if(pfdtype.Invalidinput.Equals("RDFempty") || !pfdtype.RDFSpecified)
 							{
 								typet33.RDF = 100.0;
 								SCTcommon.WriteLogdata(Localization.devID + " : " + refdev.DeviceName + " , " + refdev.Identifier + " : " + Localization.Impxl_uc + " : " + newses.UsecaseName + " : " + Localization.Impxml_RDFSet100);

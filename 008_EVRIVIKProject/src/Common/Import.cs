@@ -9,6 +9,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace EVRIVIK.Project.Common
 {
+    using Localization = EVRIVIK.Utilities.Localization;
+
     public partial class ExcelOperations
     {
         /// <summary>
@@ -43,13 +45,13 @@ namespace EVRIVIK.Project.Common
                 {
                     try
                     {
-                        excelApp = (Excel.Application)Marshal.GetActiveObject("Excel.Application");
+                        excelApp = (Excel.Application)GetActiveObject("Excel.Application");
                     }
                     catch
                     {
                         // If creation also fails, the outer catch shows a message and leaves
                         // excelApp and objtemplate null, so later calls throw.
-                        excelApp = (Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                        excelApp = (Excel.Application)Activator.CreateInstance(System.Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                     }
                 }
 

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using EVRIVIK.Library.Model;
-using FSDT.ABBlibraryUpgrade.DRAVEVIOAttachments;
 using System.Globalization;
 
 namespace EVRIVIK.Project.MultiLanguage

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 using EVRIVIK.Library.Model;
+using EVRIVIK.Project.Common;
 using EVRIVIK.Project.components;
 using EVRIVIK.Project.LibraryBLayer;
 using EVRIVIK.Utilities;

@@ -23,6 +23,8 @@ using EVRIVIK.Utilities;
 
 namespace EVRIVIK.Project.View
 {
+    using Localization = EVRIVIK.Utilities.Localization;
+
     /// <summary>
     /// Interaction logic for Library_export.xaml
     /// </summary>
@@ -1097,7 +1099,7 @@ namespace EVRIVIK.Project.View
                         ObservableCollection<TypeTable1> lsttype = LibraryManagerDA.GetAllTypeTable1ByUsecaseId(uc.UsecaseId.ToString(CultureInfo.InvariantCulture), null);
                         if (lsttype != null)
                         {
-                            ParameterDeviceType1 ptype = new ParameterTypeDeviceType1();
+                            ParameterDeviceType1 ptype = new ParameterDeviceType1();
 
                             TypeTable1 asopn = lsttype.Where(t1 => t1.ISOStandard == true).FirstOrDefault();
 
@@ -1215,7 +1217,7 @@ namespace EVRIVIK.Project.View
 
                         if (lsttype2 != null)
                         {
-                            ParameterDeviceType2 ptype = new ParameterTypeDeviceType2();
+                            ParameterDeviceType2 ptype = new ParameterDeviceType2();
                             if (lsttype2 != null)
                             {
                                 // Only the first row of the table is used. An empty collection
@@ -1276,7 +1278,7 @@ namespace EVRIVIK.Project.View
                                     // type 4 parameter block is written with PL and SIL set to
                                     // not-applicable, because gettpl and gettsil map an empty
                                     // string to their "na" values, and only T1 is carried.
-                                    ParameterDeviceType4 ptype1 = new ParameterTypeDeviceType4();
+                                    ParameterDeviceType4 ptype1 = new ParameterDeviceType4();
                                     ptype1.PL = gettpl("");
                                     ptype1.SILCL = gettsil("");
                                     ptype1.TM_T1 = SCTcommon.Roundoff(asopn.T1.ToString(CultureInfo.InvariantCulture), 1);
@@ -1304,7 +1306,7 @@ namespace EVRIVIK.Project.View
 
                         if (lsttype3 != null)
                         {
-                            ParameterDeviceType3 ptype = new ParameterTypeDeviceType3();
+                            ParameterDeviceType3 ptype = new ParameterDeviceType3();
                             if (lsttype3 != null)
                             {
                                 TypeTable3 asopn = lsttype3[0];
@@ -1354,7 +1356,7 @@ namespace EVRIVIK.Project.View
                         ObservableCollection<TypeTable4> lsttype4 = LibraryManagerDA.GetAllTypeTable4ByUsecaseId(uc.UsecaseId.ToString(CultureInfo.InvariantCulture), null);
                         if (lsttype4 != null)
                         {
-                            ParameterDeviceType4 ptype = new ParameterTypeDeviceType4();
+                            ParameterDeviceType4 ptype = new ParameterDeviceType4();
                             if (lsttype4 != null)
                             {
                                 TypeTable4 sec = lsttype4.Where(t4 => t4.ISOStandard == true).FirstOrDefault();
