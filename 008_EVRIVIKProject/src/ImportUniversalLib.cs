@@ -61,8 +61,8 @@ namespace EVRIVIK.Project
 			bool retval = true;
 			string schemafile ;
 			string d = LibraryManagerHelper.GetAppPath();
-			schemafile = (param.Equals("language")) ? d + @"\VDMA66413_2011-11_Language_XML-Schema.xsd"
-				: d + @"\VDMA66413_2011-11_XML-Schema.xsd";
+			schemafile = (param.Equals("language")) ? Path.Combine(d, "VDMA66413_2011-11_Language_XML-Schema.xsd")
+				: Path.Combine(d, "VDMA66413_2011-11_XML-Schema.xsd");
 
 			if(!File.Exists(schemafile))
 			{
@@ -199,11 +199,10 @@ namespace EVRIVIK.Project
 				}
 
 				LanguageType objlanguage = xmllibobj.Manufacturer.Language;
-				langkey = objlanguage.LanguageKeys;
+				langkey = objlanguage.LanguageKeys ?? new tLanguageKey[0];
 				lstLanguages = importLanguageFile(filepath, xmllibobj);
 
 				// Empty manufacturer keys are allowed only when language files supply languages.
-				// Even then langkey must not be null, because the loop below enumerates it.
 				if((langkey == null) || (langkey.Count() == 0))
 				{
 					//no language available with manfacturerfile A1, check available language with languagefiles
@@ -626,10 +625,7 @@ namespace EVRIVIK.Project
 						dev.DeviceName = devname;
 						dev.PartNumber = devtype.PartNumber;
 
-						// PartNumber is read for its length before the empty check below, so a
-						// missing part number throws here. The outer catch then ends the whole
-						// import.
-						if(dev.PartNumber.Length >= 256)
+						if(dev.PartNumber != null && dev.PartNumber.Length >= 256)
 						{
 							SCTcommon.WriteLogdata(Localization.devID + " : " + dev.DeviceName + ": " + Localization.Expxml_devdiscard + ". " + Localization.Impxml_PaerNotoolong);
 							continue;
@@ -705,23 +701,24 @@ namespace EVRIVIK.Project
 						// XML functions. A device is Input when every use case is input-only,
 						// Logic when every one is logic-only, Output when every one is
 						// output-only, and Mixed otherwise, including when it has no use cases.
-						var dcategoryI = devtype.UseCases.Where(uc => (!(uc.Function.InputFunction))).FirstOrDefault();
-						var dcategoryO = devtype.UseCases.Where(uc => (!(uc.Function.LogicFunction))).FirstOrDefault();
-						var dcategoryOto4 = devtype.UseCases.Where(uc => (!(uc.Function.OutputFunction))).FirstOrDefault();
-						var dcategoryCto4 = devtype.UseCases.Where(uc => (uc.Function.InputFunction)).FirstOrDefault();
-						var dcategoryCA = devtype.UseCases.Where(uc => (uc.Function.LogicFunction)).FirstOrDefault();
-						var dcategoryEto4 = devtype.UseCases.Where(uc => (uc.Function.OutputFunction)).FirstOrDefault();
+						var usecases = (devtype.UseCases ?? new UseCaseType[0]).Where(uc => uc.Function != null).ToList();
+						var dcategoryI = usecases.Where(uc => (!(uc.Function.InputFunction))).FirstOrDefault();
+						var dcategoryO = usecases.Where(uc => (!(uc.Function.LogicFunction))).FirstOrDefault();
+						var dcategoryOto4 = usecases.Where(uc => (!(uc.Function.OutputFunction))).FirstOrDefault();
+						var dcategoryCto4 = usecases.Where(uc => (uc.Function.InputFunction)).FirstOrDefault();
+						var dcategoryCA = usecases.Where(uc => (uc.Function.LogicFunction)).FirstOrDefault();
+						var dcategoryEto4 = usecases.Where(uc => (uc.Function.OutputFunction)).FirstOrDefault();
 
 						// A device with no use cases matches none of the tests and falls to Mixed.
-						if(dcategoryI == null && dcategoryCA == null && dcategoryEto4 == null)
+						if(usecases.Count > 0 && dcategoryI == null && dcategoryCA == null && dcategoryEto4 == null)
 						{
 							dev.CategoryId = LibraryManagerDA.Categorys.Where(sensorcat => sensorcat.CategoryName.Equals(Localization.DevCategory_Input)).FirstOrDefault().CategoryId;
 						}
-						else if(dcategoryO == null && dcategoryCto4 == null && dcategoryEto4 == null)
+						else if(usecases.Count > 0 && dcategoryO == null && dcategoryCto4 == null && dcategoryEto4 == null)
 						{
 							dev.CategoryId = LibraryManagerDA.Categorys.Where(sensorcat => sensorcat.CategoryName.Equals(Localization.Category_Import_Logic)).FirstOrDefault().CategoryId;
 						}
-						else if(dcategoryOto4 == null && dcategoryCto4 == null && dcategoryCA == null)
+						else if(usecases.Count > 0 && dcategoryOto4 == null && dcategoryCto4 == null && dcategoryCA == null)
 						{
 							dev.CategoryId = LibraryManagerDA.Categorys.Where(sensorcat => sensorcat.CategoryName.Equals(Localization.DevCategory_Output)).FirstOrDefault().CategoryId;
 						}
@@ -1017,20 +1014,16 @@ namespace EVRIVIK.Project
 					}
 				}
 				//validate the group category
-				List<Subgroup> deletegrp = null;
+				List<Subgroup> deletegrp = new List<Subgroup>();
 				foreach(int catid in categories)
 				{
 					ObservableCollection<Subgroup> objgroups = LibraryManagerDA.GetAllGroupsByCategoryIdlI(catid.ToString());
 					if(objgroups == null)
 					{
-						// A null group list for any category stops the cleanup, and no groups are
-						// deleted.
-						return;
+						// A category without groups has none to delete.
+						continue;
 					}
 
-					// The list is replaced for each category, so only empty groups from the last
-					// category, Mixed, are deleted.
-					deletegrp = new List<Subgroup>();
 					foreach(Subgroup delgrp in objgroups)
 					{
 						int grpid = delgrp.SubgroupId;
@@ -1116,9 +1109,9 @@ namespace EVRIVIK.Project
 					continue;
 				}
 
-				if(!string.IsNullOrEmpty(objusecase.Function.Invalidinput))
+				if(objusecase.Function == null || !string.IsNullOrEmpty(objusecase.Function.Invalidinput))
 				{
-					SCTcommon.WriteLogdata(Localization.devID + " : " + refdev.DeviceName + " , " + refdev.Identifier + " : " + Localization.Impxl_uc + " : " + newses.UsecaseName + " : " + Localization.Expxml_ucdiscard + " as " + objusecase.Function.Invalidinput + Localization.Impxml_invaliddata);
+					SCTcommon.WriteLogdata(Localization.devID + " : " + refdev.DeviceName + " , " + refdev.Identifier + " : " + Localization.Impxl_uc + " : " + newses.UsecaseName + " : " + Localization.Expxml_ucdiscard + " as " + (objusecase.Function == null ? "Function" : objusecase.Function.Invalidinput) + Localization.Impxml_invaliddata);
 					continue;
 				}
 
@@ -1844,10 +1837,7 @@ namespace EVRIVIK.Project
 										}
 									}
 
-									// The update uses the source device's standard even when the
-									// split device was changed, so the stored code follows the
-									// source device.
-									LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), (int)eSubsystemType.Subsystem1, refdev.SafetyStandard);
+									LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), (int)eSubsystemType.Subsystem1, isSubSys ? tmpdev.SafetyStandard : refdev.SafetyStandard);
 								}
 
 								typet44.SILCL = getSIL(pfdtype.SILCL);
@@ -1931,7 +1921,7 @@ namespace EVRIVIK.Project
 												{
 													tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
 												}
-												LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), refdev.IsSubsystem, tmpdev.SafetyStandard);
+												LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), tmpdev.IsSubsystem, tmpdev.SafetyStandard);
 											}
 										}
 									}

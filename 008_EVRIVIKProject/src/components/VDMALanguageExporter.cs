@@ -429,10 +429,10 @@ namespace EVRIVIK.Project.components
                 //There is no point a URLLangauge without a proper URL. A URLLanguage should atleast contain an URL.
                 if (string.IsNullOrEmpty(urlValue))
                 {
-                    urlValue = string.Empty;
+                    ++i;
+                    continue;
                 }
                 
-                // The entry is added even when no URL was found, with an empty value.
                 urlLanguage.LanguageKey = langKey;
                 urlLanguage.Value = urlValue;
                 listURL.Add(urlLanguage);

@@ -321,9 +321,7 @@ namespace EVRIVIK.Project.components
                     SCTcommon.WriteLogdata(context + " : " + Localization.Expxml_devdiscard + " " + Localization.Impxml_Namemissing + " " + Localization.OR + " " + Localization.Impxml_Nametoolong);
                     throw new Exception("No Valid Text found for Device Names");
                 }
-                // Uses >= where the search uses <=, so a name of exactly 256 characters can still
-                // be rejected here.
-                if (defaultLangText.Length >= 256)
+                if (defaultLangText.Length > 256)
                 {
                     SCTcommon.WriteLogdata(context + " : " + Localization.Expxml_devdiscard + " " + Localization.device + " " + Localization.Impxml_Nametoolong);
                     throw new Exception("Text found for Device Names is too long");
@@ -495,9 +493,7 @@ namespace EVRIVIK.Project.components
                         }
                     }
                 }
-                // A default of exactly 256 characters is rejected here, although the fallback
-                // search above accepts 256. The usable maximum is therefore 255.
-                if (!string.IsNullOrEmpty(defaultText) && defaultText.Length >= 256)
+                if (!string.IsNullOrEmpty(defaultText) && defaultText.Length > 256)
                 {
                     SCTcommon.WriteLogdata(Localization.devID + " : " + dev.DeviceName + " , " + dev.Identifier + " : " +Localization.Impxl_uc + " : " + defaultText + " : " + Localization.Expxml_ucdiscard + Localization.Impxml_UCnametoolong);
                     throw new Exception("Usecase name too long");
@@ -516,10 +512,10 @@ namespace EVRIVIK.Project.components
                     isCopyFromDEfaultFailure = true;
                     break;
                 }
-                // Names of 256 characters or more are replaced with the default name rather than
+                // Names longer than 256 characters are replaced with the default name rather than
                 // trimmed. temp holds the key name only if the fallback search above ran, so it
                 // may be empty in this log line.
-                if (langText.Length >= 256)
+                if (langText.Length > 256)
                 {
                     SCTcommon.WriteLogdata(Localization.devID + " : " + dev.Identifier + " : " + Localization.UsecaseKeyName + "(" + temp + "):" + Localization.Name_TooLong + " " + lang + "." + Localization.CopyDefaultLangText + " " + _defaultLangCode);
                     mapUsecaseNames[lang] = defaultText;
