@@ -330,7 +330,7 @@ namespace EVRIVIK.Project.Common
             }
             set
             {
-                if (Enum.IsDefined(typeof(tInfoConfig), value))
+                if (value != null && Enum.IsDefined(typeof(tInfoConfig), value))
                 {
                     this.InfoConfig = (tInfoConfig)Enum.Parse(typeof(tInfoConfig), value);
                 }
@@ -518,7 +518,7 @@ namespace EVRIVIK.Project.Common
             }
             set
             {
-                if (Enum.IsDefined(typeof(tPL), value))
+                if (value != null && Enum.IsDefined(typeof(tPL), value))
                 {
                     this.PL = (tPL)Enum.Parse(typeof(tPL), value);
                 }
@@ -554,7 +554,7 @@ namespace EVRIVIK.Project.Common
             }
             set
             {
-                if (Enum.IsDefined(typeof(tSILCL), value))
+                if (value != null && Enum.IsDefined(typeof(tSILCL), value))
                 {
                     this.SILCL = (tSILCL)Enum.Parse(typeof(tSILCL), value);
                 }
@@ -928,7 +928,7 @@ namespace EVRIVIK.Project.Common
             }
             set
             {
-                if (Enum.IsDefined(typeof(tPL), value))
+                if (value != null && Enum.IsDefined(typeof(tPL), value))
                 {
                     this.PL = (tPL)Enum.Parse(typeof(tPL), value);
                 }
@@ -964,7 +964,7 @@ namespace EVRIVIK.Project.Common
             }
             set
             {
-                if (Enum.IsDefined(typeof(tSILCL), value))
+                if (value != null && Enum.IsDefined(typeof(tSILCL), value))
                 {
                     this.SILCL = (tSILCL)Enum.Parse(typeof(tSILCL), value);
                 }
