@@ -15,7 +15,6 @@ using System.Windows.Input;
 
 namespace EVRIVIK.Project
 {
-    using Localization = EVRIVIK.Utilities.Localization;
 
     /// <summary>
     /// Imports one library from the spreadsheet template into the library store, one import per

@@ -23,7 +23,6 @@ using InfoConfig = EVRIVIK.Project.Common.tInfoConfig;
 
 namespace EVRIVIK.Project
 {
-	using Localization = EVRIVIK.Utilities.Localization;
 
 	internal class ImportUniversalLib
 	{
@@ -769,7 +768,7 @@ namespace EVRIVIK.Project
 							}
 
 							//set is Subsystem
-							dev.IsSubsystem = (int)(eSubsystemType.Subsystem);
+							dev.IsSubsystem = (int)(DeviceTypeSubSystem.OnlyDevice);
 							// The identifier must be unique within this import, split devices
 							// included. A duplicate is logged and its use cases are not imported.
 							if(!string.IsNullOrEmpty(lstdevnames.Where(id => id.Equals(dev.Identifier)).FirstOrDefault()))
@@ -835,7 +834,7 @@ namespace EVRIVIK.Project
 								// subsystem.
 								if((devtype.UseCases == null) || (devtype.UseCases.Count() == 0))
 								{
-									LibraryManagerDA.UpdateDeviceIsSubSystem(dev.DeviceId.ToString(CultureInfo.InvariantCulture), (int)eSubsystemType.Subsystem, (int)subsyscodeA1A3.subsystem1);
+									LibraryManagerDA.UpdateDeviceIsSubSystem(dev.DeviceId.ToString(CultureInfo.InvariantCulture), (int)DeviceTypeSubSystem.OnlyDevice, (int)Std.ISO);
 								}
 								else
 								{
@@ -1267,7 +1266,7 @@ namespace EVRIVIK.Project
 							bool isUCAdded = false;
 							// A device already marked as a plain or ISO subsystem keeps these use
 							// cases. Any other device has them moved to a split "SS-" device.
-							if(refdev.IsSubsystem != (int)eSubsystemType.Subsystem1 && refdev.IsSubsystem != (int)eSubsystemType.Subsystem)
+							if(refdev.IsSubsystem != (int)DeviceTypeSubSystem.SS && refdev.IsSubsystem != (int)DeviceTypeSubSystem.OnlyDevice)
 							{
 								if(tmpdev == null)
 								{
@@ -1402,47 +1401,47 @@ namespace EVRIVIK.Project
 
 									if(!isSubSys)
 									{
-										refdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
+										refdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
 										// Maps the current standard code to the combined code: no
 										// standard becomes ISO only, and an existing second code
-										// becomes ISO plus IEC. For IECBothSIL only devIsSubsys
+										// becomes ISO plus IEC. For ISO plus IEC only devIsSubsys
 										// changes, and the device's own field stays as it was.
-										if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+										if(refdev.SafetyStandard == (int)Std.None)
 										{
-											devIsSubsys = (int)isoStandardA1A3.ISO2PL;
-											refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PL;
+											devIsSubsys = (int)Std.ISO;
+											refdev.SafetyStandard = (int)Std.ISO;
 										}
-										else if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem2)
+										else if(refdev.SafetyStandard == (int)Std.IEC)
 										{
-											devIsSubsys = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
-											refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											devIsSubsys = (int)Std.ISOIEC;
+											refdev.SafetyStandard = (int)Std.ISOIEC;
 										}
-										else if(refdev.SafetyStandard == (int)subsyscodeIECA1A3.IECBothSIL)
+										else if(refdev.SafetyStandard == (int)Std.ISOIEC)
 										{
-											devIsSubsys = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											devIsSubsys = (int)Std.ISOIEC;
 										}
 									}
 									else
 									{
-										tmpdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
-										if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+										tmpdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
+										if(tmpdev.SafetyStandard == (int)Std.None)
 										{
-											devIsSubsys = (int)isoStandardA1A3.ISO2PL;
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PL;
+											devIsSubsys = (int)Std.ISO;
+											tmpdev.SafetyStandard = (int)Std.ISO;
 										}
-										else if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem2)
+										else if(tmpdev.SafetyStandard == (int)Std.IEC)
 										{
-											devIsSubsys = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											devIsSubsys = (int)Std.ISOIEC;
+											tmpdev.SafetyStandard = (int)Std.ISOIEC;
 										}
-										else if(tmpdev.SafetyStandard == (int)subsyscodeIECA1A3.IECBothSIL)
+										else if(tmpdev.SafetyStandard == (int)Std.ISOIEC)
 										{
-											devIsSubsys = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											devIsSubsys = (int)Std.ISOIEC;
 										}
 									}
 
 									LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture)
-									   , (int)eSubsystemType.Subsystem1, devIsSubsys);
+									   , (int)DeviceTypeSubSystem.SS, devIsSubsys);
 
 								}
 							}
@@ -1568,36 +1567,36 @@ namespace EVRIVIK.Project
 
 									if(!isSubSys)
 									{
-										refdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
-										if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+										refdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
+										if(refdev.SafetyStandard == (int)Std.None)
 										{
-											refdev.SafetyStandard = (int)isoStandardA1A3.IEC1SIL;
+											refdev.SafetyStandard = (int)Std.IEC;
 										}
-										else if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem1)
+										else if(refdev.SafetyStandard == (int)Std.ISO)
 										{
-											refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											refdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 										else
 										{
-											refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											refdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 										LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture)
 																				 , refdev.IsSubsystem, refdev.SafetyStandard);
 									}
 									else
 									{
-										tmpdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
-										if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+										tmpdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
+										if(tmpdev.SafetyStandard == (int)Std.None)
 										{
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.IEC1SIL;
+											tmpdev.SafetyStandard = (int)Std.IEC;
 										}
-										else if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem1)
+										else if(tmpdev.SafetyStandard == (int)Std.ISO)
 										{
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											tmpdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 										else
 										{
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											tmpdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 										LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture)
 																				 , tmpdev.IsSubsystem, tmpdev.SafetyStandard);
@@ -1627,7 +1626,7 @@ namespace EVRIVIK.Project
 								// Fault-exclusion use cases belong on an elementary or plain
 								// subsystem device. Any other device has them moved to a split
 								// "SS-" device.
-								if(!(refdev.IsSubsystem == (int)eSubsystemType.Subsystem2 || refdev.IsSubsystem == (int)eSubsystemType.Subsystem))
+								if(!(refdev.IsSubsystem == (int)DeviceTypeSubSystem.Element || refdev.IsSubsystem == (int)DeviceTypeSubSystem.OnlyDevice))
 								{
 									if(tmpdev == null)
 									{
@@ -1707,24 +1706,24 @@ namespace EVRIVIK.Project
 									fault.Add(typet22.FaultExclusionDescription_Key, typet22.FaultExclusionDescription);
 									importer.ImportAllLanguageText(fault, langTags);
 
-									LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), (int)eSubsystemType.Subsystem2, (int)subsyscodeIECA1A3.subsystem3);
+									LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), (int)DeviceTypeSubSystem.Element, (int)Std.ISOIEC);
 
 									//Update Usecase for Channel count and Fail safe state
 									LibraryManagerDA.UpdateUsecasesChannelNo(newses.UsecaseId, 0, string.Empty, 2);
 
 									if(isSubSys)
 									{
-										tmpdev.IsSubsystem = (int)eSubsystemType.Subsystem2;
+										tmpdev.IsSubsystem = (int)DeviceTypeSubSystem.Element;
 									}
 									else
 									{
-										refdev.IsSubsystem = (int)eSubsystemType.Subsystem2;
+										refdev.IsSubsystem = (int)DeviceTypeSubSystem.Element;
 									}
 								}
 							}
 							else
 							{
-								if(!(refdev.IsSubsystem == (int)eSubsystemType.Subsystem1 || refdev.IsSubsystem == (int)eSubsystemType.Subsystem))
+								if(!(refdev.IsSubsystem == (int)DeviceTypeSubSystem.SS || refdev.IsSubsystem == (int)DeviceTypeSubSystem.OnlyDevice))
 								{
 									if(tmpdev == null)
 									{
@@ -1806,38 +1805,38 @@ namespace EVRIVIK.Project
 
 									if(!isSubSys)
 									{
-										refdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
-										if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+										refdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
+										if(refdev.SafetyStandard == (int)Std.None)
 										{
-											refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PL;
+											refdev.SafetyStandard = (int)Std.ISO;
 										}
-										else if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem2)
+										else if(refdev.SafetyStandard == (int)Std.IEC)
 										{
-											refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											refdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 										else
 										{
-											refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											refdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 									}
 									else
 									{
-										tmpdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
-										if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+										tmpdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
+										if(tmpdev.SafetyStandard == (int)Std.None)
 										{
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PL;
+											tmpdev.SafetyStandard = (int)Std.ISO;
 										}
-										else if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem2)
+										else if(tmpdev.SafetyStandard == (int)Std.IEC)
 										{
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											tmpdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 										else
 										{
-											tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+											tmpdev.SafetyStandard = (int)Std.ISOIEC;
 										}
 									}
 
-									LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), (int)eSubsystemType.Subsystem1, isSubSys ? tmpdev.SafetyStandard : refdev.SafetyStandard);
+									LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), (int)DeviceTypeSubSystem.SS, isSubSys ? tmpdev.SafetyStandard : refdev.SafetyStandard);
 								}
 
 								typet44.SILCL = getSIL(pfdtype.SILCL);
@@ -1891,35 +1890,35 @@ namespace EVRIVIK.Project
 
 											if(!isSubSys)
 											{
-												refdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
-												if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+												refdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
+												if(refdev.SafetyStandard == (int)Std.None)
 												{
-													refdev.SafetyStandard = (int)isoStandardA1A3.IEC1SIL;
+													refdev.SafetyStandard = (int)Std.IEC;
 												}
-												else if(refdev.SafetyStandard == (int)subsyscodeA1A3.subsystem1)
+												else if(refdev.SafetyStandard == (int)Std.ISO)
 												{
-													refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+													refdev.SafetyStandard = (int)Std.ISOIEC;
 												}
 												else
 												{
-													refdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+													refdev.SafetyStandard = (int)Std.ISOIEC;
 												}
 												LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), refdev.IsSubsystem, refdev.SafetyStandard);
 											}
 											else
 											{
-												tmpdev.IsSubsystem = (int)eSubsystemType.Subsystem1;
-												if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem0)
+												tmpdev.IsSubsystem = (int)DeviceTypeSubSystem.SS;
+												if(tmpdev.SafetyStandard == (int)Std.None)
 												{
-													tmpdev.SafetyStandard = (int)isoStandardA1A3.IEC1SIL;
+													tmpdev.SafetyStandard = (int)Std.IEC;
 												}
-												else if(tmpdev.SafetyStandard == (int)subsyscodeA1A3.subsystem1)
+												else if(tmpdev.SafetyStandard == (int)Std.ISO)
 												{
-													tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+													tmpdev.SafetyStandard = (int)Std.ISOIEC;
 												}
 												else
 												{
-													tmpdev.SafetyStandard = (int)isoStandardA1A3.ISO2PLandIEC2SIL;
+													tmpdev.SafetyStandard = (int)Std.ISOIEC;
 												}
 												LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(CultureInfo.InvariantCulture), tmpdev.IsSubsystem, tmpdev.SafetyStandard);
 											}
@@ -1934,7 +1933,7 @@ namespace EVRIVIK.Project
 							// Type 2 and type 3 elements must sit on an elementary subsystem
 							// device. Other devices get an "SE-" split device the first time one
 							// is needed.
-							if(!(refdev.IsSubsystem == (int)eSubsystemType.Subsystem2 || refdev.IsSubsystem == (int)eSubsystemType.Subsystem))
+							if(!(refdev.IsSubsystem == (int)DeviceTypeSubSystem.Element || refdev.IsSubsystem == (int)DeviceTypeSubSystem.OnlyDevice))
 							{
 								if(tmpdev == null)
 								{
@@ -2185,21 +2184,21 @@ namespace EVRIVIK.Project
 									importer.CopyAllLanguageTextToKeyInDB(refdev.DeviceName_Key, typet22.IECname_Key, langTags);
 								}
 								LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(),
-																		 (int)(eSubsystemType.Subsystem2), (int)(subsyscodeIECA1A3.subsystem3));
+																		 (int)(DeviceTypeSubSystem.Element), (int)(Std.ISOIEC));
 								LibraryManagerDA.UpdateUsecasesChannelNo(newses.UsecaseId, 0, string.Empty, 2);
 								if(!isSubSys)
 								{
-									refdev.IsSubsystem = (int)(eSubsystemType.Subsystem2);
+									refdev.IsSubsystem = (int)(DeviceTypeSubSystem.Element);
 								}
 								else
 								{
-									tmpdev.IsSubsystem = (int)(eSubsystemType.Subsystem2);
+									tmpdev.IsSubsystem = (int)(DeviceTypeSubSystem.Element);
 								}
 							}
 						}
 						else if(objuspara.Item is ParameterDeviceType3)
 						{
-							if(!(refdev.IsSubsystem == (int)eSubsystemType.Subsystem2 || refdev.IsSubsystem == (int)eSubsystemType.Subsystem))
+							if(!(refdev.IsSubsystem == (int)DeviceTypeSubSystem.Element || refdev.IsSubsystem == (int)DeviceTypeSubSystem.OnlyDevice))
 							{
 								if(tmpdev == null)
 								{
@@ -2367,15 +2366,15 @@ namespace EVRIVIK.Project
 								{
 									importer.CopyAllLanguageTextToKeyInDB(refdev.DeviceName_Key, typet33.TypeName_Key, langTags);
 								}
-								LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(), (int)(eSubsystemType.Subsystem2), (int)(subsyscodeIECA1A3.subsystem3));
+								LibraryManagerDA.UpdateDeviceIsSubSystem(newses.DeviceId.ToString(), (int)(DeviceTypeSubSystem.Element), (int)(Std.ISOIEC));
 								LibraryManagerDA.UpdateUsecasesChannelNo(newses.UsecaseId, 0, string.Empty, 3);
 								if(!isSubSys)
 								{
-									refdev.IsSubsystem = (int)(eSubsystemType.Subsystem2);
+									refdev.IsSubsystem = (int)(DeviceTypeSubSystem.Element);
 								}
 								else
 								{
-									tmpdev.IsSubsystem = (int)(eSubsystemType.Subsystem2);
+									tmpdev.IsSubsystem = (int)(DeviceTypeSubSystem.Element);
 								}
 							}
 						}
@@ -2584,7 +2583,7 @@ namespace EVRIVIK.Project
 				strdevname = (lstdevnames.Where(n => n.Equals(identifier).Equals(true))).FirstOrDefault();
 			}
 			while(!string.IsNullOrEmpty(strdevname));
-			tmpDev.IsSubsystem = (int)(eSubsystemType.Subsystem);
+			tmpDev.IsSubsystem = (int)(DeviceTypeSubSystem.OnlyDevice);
 			tmpDev.Identifier = identifier;
 			tmpDev.DeviceId = Int32.Parse(LibraryManagerDA.AddDevice(tmpDev), CultureInfo.InvariantCulture);
 
@@ -2611,7 +2610,7 @@ namespace EVRIVIK.Project
 				strdevname = (lstdevnames.Where(n => n.Equals(identifier).Equals(true))).FirstOrDefault();
 			}
 			while(!string.IsNullOrEmpty(strdevname));
-			tmpDev.IsSubsystem = (int)(eSubsystemType.Subsystem2);
+			tmpDev.IsSubsystem = (int)(DeviceTypeSubSystem.Element);
 			tmpDev.Identifier = identifier;
 			tmpDev.DeviceId = Int32.Parse(LibraryManagerDA.AddDevice(tmpDev), CultureInfo.InvariantCulture);
 

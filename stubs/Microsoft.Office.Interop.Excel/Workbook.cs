@@ -1,9 +1,18 @@
 // Stand-in for Excel (a host program, not here) through Microsoft.Office.Interop.Excel: an open
-// workbook. Only an Application gives one, and none can be created.
+// workbook, read into memory.
 namespace Microsoft.Office.Interop.Excel
 {
-    public interface Workbook
+    public sealed class Workbook
     {
-        void Close(object SaveChanges, object Filename, object RouteWorkbook);
+        internal Workbook(Sheets worksheets)
+        {
+            Worksheets = worksheets;
+        }
+
+        public Sheets Worksheets { get; private set; }
+
+        public void Close(object SaveChanges, object Filename, object RouteWorkbook)
+        {
+        }
     }
 }

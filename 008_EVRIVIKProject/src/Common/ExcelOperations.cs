@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Runtime.InteropServices;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace EVRIVIK.Project.Common
@@ -43,27 +42,6 @@ namespace EVRIVIK.Project.Common
             }
             return true;
         }
-        #endregion
-
-        #region Running Excel
-        /// <summary>
-        /// The running instance registered for progId (Marshal.GetActiveObject, which .NET no
-        /// longer has). Throws when none is running.
-        /// </summary>
-        private static object GetActiveObject(string progId)
-        {
-            Guid clsid;
-            object instance;
-            CLSIDFromProgID(progId, out clsid);
-            GetActiveObject(ref clsid, IntPtr.Zero, out instance);
-            return instance;
-        }
-
-        [DllImport("ole32.dll", CharSet = CharSet.Unicode, PreserveSig = false)]
-        private static extern void CLSIDFromProgID(string progId, out Guid clsid);
-
-        [DllImport("oleaut32.dll", PreserveSig = false)]
-        private static extern void GetActiveObject(ref Guid clsid, IntPtr reserved, [MarshalAs(UnmanagedType.IUnknown)] out object instance);
         #endregion
     }
 }

@@ -9,7 +9,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace EVRIVIK.Project.Common
 {
-    using Localization = EVRIVIK.Utilities.Localization;
 
     public partial class ExcelOperations
     {
@@ -39,13 +38,13 @@ namespace EVRIVIK.Project.Common
        
             try
             {
-                // The constructor first reuses a running Excel instance, and starts a new one only
-                // if none is registered.
+                // The constructor starts Excel (.NET has no Marshal.GetActiveObject to reuse a
+                // running instance), and falls back to its class id.
                 if (excelApp == null)
                 {
                     try
                     {
-                        excelApp = (Excel.Application)GetActiveObject("Excel.Application");
+                        excelApp = new Excel.Application();
                     }
                     catch
                     {

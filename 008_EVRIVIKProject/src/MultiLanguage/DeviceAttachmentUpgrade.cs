@@ -82,7 +82,7 @@ namespace EVRIVIK.Project.MultiLanguage
                         {
                             switch (usecase.DeviceType)
                             {
-                                case (int)DeviceTypeList.Devices:
+                                case (int)TypeTableType.Type2:
                                     {
                                         var type2TableEntries = LibraryManagerDA.GetAllTypeTable2ByUsecaseId(usecase.UsecaseId.ToString(System.Globalization.CultureInfo.InvariantCulture));
                                         if (type2TableEntries != null)
@@ -98,7 +98,7 @@ namespace EVRIVIK.Project.MultiLanguage
                                         }
                                         break;
                                     }
-                                case (int)DeviceTypeList.Subsystems:
+                                case (int)TypeTableType.Type3:
                                     {
                                         var type3TableEntries = LibraryManagerDA.GetAllTypeTable3ByUsecaseId(usecase.UsecaseId.ToString(System.Globalization.CultureInfo.InvariantCulture));
                                         if (type3TableEntries != null)

@@ -23,7 +23,6 @@ using EVRIVIK.Utilities;
 
 namespace EVRIVIK.Project.View
 {
-    using Localization = EVRIVIK.Utilities.Localization;
 
     /// <summary>
     /// Interaction logic for Library_export.xaml

@@ -3606,7 +3606,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 return;
             }
-            Type nodeType = ProjectTreeViewModel.selectedTreenode.GetType();
+            System.Type nodeType = ProjectTreeViewModel.selectedTreenode.GetType();
             switch (clipboardObj)
             {
                 case "SS":

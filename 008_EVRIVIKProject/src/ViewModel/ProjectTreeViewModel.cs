@@ -534,7 +534,7 @@ namespace EVRIVIK.Project.ViewModel
 
                 return;
             }
-            Type selectedNodeType = selectedTreenode.GetType();
+            System.Type selectedNodeType = selectedTreenode.GetType();
             // The tag in clipboardObj and the real clipboard can differ, for example when another
             // program has replaced the clipboard. Paste is enabled only when the "sctobj" data is
             // really present.

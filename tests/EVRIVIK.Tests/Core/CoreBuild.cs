@@ -7,6 +7,8 @@ using Xunit;
 
 namespace EVRIVIK.Tests.Core
 {
+    using Project = EVRIVIK.Model.Project;
+
     /// <summary>
     /// Builds a project the way the application does: ProjectController.AddProject, the standard
     /// set on the analyser, zones and safety functions added through the model, and subsystems,
