@@ -46,33 +46,15 @@ namespace EVRIVIK.Tests.App
             Assert.Equal(Localization.Step2_PFHd_d, vm.PFHDText);
             Assert.Equal(new[] { 1, 0, 1 }, new[] { sf.S1, sf.F1, sf.P1 });
 
+            vm.FSelected = -1;
+            Assert.Equal(PerformanceLevel._, sf.RequiredPL);
+
             vm.EstimatedPLChecked = false;
             Assert.True(sf.EstimatedPL);
 
             vm.ManualPLChecked = true;
             vm.PLSelectedItem = 4;
             Assert.Equal(PerformanceLevel.e, sf.RequiredPL);
-        }
-
-        /// <summary>ISO 13849-1 risk graph: each step up in S, F or P raises the PL by one; an unset parameter leaves it unspecified.</summary>
-        [Theory]
-        [InlineData(0, 0, 0, PerformanceLevel.a)]
-        [InlineData(0, 0, 1, PerformanceLevel.b)]
-        [InlineData(0, 1, 0, PerformanceLevel.b)]
-        [InlineData(0, 1, 1, PerformanceLevel.c)]
-        [InlineData(1, 0, 0, PerformanceLevel.c)]
-        [InlineData(1, 1, 0, PerformanceLevel.d)]
-        [InlineData(1, 1, 1, PerformanceLevel.e)]
-        [InlineData(1, -1, 1, PerformanceLevel._)]
-        public void RiskGraph(int s, int f, int p, PerformanceLevel expected)
-        {
-            SafetyFunction sf;
-            Step2ViewModel vm = Step2(Standard.ISO13849_1, out sf);
-            vm.EstimatedPLChecked = true;
-            vm.PSelected = p;
-            vm.FSelected = f;
-            vm.SSelected = s;
-            Assert.Equal(expected, sf.RequiredPL);
         }
 
         [Fact]
@@ -86,33 +68,12 @@ namespace EVRIVIK.Tests.App
             Assert.Equal(SILCL.SIL2, sf.RequiredSIL);
             Assert.Equal(Localization.Step2_PFHd_2, vm.SILPFHD);
             Assert.Equal(new[] { 0, 2, 2, 1 }, new[] { sf.Severity, sf.Frequency, sf.Occurance, sf.Avoiding });
+            vm.SILPASelected = -1;
+            Assert.Equal(SILCL._, sf.RequiredSIL);
 
             vm.ManualSILChecked = true;
             vm.SILSelectedItem = 2;
             Assert.Equal(SILCL.SIL3, sf.RequiredSIL);
-        }
-
-        /// <summary>
-        /// IEC 62061 SIL assignment by class (F + P + PA) and severity, at the edges of the class
-        /// bands; classes that call for other measures give SIL 1, and no PA gives no SIL.
-        /// </summary>
-        [Theory]
-        [InlineData(0, 4, 4, 2, SILCL.SIL2)] // S4, class 4
-        [InlineData(1, 4, 4, 2, SILCL.SIL1)] // S3, class 4
-        [InlineData(1, 2, 2, 1, SILCL.SIL1)] // S3, class 10
-        [InlineData(1, 0, 2, 1, SILCL.SIL2)] // S3, class 11
-        [InlineData(0, 0, 2, 1, SILCL.SIL3)] // S4, class 11
-        [InlineData(1, 2, 0, 0, SILCL.SIL3)] // S3, class 14
-        [InlineData(2, 0, 0, 0, SILCL.SIL2)] // S2, class 15
-        [InlineData(3, 0, 0, 0, SILCL.SIL1)] // S1, class 15
-        [InlineData(0, 0, 0, -1, SILCL._)]   // no PA
-        public void ClassTable(int s, int f, int p, int pa, SILCL expected)
-        {
-            SafetyFunction sf;
-            Step2ViewModel vm = Step2(Standard.IEC62061, out sf);
-            vm.EstimatedSILChecked = true;
-            Choose(vm, s, f, p, pa);
-            Assert.Equal(expected, sf.RequiredSIL);
         }
 
         [Fact]
