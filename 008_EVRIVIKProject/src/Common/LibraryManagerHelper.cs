@@ -1370,9 +1370,8 @@ namespace EVRIVIK.Project.Common
 		/// <returns></returns>
 		public static string GetAppPath()
 		{
-			// Returns the folder of the executing assembly without a trailing backslash.
-			string path = System.Reflection.Assembly.GetExecutingAssembly().Location;
-			return path.Substring(0, path.LastIndexOf("\\", StringComparison.InvariantCulture));
+			// Returns the folder of the executing assembly without a trailing separator.
+			return Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 		}
 
 		/// <summary>
