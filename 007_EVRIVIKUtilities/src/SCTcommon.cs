@@ -399,12 +399,14 @@ namespace EVRIVIK.Utilities
 
         /// <summary>
         /// Copies an icon into the library's folder (library folder, library file name,
-        /// destinationFolder) and returns its file name, "invalidsize" for an icon over 300 KB, or
+        /// destinationFolder) and returns its file name; fileName is relative to the folder of
+        /// sourceFolder, which callers give as the imported file or as its folder ending with a
+        /// separator. Returns "invalidsize" for an icon over 300 KB, or
         /// an empty string when it cannot be copied. status and the last argument are not used.
         /// </summary>
         public static string ImportIcons(string sourceFolder, string fileName, string destinationFolder, string libraryFileName, object status, bool unused)
         {
-            string source = Path.Combine(sourceFolder, fileName);
+            string source = Path.Combine(Path.GetDirectoryName(sourceFolder), fileName);
             if (File.Exists(source) && new FileInfo(source).Length > MaxIconFileSize)
             {
                 return "invalidsize";
@@ -415,14 +417,15 @@ namespace EVRIVIK.Utilities
 
         /// <summary>
         /// Copies a file into the library's folder (library folder, library file name,
-        /// destinationFolder) and returns its file name, or an empty string when it cannot be
+        /// destinationFolder) and returns its file name (fileName relative to the folder of
+        /// sourceFolder, as for ImportIcons), or an empty string when it cannot be
         /// copied.
         /// </summary>
         public static string CopyAttachements(string sourceFolder, string fileName, string destinationFolder, string libraryFileName)
         {
             try
             {
-                string source = Path.Combine(sourceFolder, fileName);
+                string source = Path.Combine(Path.GetDirectoryName(sourceFolder), fileName);
                 string folder = Path.Combine(GetLibraryFolder() + libraryFileName, destinationFolder.Replace('\\', Path.DirectorySeparatorChar));
                 Directory.CreateDirectory(folder);
                 File.Copy(source, Path.Combine(folder, Path.GetFileName(fileName)), true);
