@@ -22,7 +22,7 @@ namespace Syncfusion.DocIO.DLS
         internal WSection(WordDocument document)
         {
             PageSetup = new WPageSetup();
-            Body = new SectionBody(document, this);
+            Body = new HeaderFooter(document, this);
             HeadersFooters = new WHeadersFooters(document, this);
         }
 
@@ -40,23 +40,6 @@ namespace Syncfusion.DocIO.DLS
         public IWTable AddTable()
         {
             return Body.AddTable();
-        }
-
-        /// <summary>The main text of a section: as wide as the page's text.</summary>
-        internal sealed class SectionBody : WTextBody
-        {
-            private readonly WSection section;
-
-            internal SectionBody(WordDocument document, WSection section)
-                : base(document)
-            {
-                this.section = section;
-            }
-
-            internal override float ClientWidth
-            {
-                get { return section.PageSetup.ClientWidth; }
-            }
         }
     }
 
@@ -77,7 +60,7 @@ namespace Syncfusion.DocIO.DLS
         public HeaderFooter Footer { get; }
     }
 
-    /// <summary>A header or a footer: as wide as the page's text.</summary>
+    /// <summary>A header, a footer or the section's main text: as wide as the page's text.</summary>
     public sealed class HeaderFooter : WTextBody
     {
         private readonly WSection section;
