@@ -190,8 +190,7 @@ namespace EVRIVIK.Project.View
        }
 
        /// <summary>
-       /// Writes the library list file anew (LibraryManagerDA.CreateNewLibrary appends to an
-       /// existing file), keeping the most recent library.
+       /// Writes the library list file anew, keeping the most recent library.
        /// </summary>
        internal static void SaveLibraryList(ObservableCollection<LibraryMetaData> libraryList, string mostRecent)
        {
@@ -207,7 +206,6 @@ namespace EVRIVIK.Project.View
                libraries.mostRect = new MostRecent { LibraryName = mostRecent + "." + Localization.Export_abbExtension, LibraryFileName = mostRecent };
            }
 
-           File.Delete(listFile);
            LibraryManagerDA.CreateNewLibrary(listFile, libraries);
        }
     }

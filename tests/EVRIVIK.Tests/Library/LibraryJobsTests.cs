@@ -28,9 +28,11 @@ namespace EVRIVIK.Tests.Library
             var libraries = new Libraries();
             libraries.AddLibrary(info);
             LibraryManagerDA.CreateNewLibrary(LibraryManagerDA.LibraryPath + "Libraries.xml", libraries);
+            libraries.AddLibrary(new LibraryMetaData { LibraryName = "Second" });
+            LibraryManagerDA.CreateNewLibrary(LibraryManagerDA.LibraryPath + "Libraries.xml", libraries);
             string mostRecent;
             ObservableCollection<LibraryMetaData> all = LibraryManagerDA.GetAllLibraries(out mostRecent);
-            Assert.Contains(all, lib => lib.LibraryName == created.LibraryName);
+            Assert.Equal(new[] { created.LibraryName, "Second" }, all.Select(lib => lib.LibraryName));
         }
     
         [Fact]
@@ -208,6 +210,7 @@ namespace EVRIVIK.Tests.Library
             TypeTable3 wearing = LibraryManagerDA.GetAllTypeTable3ByUsecaseId(Id(ofType(3).Single().UsecaseId)).Single();
             Assert.Equal(200, wearing.MTTFd);
             Assert.Equal(1 / (8760 * 200.0), wearing.LambdaD);
+            Assert.Equal(new[] { 95.0, 20.0 }, new[] { wearing.SFF, wearing.T10d });
             Device curtain = LibraryManagerDA.Devices.Single(d => d.Identifier == "LC-1");
             Assert.Equal(new[] { 1, 3 }, new[] { curtain.IsSubsystem, curtain.SafetyStandard });
         }

@@ -915,15 +915,14 @@ namespace EVRIVIK.Library.Model
         }
 
         /// <summary>
-        /// FileMode.Append creates the file if it is missing. Otherwise the serialized list is
-        /// written after the existing content.
+        /// Writes the whole list as one document; FileMode.Create replaces an existing file.
         /// </summary>
         internal static void CreateNewLibrary(string fileName, Libraries libraries)
         {
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Libraries));
-                FileStream fs = new FileStream(fileName, FileMode.Append);
+                FileStream fs = new FileStream(fileName, FileMode.Create);
                 serializer.Serialize(fs, libraries);
                 fs.Close();
             }

@@ -618,9 +618,8 @@ namespace EVRIVIK.Library.Model
 
                                     values[15] = Calculations.CalcLambda((double)values[14], (double)values[3]);
 
-                                    // SFF uses RDF and the validated lifetime in slot 5, not the
-                                    // derived figures.
-                                    values[17] = Calculations.CalcSFF((double)values[3], (double)values[5]);
+                                    // SFF uses RDF and the DC in slot 6, not the derived figures.
+                                    values[17] = Calculations.CalcSFF((double)values[3], (double)values[6]);
 
                                 }
                                 else
@@ -657,8 +656,8 @@ namespace EVRIVIK.Library.Model
                             values[13] = 0;
                             values[16] = 0;
 
-                            // T10d is derived from B10d and RDF, just as B10 is.
-                            values[19] = Calculations.CalcT10d((double)values[4], (double)values[3]);
+                            // T10d is B10d over the operations a year; without nop it is 0.
+                            values[19] = Calculations.CalcT10d((double)values[4], values[8] as double? ?? 0);
                             values[20] = 0;
                             values[21] = 0;
                             values[22] = 0;
