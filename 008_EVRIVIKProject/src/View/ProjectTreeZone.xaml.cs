@@ -31,7 +31,7 @@ namespace EVRIVIK.Project.View
                 {
                     ProjectTreeViewModel vm = this.DataContext as ProjectTreeViewModel;
                     vm.RightClick = true;
-                    vm.TreeSelectionChangedCommand.Execute(sender);
+                    vm.TreeSelectionChangedCommand.Execute(item.DataContext);
                 }
 
                 item.IsSelected = true;
@@ -62,12 +62,25 @@ namespace EVRIVIK.Project.View
             {
                 ProjectTreeViewModel vm = this.DataContext as ProjectTreeViewModel;
                 vm.RightClick = true;
-                // This passes the bound data item, while the item handler passes the TreeViewItem
-                // container itself.
                 vm.TreeSelectionChangedCommand.Execute(tree.SelectedItem);
             }
 
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// A selection made without the right button (a left click or a key) ends any earlier
+        /// right click, so the selected node is announced and opens in Step 2/3.
+        /// </summary>
+        private void Zone_TreeView_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            ProjectTreeViewModel vm = this.DataContext as ProjectTreeViewModel;
+            if (vm != null)
+            {
+                if (Mouse.RightButton == MouseButtonState.Released)
+                    vm.RightClick = false;
+                vm.TreeSelectionChangedCommand.Execute(e.NewValue);
+            }
         }
 
         private void HelpExecuted(object sender, ExecutedRoutedEventArgs e)

@@ -6,6 +6,7 @@ using EVRIVIK.Utilities;
 using System.Windows.Resources;
 using EVRIVIK.Project.Common;
 using System.Windows.Interop;
+using EVRIVIK.Project.ViewModel;
 
 namespace EVRIVIK.Project.View
 {
@@ -33,6 +34,24 @@ namespace EVRIVIK.Project.View
                 if (box.Text.Length == box.MaxLength && box.IsFocused)
                     MessageBox.Show(Localization.Name_MaxLength_InfoMsg, Localization.Caption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
+        }
+
+        /// <summary>
+        /// The combos' SelectionChanged reaches the view model's selection commands; only the
+        /// language command sets the report culture.
+        /// </summary>
+        private void Language_ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            Step4ViewModel vm = DataContext as Step4ViewModel;
+            if (vm != null)
+                vm.LanguageSelectionChangedCommand.Execute(Language_ComboBox.SelectedIndex);
+        }
+
+        private void Format_ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            Step4ViewModel vm = DataContext as Step4ViewModel;
+            if (vm != null)
+                vm.FormatSelectionChangedCommand.Execute(null);
         }
 
       

@@ -281,6 +281,8 @@ namespace EVRIVIK.Project.ViewModel
             // once endIndex reaches the total plus ten.
             int batchCount = 10;
             int startIndex = 0;
+            // The blocks save their images into Report\Images, which the build does not ship.
+            System.IO.Directory.CreateDirectory(SCTcommon.GetApplicationPath() + "\\Report\\Images");
 
             // The total counts safety functions across all zones. It is counted once, before the
             // loop.
