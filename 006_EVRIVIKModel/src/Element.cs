@@ -91,7 +91,7 @@ namespace EVRIVIK.Model
         private string t10dstr=string.Empty;
         private float t1=20;
         
-        private string usecaseName;
+        private string usecaseName = string.Empty;
         private bool manualNop;
         private Collection<Attachments> iecattachmentsList;
         private ObservableCollection<URLs> iecurllist; 
