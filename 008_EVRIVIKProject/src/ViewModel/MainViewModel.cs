@@ -4781,7 +4781,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 isProjOrg = false;
             }
-            else if (!CurrentProject.ProjectName.Equals("New project_" + CurrentProject.ProjectID))
+            else if (!CurrentProject.ProjectName.Equals(string.Format("{0}_{1}", Localization.defaultProjectName, CurrentProject.ProjectID)))
             {
                 isProjOrg = false;
             }
