@@ -2924,7 +2924,7 @@ namespace EVRIVIK.Project.ViewModel
                 step2vm.SILFSelected = sf.Frequency;
                 step2vm.SILPSelected = sf.Occurance;
                 step2vm.SILPASelected = sf.Avoiding;
-                step2vm.SILFComboEnable = sf.Duration;
+                step2vm.SILFChecked = sf.Duration;
             }
             Step2VMS.Add(step2vm);
             // updateCurrentPL is attached a second time here (also above), so the handler runs
@@ -3402,7 +3402,7 @@ namespace EVRIVIK.Project.ViewModel
                             step2vm.SILFSelected = sf.Frequency;
                             step2vm.SILPSelected = sf.Occurance;
                             step2vm.SILPASelected = sf.Avoiding;
-                            step2vm.SILFComboEnable = sf.Duration;
+                            step2vm.SILFChecked = sf.Duration;
                         }
                         Step2VMS.Add(step2vm);
                         sf.updateCurrentPL += new EventHandler(updateCurrentPL);

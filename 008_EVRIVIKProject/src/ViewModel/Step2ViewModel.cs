@@ -904,9 +904,6 @@ namespace EVRIVIK.Project.ViewModel
                 if (silFComboEnable != value)
                 {
                     silFComboEnable = value;
-                    // Enabling the F combo also overwrites Duration, so selecting severity can
-                    // change a loaded Duration flag.
-                    safetyFunction.Duration = silFComboEnable;
                     OnPropertyChanged("SILFComboEnable");
                 }
             }

@@ -76,6 +76,29 @@ namespace EVRIVIK.Tests.App
             Assert.Equal(SILCL.SIL3, sf.RequiredSIL);
         }
 
+        /// <summary>
+        /// An estimated SIL picked with the duration box unticked, then the function restored as
+        /// the main window reopens it (its choices, then SILFChecked from Duration): the same SIL
+        /// and duration come back, and the F list stays enabled.
+        /// </summary>
+        [Fact]
+        public void EstimatedSILReopensAsSaved()
+        {
+            SafetyFunction sf;
+            Step2ViewModel vm = Step2(Standard.IEC62061, out sf);
+            vm.EstimatedSILChecked = true;
+            Choose(vm, 1, 1, 1, 0);
+            Assert.False(sf.Duration);
+            Assert.Equal(SILCL.SIL3, sf.RequiredSIL);
+
+            var reopened = new Step2ViewModel { IsZonesEnabled = false, IsExpertMode = true, IsoChecked = false, IecChecked = true, CurrentSF = sf };
+            Choose(reopened, sf.Severity, sf.Frequency, sf.Occurance, sf.Avoiding);
+            reopened.SILFChecked = sf.Duration;
+            Assert.False(sf.Duration);
+            Assert.Equal(SILCL.SIL3, sf.RequiredSIL);
+            Assert.True(reopened.SILFComboEnable);
+        }
+
         [Fact]
         public void CcfChecklistPassesAtSixtyFiveAndGoesToTheFunction()
         {
