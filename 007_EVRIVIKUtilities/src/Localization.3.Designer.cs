@@ -1158,7 +1158,7 @@ namespace EVRIVIK.Utilities {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to All Files|*.*.
+        ///   Looks up a localized string similar to All Files.
         /// </summary>
         public static string main_fileFilterAll {
             get {

@@ -104,9 +104,10 @@ namespace EVRIVIK.Utilities
         }
 
         /// <summary>
-        /// Rounds a number text to the given digits; text that is no number comes back as it is.
+        /// Rounds a number text to the given digits, written in the given culture (the current one
+        /// if none is given); text that is no number comes back as it is.
         /// </summary>
-        public static string Roundoff(this string value, int digits = 2)
+        public static string Roundoff(this string value, int digits = 2, CultureInfo culture = null)
         {
             if (string.IsNullOrEmpty(value))
             {
@@ -119,7 +120,7 @@ namespace EVRIVIK.Utilities
                 return value;
             }
 
-            return Math.Round(number, digits).ToString(CultureInfo.CurrentCulture);
+            return Math.Round(number, digits).ToString(culture ?? CultureInfo.CurrentCulture);
         }
 
         /// <summary>

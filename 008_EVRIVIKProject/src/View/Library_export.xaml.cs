@@ -538,7 +538,7 @@ namespace EVRIVIK.Project.View
                 {
                     // Creates the export log in the application folder if it is missing, because
                     // its length is read right after this call.
-                    File.Create(path + "\\ExportLog.txt");
+                    File.Create(path + "\\ExportLog.txt").Close();
                 }
             }
             catch
@@ -1132,7 +1132,7 @@ namespace EVRIVIK.Project.View
                                     // Mission time is rounded to one decimal before the range
                                     // check and the comma swap, so the checked value and the
                                     // written value match.
-                                    ptype.TM_T1 = SCTcommon.Roundoff(asopn.TM.ToString(CultureInfo.InvariantCulture), 1);
+                                    ptype.TM_T1 = SCTcommon.Roundoff(asopn.TM.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                     if (!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture))))
                                     {
                                         StringBuilder Lmessage = new StringBuilder();
@@ -1161,7 +1161,7 @@ namespace EVRIVIK.Project.View
                                     break;
                                 }
                                 ptype.PFH_d = ptype.PFH_d.Replace('.', ',');
-                                ptype.TM_T1 = SCTcommon.Roundoff(asopn.TM.ToString(CultureInfo.InvariantCulture), 1);
+                                ptype.TM_T1 = SCTcommon.Roundoff(asopn.TM.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                 if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture))))) // check value out of range.
                                 {
                                     StringBuilder Lmessage = new StringBuilder();
@@ -1183,7 +1183,7 @@ namespace EVRIVIK.Project.View
                                     break;
                                 }
                                 ptype.PFH_d = ptype.PFH_d.Replace('.', ',');
-                                ptype.TM_T1 = SCTcommon.Roundoff(docktype.T1.ToString(CultureInfo.InvariantCulture), 1);
+                                ptype.TM_T1 = SCTcommon.Roundoff(docktype.T1.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                 if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture)))))
                                 {
                                     StringBuilder Lmessage = new StringBuilder();
@@ -1251,14 +1251,14 @@ namespace EVRIVIK.Project.View
                                     // Item is written under, so it must match the meaning of the
                                     // value stored in Item.
                                     ptype.ItemElementName = ItemChoiceType.MTTF_d;
-                                    ptype.Item = SCTcommon.Roundoff(asopn.MTTFd.ToString(CultureInfo.InvariantCulture), 1);
+                                    ptype.Item = SCTcommon.Roundoff(asopn.MTTFd.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                     if ((!(LibraryManagerHelper.VDMARangeCheck("tYear7", double.Parse(ptype.Item, CultureInfo.InvariantCulture)))))
                                     {
                                         SCTcommon.WriteExpLogdata(Localization.Dev + ": " + dev.DeviceName + ", " + dev.Identifier + ", V" + dev.Version + " " + Localization.Expxml_devdiscard + " " + Localization.Err_MTTFdoutofrange);
                                         break;
                                     }
                                     ptype.Item = ptype.Item.Replace('.', ',');
-                                    ptype.TM_T1 = SCTcommon.Roundoff(asopn.T1.ToString(CultureInfo.InvariantCulture), 1);
+                                    ptype.TM_T1 = SCTcommon.Roundoff(asopn.T1.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                     if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture)))))
                                     {
                                         StringBuilder Lmessage = new StringBuilder();
@@ -1280,7 +1280,7 @@ namespace EVRIVIK.Project.View
                                     ParameterDeviceType4 ptype1 = new ParameterDeviceType4();
                                     ptype1.PL = gettpl("");
                                     ptype1.SILCL = gettsil("");
-                                    ptype1.TM_T1 = SCTcommon.Roundoff(asopn.T1.ToString(CultureInfo.InvariantCulture), 1);
+                                    ptype1.TM_T1 = SCTcommon.Roundoff(asopn.T1.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                     if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype1.TM_T1, CultureInfo.InvariantCulture)))))
                                     {
                                         StringBuilder Lmessage = new StringBuilder();
@@ -1333,7 +1333,7 @@ namespace EVRIVIK.Project.View
                                     break;
                                 }
                                 ptype.Item = ptype.Item.Replace('.', ',');
-                                ptype.TM_T1 = SCTcommon.Roundoff(asopn.T1.ToString(CultureInfo.InvariantCulture), 1);
+                                ptype.TM_T1 = SCTcommon.Roundoff(asopn.T1.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                 if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture)))))
                                 {
                                     StringBuilder Lmessage = new StringBuilder();
@@ -1367,7 +1367,7 @@ namespace EVRIVIK.Project.View
                                     if (sec.TM == lsttype1.T1)
                                     {
                                         ptype.PL = gettpl(sec.PL);
-                                        ptype.TM_T1 = SCTcommon.Roundoff(sec.TM.ToString(CultureInfo.InvariantCulture), 1);
+                                        ptype.TM_T1 = SCTcommon.Roundoff(sec.TM.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                         if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture)))))
                                         {
                                             StringBuilder Lmessage = new StringBuilder();
@@ -1391,7 +1391,7 @@ namespace EVRIVIK.Project.View
                                     if (sec != null)
                                     {
                                         ptype.PL = gettpl(sec.PL);
-                                        ptype.TM_T1 = SCTcommon.Roundoff(sec.TM.ToString(CultureInfo.InvariantCulture), 1);
+                                        ptype.TM_T1 = SCTcommon.Roundoff(sec.TM.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                         if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture)))))
                                         {
                                             StringBuilder Lmessage = new StringBuilder();
@@ -1410,7 +1410,7 @@ namespace EVRIVIK.Project.View
                                     if (lsttype1 != null)
                                     {
                                         ptype.SILCL = gettsil(lsttype1.SILCL);
-                                        ptype.TM_T1 = SCTcommon.Roundoff(lsttype1.T1.ToString(CultureInfo.InvariantCulture), 1);
+                                        ptype.TM_T1 = SCTcommon.Roundoff(lsttype1.T1.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
                                         if ((!(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(ptype.TM_T1, CultureInfo.InvariantCulture)))))
                                         {
                                             StringBuilder Lmessage = new StringBuilder();

@@ -191,6 +191,37 @@ namespace EVRIVIK.Tests.Library
         }
 
         /// <summary>
+        /// Library_export's save dialog filter: pairs of a label and its pattern.
+        /// </summary>
+        [Fact]
+        public void ExportDialogFilterPairsLabelsWithPatterns()
+        {
+            string filter = Localization.Export_commonFileFilter + " (.xml)|*.xml|" + Localization.main_fileFilterAll + " (.*)|*.*";
+            Assert.Equal(new[] { "*.xml", "*.*" }, filter.Split('|').Where((part, i) => i % 2 == 1));
+        }
+
+        /// <summary>
+        /// Library_export under a German culture: a mission time of 20.54 years is rounded to
+        /// "20.5" for the range check, which passes, and written as "20,5".
+        /// </summary>
+        [Fact]
+        public void ExportedMissionTimeIsRoundedTheSameUnderAnyCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                string t1 = SCTcommon.Roundoff(20.54.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
+                Assert.True(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(t1, CultureInfo.InvariantCulture)));
+                Assert.Equal("20,5", t1.Replace('.', ','));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        /// <summary>
         /// An .xlsx workbook filled in as the template asks is read and fills the library.
         /// </summary>
         [Fact]
