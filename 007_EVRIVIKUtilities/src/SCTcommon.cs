@@ -420,10 +420,15 @@ namespace EVRIVIK.Utilities
         /// Copies a file into the library's folder (library folder, library file name,
         /// destinationFolder) and returns its file name (fileName relative to the folder of
         /// sourceFolder, as for ImportIcons), or an empty string when it cannot be
-        /// copied.
+        /// copied (logged) or is a link (URL), which is no file to copy.
         /// </summary>
         public static string CopyAttachements(string sourceFolder, string fileName, string destinationFolder, string libraryFileName)
         {
+            if (Uri.IsWellFormedUriString(fileName, UriKind.Absolute))
+            {
+                return string.Empty;
+            }
+
             try
             {
                 string source = Path.Combine(Path.GetDirectoryName(sourceFolder), fileName);

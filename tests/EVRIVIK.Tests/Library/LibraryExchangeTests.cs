@@ -102,7 +102,11 @@ namespace EVRIVIK.Tests.Library
             };
             string languageFile = Write(german, "Acme_de.xml");
 
+            string log = SCTcommon.GetApplicationPath() + "\\ImportLog.txt";
+            string logged = File.Exists(log) ? File.ReadAllText(log) : string.Empty;
             Import(libraryFile, "en", languageFile);
+            // The documents are links, no files to copy: the import log tells of no failed copy.
+            Assert.DoesNotContain("acme.example", File.ReadAllText(log).Substring(logged.Length));
 
             Assert.Equal(new[] { "Sensor maker", "Sensorhersteller" }, Texts(LibraryManagerDA.Manufacturers.Single().Description_Key));
             Device device = LibraryManagerDA.Devices.Single();
