@@ -15,10 +15,9 @@ namespace EVRIVIK.Project.LibraryLanguages
     public static class LibraryLanguages
     {
         /// <summary>
-        /// Relative path, so the file is looked up in the current working directory rather than
-        /// beside the executable.
+        /// Beside the program, whatever the working folder it is started from.
         /// </summary>
-        private const string AVAILABLE_LIBRARYLANGUAGES_FILE = "LibraryAvailableLanguages.xml";
+        private static readonly string AVAILABLE_LIBRARYLANGUAGES_FILE = Path.Combine(SCTcommon.GetApplicationPath(), "LibraryAvailableLanguages.xml");
 
         private static Dictionary<string, LibraryLanguage> mapDisplayLanguages;
         private static List<LibraryLanguage> _listOfAvailableLanguages;
