@@ -3121,9 +3121,8 @@ namespace EVRIVIK.Project.ViewModel
             // of different loads apart. It is consumed even when opening fails, and a second ID is
             // assigned at registration.
             int projectId = ++ProjectCount;
-            // This duplicate check only runs once more than one project is open. The ProjDir
-            // comparison further down also catches the single-project case.
-            if (Projects != null && Projects.Count > 1 && Projects.Where(p => !string.IsNullOrEmpty(p.OpenProjname) && p.OpenProjname.Equals(filepath)).FirstOrDefault() != null)
+            // A file that is open already is not opened a second time.
+            if (Projects != null && Projects.Count > 0 && Projects.Where(p => !string.IsNullOrEmpty(p.OpenProjname) && p.OpenProjname.Equals(filepath)).FirstOrDefault() != null)
             {
                 MessageBox.Show(Localization.main_fileopen, Localization.Caption);
                 return;
@@ -3242,8 +3241,8 @@ namespace EVRIVIK.Project.ViewModel
                 firstTimeInStep2 = false;
                 proj.ProjDir = unzipFile;
                 proj.OpenProjname = filepath;
-                // The same file unzips to the same ProjDir, so a matching ProjDir means this file
-                // is already open. The new project is not registered in that case.
+                // Each load unzips into its own numbered folder, so ProjDir is new here; the
+                // file itself is checked against the open projects before it is unzipped.
                 if (Projects.Count(p => p.ProjDir == proj.ProjDir) > 0)
                 {
                     MessageBox.Show(string.Format(Localization.Project_alreadyopen, proj.ProjectName), Localization.ERR_Type_Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
