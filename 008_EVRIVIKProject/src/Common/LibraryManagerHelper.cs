@@ -1796,10 +1796,9 @@ namespace EVRIVIK.Project.Common
 									}
 									else
 									{
-										// A failed copy leaves a partial file on disk. The loop
-										// moves on without recording it, and the comment below
-										// defers checking to later file checks.
-										continue;
+										// An entry that cannot be read (a damaged archive)
+										// refuses the whole archive.
+										return false;
 									}
 								}
 								finally
@@ -1810,7 +1809,7 @@ namespace EVRIVIK.Project.Common
 						}
 						catch
 						{
-							////Dont have to throw errors here, chkfiles function will taker care.
+							return false;
 						}
 						finally
 						{

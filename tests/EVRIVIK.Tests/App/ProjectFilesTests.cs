@@ -83,6 +83,14 @@ namespace EVRIVIK.Tests.App
             // A file changed after its checksum was set is reported.
             File.WriteAllText(xmlFile, File.ReadAllText(unzipFile).Replace("Door lock", "Door open"));
             Assert.Equal(-1, CheckSumWrapper.VerifyCRC("\"" + xmlFile + "\""));
+
+            // A byte changed inside the packed project data: Unzip refuses the file, so OpenFile
+            // says Project_open_failed instead of going on without an unpacked file.
+            byte[] packed = File.ReadAllBytes(filename);
+            packed[30 + BitConverter.ToUInt16(packed, 26) + BitConverter.ToUInt16(packed, 28) + 20] ^= 0xFF;
+            File.WriteAllBytes(filename, packed);
+            unzipFile = string.Empty;
+            Assert.False(LibraryManagerHelper.Unzip(filename, openPath, true, ref unzipFile, 8));
         }
 
         /// <summary>
