@@ -102,7 +102,11 @@ namespace EVRIVIK.Tests.Library
             };
             string languageFile = Write(german, "Acme_de.xml");
 
+            string log = SCTcommon.GetApplicationPath() + "\\ImportLog.txt";
+            string logged = File.Exists(log) ? File.ReadAllText(log) : string.Empty;
             Import(libraryFile, "en", languageFile);
+            // The documents are links, no files to copy: the import log tells of no failed copy.
+            Assert.DoesNotContain("acme.example", File.ReadAllText(log).Substring(logged.Length));
 
             Assert.Equal(new[] { "Sensor maker", "Sensorhersteller" }, Texts(LibraryManagerDA.Manufacturers.Single().Description_Key));
             Device device = LibraryManagerDA.Devices.Single();
@@ -188,6 +192,37 @@ namespace EVRIVIK.Tests.Library
             Assert.Equal(exported.Take(5), importedTexts);
             // The use case name comes back composed from its constraint, as "H1: " and the name.
             Assert.Equal(exported[5].Select(name => "H1: " + name), Texts(LibraryManagerDA.Usecases.Single().Name_Key));
+        }
+
+        /// <summary>
+        /// Library_export's save dialog filter: pairs of a label and its pattern.
+        /// </summary>
+        [Fact]
+        public void ExportDialogFilterPairsLabelsWithPatterns()
+        {
+            string filter = Localization.Export_commonFileFilter + " (.xml)|*.xml|" + Localization.main_fileFilterAll + " (.*)|*.*";
+            Assert.Equal(new[] { "*.xml", "*.*" }, filter.Split('|').Where((part, i) => i % 2 == 1));
+        }
+
+        /// <summary>
+        /// Library_export under a German culture: a mission time of 20.54 years is rounded to
+        /// "20.5" for the range check, which passes, and written as "20,5".
+        /// </summary>
+        [Fact]
+        public void ExportedMissionTimeIsRoundedTheSameUnderAnyCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                string t1 = SCTcommon.Roundoff(20.54.ToString(CultureInfo.InvariantCulture), 1, CultureInfo.InvariantCulture);
+                Assert.True(LibraryManagerHelper.VDMARangeCheck("tYear2", double.Parse(t1, CultureInfo.InvariantCulture)));
+                Assert.Equal("20,5", t1.Replace('.', ','));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         /// <summary>
