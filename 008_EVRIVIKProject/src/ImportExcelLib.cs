@@ -34,9 +34,10 @@ namespace EVRIVIK.Project
         /// Start importing library from excel
         /// </summary>
         /// <param name="filepath">Excel path</param>
+        /// <param name="selectedlang">code of the language chosen for the library</param>
         /// <param name="LibraryPropertiesWindow">Library Management window
         /// instance</param>
-        internal void importFromExcel(string filepath, Library_properties LibraryPropertiesWindow)
+        internal void importFromExcel(string filepath, string selectedlang, Library_properties LibraryPropertiesWindow)
         {
             try
             {
@@ -57,6 +58,8 @@ namespace EVRIVIK.Project
 
                     // Set DisplayName as Libraryname for import library case
                     lib.DisplayName = lib.LibraryName;
+                    lib.Language = selectedlang;
+                    lib.SelectedLanguageCode = selectedlang;
 
                     // The failure message is built up front so every failure branch below shows
                     // the same text pointing at the log file.

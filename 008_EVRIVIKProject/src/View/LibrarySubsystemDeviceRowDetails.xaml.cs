@@ -68,12 +68,10 @@ namespace EVRIVIK.Project.View
                 {
 
                     Selectedelement = (Element)(Device_TreeView.SelectedItem);
-                    // LibDisplayname is split on dots and the third segment picks the channel, so
-                    // a name with fewer than three segments throws IndexOutOfRangeException here.
-                    string[] Libdisplayname = Selectedelement.LibDisplayname.Split(new char[] { '.' });
-                    // Only a third segment exactly equal to "2" selects the second channel; any
-                    // other text falls back to channel 1.
-                    if(Libdisplayname[2] != null && Libdisplayname[2].Equals("2"))
+                    // The channel is the one of the device's channels that holds the element;
+                    // the second channel gives 2, any other 1.
+                    Channel channel = Device_TreeView.Items.OfType<Channel>().FirstOrDefault(item => item.Elements.Contains(Selectedelement));
+                    if(channel != null && channel.ChannelNo == 2)
                         Selectedchannel=2;
                     else
                         Selectedchannel = 1;

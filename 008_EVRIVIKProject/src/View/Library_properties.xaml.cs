@@ -3,8 +3,10 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using EVRIVIK.Library.Model;
+using EVRIVIK.Project.ViewModel;
 using EVRIVIK.Utilities;
 
 namespace EVRIVIK.Project.View
@@ -20,9 +22,91 @@ namespace EVRIVIK.Project.View
         /// </summary>
         public static string LibraryFlag = string.Empty;
 
+        /// <summary>
+        /// Bubbles, so the library window can return to its item list on OK or Cancel.
+        /// </summary>
+        public static readonly RoutedEvent CloseClickEvent = EventManager.RegisterRoutedEvent("CloseClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Library_properties));
+
+        /// <summary>
+        /// The library the form edits, or starts a new version from; null for a new library.
+        /// </summary>
+        private LibraryMetaData library;
+
         public Library_properties()
         {
             InitializeComponent();
+        }
+
+        public event RoutedEventHandler CloseClick
+        {
+            add { AddHandler(CloseClickEvent, value); }
+            remove { RemoveHandler(CloseClickEvent, value); }
+        }
+
+        /// <summary>
+        /// Fills the form for LibraryFlag: a new library starts empty at version 1.0.0 in the
+        /// language chosen here; "EDIT" and "VERSION" show the current library, whose language
+        /// stays. Only an edit keeps the version, and a locked library is not edited.
+        /// </summary>
+        public void LoadLibrary(LibraryMetaData lib)
+        {
+            library = lib;
+            LibraryMetaData info = lib == null ? new LibraryMetaData { LibraryName = string.Empty, LibraryVersion = "1.0.0", SelectedLanguageCode = "en" } : LibraryManagerDA.GetLibraryinfo();
+            string[] version = info.LibraryVersion.Split('.');
+            LibraryName_TextBox.Text = info.LibraryName;
+            LibraryVersion_VersionInputControl.Major.Text = version[0];
+            LibraryVersion_VersionInputControl.Minor.Text = version[1];
+            LibraryVersion_VersionInputControl.Build.Text = version[2];
+            LibraryDescription_TextBox.Text = info.Description;
+            LibraryURL_TextBox.Text = info.URLink;
+            DataContext = new LibraryLanguageSelectionVM { AvailableLanguages = LibraryLanguages.LibraryLanguages.AvailableLanguages, LanguageCode = info.SelectedLanguageCode };
+            LibraryLanguage_ComboBox.IsEnabled = lib == null;
+            LibraryVersion_VersionInputControl.IsEnabled = !LibraryFlag.Equals("EDIT");
+            AutoVersion_CheckBox.IsChecked = LibraryManagementWindow.AutoVersion;
+            Close_Button.IsEnabled = !LibraryFlag.Equals("EDIT") || !LibraryManagementWindow.LibraryLocked;
+            UCErrorLibrary.ErrorMessage.Text = string.Empty;
+        }
+
+        private void OnClick_Close(object sender, RoutedEventArgs e)
+        {
+            string version = string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}", LibraryVersion_VersionInputControl.Major.Text.Trim(), LibraryVersion_VersionInputControl.Minor.Text.Trim(), LibraryVersion_VersionInputControl.Build.Text.Trim());
+            if (string.IsNullOrEmpty(LibraryName_TextBox.Text.Trim()) || version.Split('.').Any(part => part.Length == 0))
+            {
+                UCErrorLibrary.ErrorMessage.Text = string.Format(CultureInfo.CurrentCulture, Localization.UCErrorLibrary_MandatoryErrorMessage, string.IsNullOrEmpty(LibraryName_TextBox.Text.Trim()) ? Localization.Library_properties_name : Localization.Library_properties_version);
+                return;
+            }
+
+            LibraryMetaData lib = library == null ? new LibraryMetaData { Author = string.Empty, ApprovedStatus = string.Empty, CreatedDate = DateTime.Now, LibraryFormatVersion = "format", CRC = "CRC" } : LibraryManagerDA.GetLibraryinfo();
+            lib.LibraryName = lib.DisplayName = LibraryName_TextBox.Text.Trim();
+            lib.LibraryVersion = version;
+            lib.Description = LibraryDescription_TextBox.Text.Trim();
+            lib.URLink = LibraryURL_TextBox.Text.Trim();
+            lib.Language = lib.SelectedLanguageCode = ((LibraryLanguageSelectionVM)DataContext).LanguageCode;
+            lib.ModifiedDate = DateTime.Now;
+            LibraryManagementWindow.AutoVersion = AutoVersion_CheckBox.IsChecked == true;
+            if (LibraryFlag.Equals("EDIT"))
+            {
+                lib.LibraryFileName = library.LibraryFileName;
+                lib.FileName = library.FileName;
+                LibraryManagerDA.UpdateLibrary(lib);
+                LibraryManagementWindow.UpdateLibraryList(lib.LibraryFileName, entry => { entry.LibraryName = entry.DisplayName = lib.LibraryName; entry.Description = lib.Description; entry.URLink = lib.URLink; });
+            }
+            else
+            {
+                lib.Locked = false;
+                if (!CreateNewLibrary(lib, LibraryFlag.Equals("VERSION")))
+                {
+                    UCErrorLibrary.ErrorMessage.Text = Localization.UCErrorLibrary_GeneralExceptionErrorMessage;
+                    return;
+                }
+            }
+
+            RaiseEvent(new RoutedEventArgs(CloseClickEvent, "close"));
+        }
+
+        private void OnClick_Cancel(object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(CloseClickEvent, "cancel"));
         }
 
         /// <summary>

@@ -231,6 +231,27 @@ namespace EVRIVIK.Tests.Library
         }
 
         /// <summary>
+        /// importFromExcel gives the new library the language chosen for it, as OnClickLanguageok
+        /// does, before Library_properties.CreateNewLibrary hands it to CreateLibrary. Without a
+        /// language CreateLibrary refuses it ("Language code is empty") and the file holds no library.
+        /// </summary>
+        [Fact]
+        public void ExcelLibraryIsCreatedInTheChosenLanguage()
+        {
+            Func<string, string, LibraryMetaData> create = (name, language) =>
+            {
+                var lib = new LibraryMetaData { LibraryName = name, DisplayName = name, LibraryFileName = name, LibraryVersion = "1.0.0", Author = "Tester", ApprovedStatus = "Draft", URLink = "",
+                    Description = "Sensor library", CreatedDate = DateTime.Today, ModifiedDate = DateTime.Today, LibraryFormatVersion = "format", CRC = "CRC", Language = language, SelectedLanguageCode = language };
+                LibraryManagerDA.CreateLibrary(LibraryFolder.File(name), "Import", null, lib);
+                return LibraryManagerDA.GetLibraryMetaData(name);
+            };
+
+            Assert.Null(create("NoLanguage", null));
+            Assert.Equal("German", create("German", "de").LibraryName);
+            Assert.Equal(new[] { "Sensor library", "de" }, new[] { LibraryManagerDA.GetLibraryinfo().Description, LibraryManagerDA.GetLibraryinfo().SelectedLanguageCode });
+        }
+
+        /// <summary>
         /// ExcelOperations.ReadTemplate refuses a workbook without one of the template's sheets or
         /// with another header in row 3.
         /// </summary>
