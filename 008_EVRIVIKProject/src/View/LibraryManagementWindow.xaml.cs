@@ -421,10 +421,12 @@ namespace EVRIVIK.Project.View
 
            if (action == "DELETE")
            {
-               if (ConfirmDelete(Device_DataGrid.HasItems, Localization.UCErrorLibrary_GroupDeleteErrorMessage))
+               if (!ConfirmDelete(Device_DataGrid.HasItems, Localization.UCErrorLibrary_GroupDeleteErrorMessage))
                {
-                   LibraryManagerDA.DeleteGroup(group);
+                   return;
                }
+
+               LibraryManagerDA.DeleteGroup(group);
            }
            else if (Group_ListBox.Items.Cast<Subgroup>().Any(item => item.SubgroupName == name && item != group))
            {
@@ -581,16 +583,18 @@ namespace EVRIVIK.Project.View
        {
            string source = (string)e.OriginalSource;
            Usecase usecase = UseCase_properties.currentUC;
+           bool parameters = source.StartsWith("UCadd", StringComparison.Ordinal) && usecase != null;
            ShowPage(null);
-           if (source.StartsWith("UCadd", StringComparison.Ordinal) && usecase.UsecaseId == 0)
+           if (parameters && usecase.UsecaseId == 0 && !LibraryLocked)
            {
                new LibraryManager(selectedLibrary).AddUsecase(usecase);
            }
 
            Device_DataGrid_SelectionChanged(null, null);
-           if (source.StartsWith("UCadd", StringComparison.Ordinal))
+           Usecase listed = UseCase_ListBox.Items.Cast<Usecase>().FirstOrDefault(item => parameters && item.UsecaseId == usecase.UsecaseId);
+           if (listed != null)
            {
-               UseCase_ListBox.SelectedItem = UseCase_ListBox.Items.Cast<Usecase>().First(item => item.UsecaseId == usecase.UsecaseId);
+               UseCase_ListBox.SelectedItem = listed;
                OpenParameters(source == "UCaddSS");
            }
        }
@@ -630,7 +634,7 @@ namespace EVRIVIK.Project.View
        /// </summary>
        private void SaveSubsystems(object param)
        {
-           if (parametersDevice == null)
+           if (parametersDevice == null || LibraryLocked)
            {
                return;
            }
@@ -644,17 +648,31 @@ namespace EVRIVIK.Project.View
                if (type1 != null)
                {
                    TypeTable1 stored = LibraryManagerDA.GetAllTypeTable1ByUsecaseId(subsystem.Usecase)?.FirstOrDefault(item => item.ISOStandard == type1.ISOStandard);
-                   type1.Id = stored == null ? 0 : stored.Id;
-                   if (stored == null) libraryManager.AddSubSystemTypeTable1(type1); else LibraryManagerDA.UpdateSubSystemTypeTable1(type1);
+                   if (stored == null)
+                   {
+                       libraryManager.AddSubSystemTypeTable1(type1);
+                   }
+                   else
+                   {
+                       type1.Id = stored.Id;
+                       LibraryManagerDA.UpdateSubSystemTypeTable1(type1);
+                   }
                }
                else
                {
                    TypeTable4 stored = LibraryManagerDA.GetAllTypeTable4ByUsecaseId(subsystem.Usecase)?.FirstOrDefault(item => item.ISOStandard == type4.ISOStandard);
-                   type4.Id = stored == null ? 0 : stored.Id;
-                   if (stored == null) libraryManager.AddSubSystemTypeTable4(type4); else LibraryManagerDA.UpdateSubSystemTypeTable4(type4);
+                   if (stored == null)
+                   {
+                       libraryManager.AddSubSystemTypeTable4(type4);
+                   }
+                   else
+                   {
+                       type4.Id = stored.Id;
+                       LibraryManagerDA.UpdateSubSystemTypeTable4(type4);
+                   }
                }
 
-               SaveUsecaseType(subsystem.Usecase, type1 != null ? TypeTableType.Type1 : TypeTableType.Type4, subsystem.ISOStandard);
+               SaveUsecaseType(subsystem.Usecase, type1 != null ? TypeTableType.Type1 : TypeTableType.Type4, subsystem.ISOStandard ? Std.ISO : Std.IEC);
            }
        }
 
@@ -663,7 +681,7 @@ namespace EVRIVIK.Project.View
        /// </summary>
        private void SaveElement(object param)
        {
-           if (parametersDevice == null)
+           if (parametersDevice == null || LibraryLocked)
            {
                return;
            }
@@ -676,30 +694,45 @@ namespace EVRIVIK.Project.View
            if (type2 != null)
            {
                TypeTable2 stored = LibraryManagerDA.GetAllTypeTable2ByUsecaseId(element.Usecase)?.FirstOrDefault();
-               type2.Id = stored == null ? 0 : stored.Id;
-               if (stored == null) libraryManager.AddSubSystemElementTypeTable2(type2); else LibraryManagerDA.UpdateSubSystemElementTypeTable2(type2);
+               if (stored == null)
+               {
+                   libraryManager.AddSubSystemElementTypeTable2(type2);
+               }
+               else
+               {
+                   type2.Id = stored.Id;
+                   LibraryManagerDA.UpdateSubSystemElementTypeTable2(type2);
+               }
            }
            else if (type3 != null)
            {
                TypeTable3 stored = LibraryManagerDA.GetAllTypeTable3ByUsecaseId(element.Usecase)?.FirstOrDefault();
-               type3.Id = stored == null ? 0 : stored.Id;
-               if (stored == null) libraryManager.AddSubSystemElementTypeTable3(type3); else LibraryManagerDA.UpdateSubSystemElementTypeTable3(type3);
+               if (stored == null)
+               {
+                   libraryManager.AddSubSystemElementTypeTable3(type3);
+               }
+               else
+               {
+                   type3.Id = stored.Id;
+                   LibraryManagerDA.UpdateSubSystemElementTypeTable3(type3);
+               }
            }
 
            if (row != null)
            {
-               SaveUsecaseType(element.Usecase, type2 != null ? TypeTableType.Type2 : TypeTableType.Type3, element.IsoStandard);
+               SaveUsecaseType(element.Usecase, type2 != null ? TypeTableType.Type2 : TypeTableType.Type3, Std.ISOIEC);
            }
        }
 
        /// <summary>
-       /// The use case keeps the kind of its type table; the device gets the standard of the row.
+       /// The use case keeps the kind of its type table; the device gets the standard of the row
+       /// (an element row serves both standards).
        /// </summary>
-       private void SaveUsecaseType(string usecaseId, TypeTableType type, bool iso)
+       private void SaveUsecaseType(string usecaseId, TypeTableType type, Std standard)
        {
            Usecase usecase = LibraryManagerDA.GetAllUsecasesByUsecaseId(usecaseId);
            LibraryManagerDA.UpdateUsecasesChannelNo(usecase.UsecaseId, usecase.ChannelNo, usecase.Children ?? string.Empty, (int)type);
-           parametersDevice.SafetyStandard |= iso ? (int)Std.ISO : (int)Std.IEC;
+           parametersDevice.SafetyStandard |= (int)standard;
            LibraryManagerDA.UpdateDeviceIsSubSystem(DeviceID, parametersDevice.IsSubsystem, parametersDevice.SafetyStandard);
            Device_properties.UpdateParentVersion(parametersDevice, selectedLibrary, (Manufacturer)Manufacturer_ListBox.SelectedItem, true);
        }
