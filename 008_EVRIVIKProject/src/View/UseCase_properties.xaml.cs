@@ -492,11 +492,11 @@ namespace EVRIVIK.Project.View
             if (UseCaseName_WarningStripe.Visibility == Visibility.Hidden)
             {
                 UCErrorLibrary.ErrorMessage.Text = string.Empty;
-                LibraryOK_Button.IsEnabled = false;
+                LibraryOK_Button.IsEnabled = true;
             }
             else
             {
-                LibraryOK_Button.IsEnabled = true;
+                LibraryOK_Button.IsEnabled = false;
             }
         }
 
