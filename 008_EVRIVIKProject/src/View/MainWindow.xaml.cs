@@ -105,6 +105,32 @@ namespace EVRIVIK.Project.View
 			}			
 		}
 
+		/// <summary>
+		/// Every change of the active project, also one the view model makes, runs the switch;
+		/// the view model's flags tell a user's choice from its own.
+		/// </summary>
+		private void ActiveProject_ComboBox_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+		{
+			MainViewModel vm = this.DataContext as MainViewModel;
+			if (vm != null)
+			{
+				vm.SelectProjectCommand.Execute(null);
+			}
+		}
+
+		/// <summary>
+		/// A file of the Recent menu opens through the view model's recent-menu command.
+		/// </summary>
+		private void Recent_MenuItem_Click(object sender, RoutedEventArgs e)
+		{
+			MainViewModel vm = this.DataContext as MainViewModel;
+			ProjectListItem item = ((FrameworkElement)e.OriginalSource).DataContext as ProjectListItem;
+			if (vm != null && item != null)
+			{
+				vm.OpenRecentMenu.Execute(item.FilePath);
+			}
+		}
+
 		private void libExpanded(object param)
 		{
 			// The message parameter must be a boxed bool. Any other value makes this cast throw.

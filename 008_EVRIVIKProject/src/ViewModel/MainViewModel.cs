@@ -1331,6 +1331,8 @@ namespace EVRIVIK.Project.ViewModel
                        
                     }
                     OnPropertyChanged("IsoChecked");
+                    // Step 2 opens once the project has a standard.
+                    Step2Enabled = isoChecked || iecChecked;
                     Notifier.Instance.NotifyChange(EVRIVIKMessages.SafetyStandard, null);
                     Notifier.Instance.NotifyChange(EVRIVIKMessages.Notifications, null);
                 }
@@ -1355,6 +1357,7 @@ namespace EVRIVIK.Project.ViewModel
                         currentProj.ProjectStandard = Utilities.Standard.IEC62061;
                     }
                     OnPropertyChanged("IecChecked");
+                    Step2Enabled = isoChecked || iecChecked;
                 }
                 // Raised on every set, even when the value did not change.
                 Notifier.Instance.NotifyChange(EVRIVIKMessages.SafetyStandard, null);
@@ -1840,6 +1843,9 @@ namespace EVRIVIK.Project.ViewModel
                 step2Warning = value;
                 OnPropertyChanged("Step2Warning");
                 NextStepEnable = step2Warning;
+                // Steps 3 and 4 open, as the next-step button does, once step 2 is complete.
+                Step3Enabled = step2Warning;
+                Step4Enabled = step2Warning;
                 // As soon as step 2 is complete, the design grid of the selected safety function
                 // is enabled.
                 if (step2Warning && step3VMSelected != null)
@@ -1903,6 +1909,8 @@ namespace EVRIVIK.Project.ViewModel
                     else
                     {
                         IsNotificationCollapsed = Visibility.Collapsed;
+                        // Reopened at the panel's height in the window layout.
+                        NotificationWidth = new GridLength(150);
                     }
                 }
 
@@ -1983,6 +1991,8 @@ namespace EVRIVIK.Project.ViewModel
             {
                 selectedNotification = value;
                 OnPropertyChanged("SelectedNotification");
+                // The copy entry of the notifications list needs a selected notification.
+                IsNotificationSelected = selectedNotification == null ? Visibility.Collapsed : Visibility.Visible;
             }
         }
         /// <summary>
@@ -3963,6 +3973,8 @@ namespace EVRIVIK.Project.ViewModel
 
             Settings.Default.CurrentLanguage = currLang;
             Settings.Default.Save();
+            EnChecked = IsEnglishUICulture;
+            DeChecked = !IsEnglishUICulture;
 
             if (!Settings.Default.CurrentLanguage.Equals(CurrentLanguage))
             {
