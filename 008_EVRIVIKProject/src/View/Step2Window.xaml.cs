@@ -58,6 +58,18 @@ namespace EVRIVIK.Project.View
 			}
 		}
 
+		/// <summary>
+		/// Leaving the name field renames the function's notifications to the new name.
+		/// </summary>
+		private void FunctionName_TextBox_LostFocus(object sender, RoutedEventArgs e)
+		{
+			EVRIVIK.Project.ViewModel.Step2ViewModel vm = this.DataContext as EVRIVIK.Project.ViewModel.Step2ViewModel;
+			if (vm != null)
+			{
+				vm.UpdateNotifications.Execute(null);
+			}
+		}
+
 		private void HelpExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
 			string projectPath = EVRIVIK.Project.Common.LibraryManagerHelper.GetAppPath();
