@@ -2,6 +2,7 @@ namespace EVRIVIK.Project.View
 {
     using System.Windows;
     using System.Windows.Controls;
+    using EVRIVIK.Project.ViewModel;
 
     public partial class SSElementProperties : Window
     {
@@ -11,6 +12,15 @@ namespace EVRIVIK.Project.View
         public SSElementProperties()
         {
             this.InitializeComponent();
+            // The view model set as DataContext closes the window when it is saved or cancelled.
+            this.DataContextChanged += (s, e) =>
+            {
+                SSEPropertiesViewModel vm = e.NewValue as SSEPropertiesViewModel;
+                if (vm != null)
+                {
+                    vm.Closed += (o, a) => this.Close();
+                }
+            };
         }
     }
 }

@@ -385,6 +385,17 @@ namespace EVRIVIK.Project.View
         }
 
         /// <summary>
+        /// The header's context button opens the block's context menu. A menu opened in code gets
+        /// neither its place nor its data from a right click, so both are set here.
+        /// </summary>
+        private void SScontext_Button_Click(object sender, RoutedEventArgs e)
+        {
+            BlockContextMenu.PlacementTarget = SScontext_Button;
+            BlockContextMenu.DataContext = this.DataContext;
+            BlockContextMenu.IsOpen = true;
+        }
+
+        /// <summary>
         /// Hooked to LayoutRoot's Loaded. With no view model as DataContext, no callback is set and
         /// no image is saved.
         /// </summary>

@@ -208,6 +208,17 @@ namespace EVRIVIK.Project.View
             }
         }
 
+        /// <summary>
+        /// A key in the DC box runs the view model's DC edit check, which warns once when a library
+        /// element's DC is changed.
+        /// </summary>
+        private void DC_TextBox_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            EVRIVIK.Project.ViewModel.SSEPropertiesViewModel vm = this.DataContext as EVRIVIK.Project.ViewModel.SSEPropertiesViewModel;
+            if (vm != null)
+                vm.PreviewDCKeyDownCommand.Execute(null);
+        }
+
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             var textBox = sender as TextBox;

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.IO;
 using EVRIVIK.Project.Common;
+using EVRIVIK.Project.ViewModel;
 
 namespace EVRIVIK.Project.View
 {
@@ -14,6 +15,15 @@ namespace EVRIVIK.Project.View
         public SubsystemProperties()
         {
             InitializeComponent();
+            // The view model set as DataContext closes the window when it is saved or cancelled.
+            DataContextChanged += (s, e) =>
+            {
+                SSPropertiesViewModel vm = e.NewValue as SSPropertiesViewModel;
+                if (vm != null)
+                {
+                    vm.Closed += (o, a) => Close();
+                }
+            };
         }
         #endregion
 
