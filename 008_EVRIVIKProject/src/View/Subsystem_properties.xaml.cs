@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace EVRIVIK.Project.View
 {
@@ -11,6 +13,30 @@ namespace EVRIVIK.Project.View
         public Subsystem_properties()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A key in a value box runs the view model's edit check held in the box's Tag; the checks
+        /// warn once when a library subsystem's value is changed.
+        /// </summary>
+        private void OnPreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            ICommand command = ((FrameworkElement)sender).Tag as ICommand;
+            if (command != null)
+                command.Execute(null);
+        }
+
+        /// <summary>
+        /// A choice the user changes (not the first one the binding makes) runs the command held in
+        /// the combo box's Tag. The standard's command takes the save button's state as the OK
+        /// state the view model keeps with a standard's data when it is left; the T2 unit's command
+        /// ignores it.
+        /// </summary>
+        private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ICommand command = ((FrameworkElement)sender).Tag as ICommand;
+            if (command != null && e.RemovedItems.Count > 0)
+                command.Execute(Save_Button.IsEnabled);
         }
     }
 }
