@@ -223,6 +223,7 @@ namespace EVRIVIK.Project.ViewModel
                 OnPropertyChanged("CurrentElement");
 
                 dcVM = new DCViewModel { };
+                OnPropertyChanged("DCVM");
 
                 if (currElement != null)
                 {

@@ -585,6 +585,8 @@ namespace EVRIVIK.Project.ViewModel
                     Iso = this.iso,
                     Iec = this.iec
                 };
+                OnPropertyChanged("SSAttachementsVM");
+                OnPropertyChanged("CCFVM");
                 if (subsystem != null)
                 {
                     // The calculation standard is set before the child events are bound, so that
