@@ -471,11 +471,7 @@ namespace EVRIVIK.Project.View
             else
             {
                 UseCaseName_WarningStripe.Visibility = Visibility.Hidden;
-                // OK is re-enabled here only for SS-prefixed flags.
-                if (UseCaseFlag.StartsWith("SS", StringComparison.InvariantCulture))
-                {
-                    LibraryOK_Button.IsEnabled = true;
-                }
+                LibraryOK_Button.IsEnabled = true;
             }
             if (UseCaseFlag.Contains("new"))
             {
