@@ -7,21 +7,24 @@ using EVRIVIK.Model;
 using EVRIVIK.Project.Common;
 using EVRIVIK.Project.ViewModel;
 using DeviceTypeSubSystem = EVRIVIK.Utilities.DeviceTypeSubSystem;
-using SubsystemTypes = EVRIVIK.Utilities.SubsystemTypes;
 
 namespace EVRIVIK.Project.View
 {
     /// <summary>
     /// The device part of the subsystem and subsystem element properties windows. It is shown
     /// while the window's view model adds its subsystem or element to the library (DeviceVisible)
-    /// and takes that subsystem or element from the view model's message. Add writes it to the
-    /// open library as a new device of the chosen manufacturer, category and group, with one use
-    /// case holding its data, and hands it back (SBAddToLibClose or EleAddToLibClose); cancel
-    /// hands it back unchanged (Step3DevicePropClose). Either closes the panel.
+    /// and takes that subsystem or element from the view model's message. Add asks for the use
+    /// case on the use-case page (AddToLib mode); its OK writes the component to the open library
+    /// as a new device of the chosen manufacturer, category and group, with that use case holding
+    /// its data, and hands it back (SBAddToLibClose or EleAddToLibClose); its Cancel goes back to
+    /// this panel. Cancel here hands the component back unchanged (Step3DevicePropClose). Either
+    /// closes the panel.
     /// </summary>
     public partial class Device_properties : UserControl
     {
         private readonly Action<object> actAddToLibrary;
+        private readonly Action<object> actUsecaseAdd;
+        private readonly Action<object> actUsecaseClose;
 
         public Device_properties()
         {
@@ -36,6 +39,14 @@ namespace EVRIVIK.Project.View
             };
             Notifier.Instance.Register(actAddToLibrary, EVRIVIKMessages.SubSystemPropAddToLibraryLibMgr);
             Notifier.Instance.Register(actAddToLibrary, EVRIVIKMessages.SSElementPropAddToLibraryLibMgr);
+            actUsecaseAdd = param =>
+            {
+                UseCase_Properties.Visibility = Visibility.Collapsed;
+                AddToLibrary((Usecase)param);
+            };
+            actUsecaseClose = param => UseCase_Properties.Visibility = Visibility.Collapsed;
+            Notifier.Instance.Register(actUsecaseAdd, EVRIVIKMessages.Usecaseaddtilib);
+            Notifier.Instance.Register(actUsecaseClose, EVRIVIKMessages.Usecaseclose);
         }
 
         /// <summary>
@@ -51,6 +62,8 @@ namespace EVRIVIK.Project.View
         {
             Notifier.Instance.Unregister(EVRIVIKMessages.SubSystemPropAddToLibraryLibMgr, actAddToLibrary);
             Notifier.Instance.Unregister(EVRIVIKMessages.SSElementPropAddToLibraryLibMgr, actAddToLibrary);
+            Notifier.Instance.Unregister(EVRIVIKMessages.Usecaseaddtilib, actUsecaseAdd);
+            Notifier.Instance.Unregister(EVRIVIKMessages.Usecaseclose, actUsecaseClose);
         }
 
         private void Manufacturer_ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -68,21 +81,32 @@ namespace EVRIVIK.Project.View
         }
 
         /// <summary>
-        /// Needs a manufacturer, a group and a name. The use case takes the component's use case
-        /// name and is read back by the type table of the component's mode (1 or 4 for a
-        /// subsystem, 2 or 3 for an element), as the property view models read library data.
+        /// Needs a manufacturer, a group and a name; then the use case is asked for.
         /// </summary>
         private void OnClick_Add(object sender, RoutedEventArgs e)
         {
-            Subsystem subsystem = LibraryComponent as Subsystem;
-            Element element = LibraryComponent as Element;
-            Manufacturer manufacturer = Manufacturer_ComboBox.SelectedItem as Manufacturer;
-            Subgroup group = Group_ComboBox.SelectedItem as Subgroup;
-            if ((subsystem == null && element == null) || manufacturer == null || group == null || string.IsNullOrEmpty(DeviceName_TextBox.Text.Trim()))
+            if (LibraryComponent == null || Manufacturer_ComboBox.SelectedItem == null || Group_ComboBox.SelectedItem == null || string.IsNullOrEmpty(DeviceName_TextBox.Text.Trim()))
             {
                 return;
             }
 
+            UseCase_properties.currentUC = null;
+            UseCase_Properties.ClearUsecaseView();
+            UseCase_Properties.SetIsFomLibrary(false, "AddToLib");
+            UseCase_Properties.Visibility = Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Writes the component with the use case entered on the page. The use case is read back
+        /// by the type table of the component's mode (1 or 4 for a subsystem, 2 or 3 for an
+        /// element), as the property view models read library data.
+        /// </summary>
+        private void AddToLibrary(Usecase usecase)
+        {
+            Subsystem subsystem = LibraryComponent as Subsystem;
+            Element element = LibraryComponent as Element;
+            Manufacturer manufacturer = (Manufacturer)Manufacturer_ComboBox.SelectedItem;
+            Subgroup group = (Subgroup)Group_ComboBox.SelectedItem;
             bool iso = subsystem != null ? subsystem.ISOStandard : element.IsoStandard;
             Device device = new Device
             {
@@ -107,21 +131,9 @@ namespace EVRIVIK.Project.View
             }
             device.DeviceId = Convert.ToInt32(deviceId, CultureInfo.InvariantCulture);
 
-            string usecaseName = subsystem != null ? subsystem.UsecaseName : element.UsecaseName;
-            Usecase usecase = new Usecase
-            {
-                DeviceId = device.DeviceId,
-                UsecaseName = string.IsNullOrEmpty(usecaseName) ? Localization.Custom_Usecase : usecaseName,
-                Description = string.Empty,
-                Version = device.Version,
-                Info = string.Empty,
-                Children = string.Empty,
-                DeviceType = subsystem != null ? (subsystem.IsoModeType == (int)EVRIVIK.Utilities.ISOModeType.ByFaultExclusion ? 4 : 1)
-                    : (element.Mode == (int)EVRIVIK.Utilities.ItemModes.Calculated ? 3 : 2),
-                InputFunction = subsystem != null && (subsystem.SSType == SubsystemTypes.Input || subsystem.SSType == SubsystemTypes.Sensor),
-                LogicFunction = subsystem != null && subsystem.SSType == SubsystemTypes.Logic,
-                OutputFunction = subsystem != null && (subsystem.SSType == SubsystemTypes.Output || subsystem.SSType == SubsystemTypes.Actuator)
-            };
+            usecase.DeviceId = device.DeviceId;
+            usecase.DeviceType = subsystem != null ? (subsystem.IsoModeType == (int)EVRIVIK.Utilities.ISOModeType.ByFaultExclusion ? 4 : 1)
+                : (element.Mode == (int)EVRIVIK.Utilities.ItemModes.Calculated ? 3 : 2);
             LibraryManagerDA.AddUsecase(usecase);
 
             LibraryManagerHelper.UpdateLibInfo((PropertyBase)LibraryComponent, device, true);
@@ -129,6 +141,7 @@ namespace EVRIVIK.Project.View
             if (subsystem != null)
             {
                 subsystem.Usecase = usecase.UsecaseId.ToString(CultureInfo.InvariantCulture);
+                subsystem.UsecaseName = usecase.UsecaseName;
                 object table = LibraryManagerHelper.ConvertSubSystemsToTypeTables(subsystem, deviceId, languages);
                 if (table is TypeTable1)
                     LibraryManagerDA.AddSubSystemTypeTable1((TypeTable1)table);
@@ -138,6 +151,7 @@ namespace EVRIVIK.Project.View
             else
             {
                 element.Usecase = usecase.UsecaseId.ToString(CultureInfo.InvariantCulture);
+                element.UsecaseName = usecase.UsecaseName;
                 object table = LibraryManagerHelper.ConvertSSEToTypeTable(element, deviceId, languages);
                 if (table is TypeTable3)
                     LibraryManagerDA.AddSubSystemElementTypeTable3((TypeTable3)table);

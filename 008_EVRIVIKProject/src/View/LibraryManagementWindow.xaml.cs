@@ -535,23 +535,9 @@ namespace EVRIVIK.Project.View
                return;
            }
 
-           UseCase_properties.UseCaseFlag = action.ToLowerInvariant();
-           UseCase_properties.currentUC = action == "NEW" ? null : LibraryManagerDA.GetAllUsecasesByUsecaseId(UsecaseId);
-           UseCase_Properties.Deviceid = device.DeviceId;
-           UseCase_Properties.selectedDev = device;
-           UseCase_Properties.usecaselist = UseCase_ListBox.ItemsSource as ObservableCollection<Usecase>;
-           UseCase_Properties.SetIsFomLibrary(true);
+           UseCase_Properties.Open(action.ToLowerInvariant(), device, UseCase_ListBox.ItemsSource as ObservableCollection<Usecase>,
+               action == "NEW" ? null : LibraryManagerDA.GetAllUsecasesByUsecaseId(UsecaseId), true);
            UseCase_Properties.SetIsExpert(IsExpert);
-           if (action == "NEW")
-           {
-               UseCase_Properties.ClearUsecaseView();
-               UseCase_Properties.VersionControlEnable();
-           }
-           else
-           {
-               UseCase_Properties.LoadCurrentUsecase();
-           }
-
            ShowPage(UseCase_Properties);
        }
 
@@ -626,6 +612,8 @@ namespace EVRIVIK.Project.View
            parametersDevice = device;
            window.ShowDialog();
            parametersDevice = null;
+           // The dialog's use-case buttons may have added or deleted use cases of the device.
+           Device_DataGrid_SelectionChanged(null, null);
        }
 
        /// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Markup;
 using System.ComponentModel;
 using EVRIVIK.Utilities;
 using EVRIVIK.Project.Common;
+using EVRIVIK.Project.ViewModel;
 using System.Windows.Input;
 using System.Windows;
 using EVRIVIK.Model;
@@ -34,6 +35,14 @@ namespace EVRIVIK.Project.View
             DataObject.AddPastingHandler(ops_TextBox, new DataObjectPastingEventHandler(OnPaste));
             DataObject.AddPastingHandler(Lifetime_TextBox, new DataObjectPastingEventHandler(OnPaste));
             DataObject.AddPastingHandler(T1_TextBox, new DataObjectPastingEventHandler(OnPaste));
+            // The use-case buttons of the open dialog send their flag ("SSEnew", "SSEedit",
+            // "SSEdelete"); the page over the form serves them and the view model takes the result.
+            Notifier.Instance.Register(flag =>
+            {
+                SSEPropertiesViewModel vm = (SSEPropertiesViewModel)DataContext;
+                UseCase_Properties.OpenForDialog((string)flag, vm.CurrentDevice, vm.UseCases, vm.UseCases.ElementAtOrDefault(vm.UsecaseIndex),
+                    usecase => vm.UsecasePageClosed((string)flag, usecase));
+            }, EVRIVIKMessages.UseCaseLibMgr);
         }
         /// <summary>
         /// A paste is judged on the pasted text alone, not on the text it will produce once merged

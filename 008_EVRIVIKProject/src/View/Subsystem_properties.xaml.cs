@@ -1,6 +1,8 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using EVRIVIK.Project.ViewModel;
 
 namespace EVRIVIK.Project.View
 {
@@ -13,6 +15,14 @@ namespace EVRIVIK.Project.View
         public Subsystem_properties()
         {
             InitializeComponent();
+            // The use-case buttons of the open dialog send their flag ("SSnew", "SSedit",
+            // "SSdelete"); the page over the form serves them and the view model takes the result.
+            Notifier.Instance.Register(flag =>
+            {
+                SSPropertiesViewModel vm = (SSPropertiesViewModel)DataContext;
+                UseCase_Properties.OpenForDialog((string)flag, vm.CurrentDevice, vm.UseCases, vm.UseCases.ElementAtOrDefault(vm.UseCaseIndex),
+                    usecase => vm.UsecasePageClosed((string)flag, usecase));
+            }, EVRIVIKMessages.UseCaseLibMgr);
         }
 
         /// <summary>

@@ -57,10 +57,16 @@ namespace EVRIVIK.Project.View
         public static readonly RoutedEvent CloseClickEvent = EventManager.RegisterRoutedEvent("CloseClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UseCase_properties));
         bool IsFromLibrary = true;
         bool IsExpert = true;
+        /// <summary>
+        /// What the subsystem or element dialog that opened the page does with the use case once
+        /// the page closes: it gets the new or edited use case, or null after Cancel.
+        /// </summary>
+        Action<Usecase> dialogClosed;
         public UseCase_properties()
         {
             InitializeComponent();
             IsVisibleChanged += LoginControl_IsVisibleChanged;
+            CloseClick += OnDialogClose;
         }
 
         void LoginControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -139,6 +145,71 @@ namespace EVRIVIK.Project.View
             if (!string.IsNullOrEmpty(flag))
             {
                 UseCaseFlag = "AddToLib";
+            }
+        }
+
+        /// <summary>
+        /// Shows the use case of a device for a flag: the library manager's "new" or "edit", or a
+        /// dialog's "SSnew"/"SSedit" ("SSEnew"/"SSEedit"). usecases is the device's list, for the
+        /// name check; usecase is the one to edit, null for a new one.
+        /// </summary>
+        internal void Open(string flag, Device device, ObservableCollection<Usecase> usecases, Usecase usecase, bool fromLibrary)
+        {
+            UseCaseFlag = flag;
+            currentUC = usecase;
+            Deviceid = device == null ? 0 : device.DeviceId;
+            selectedDev = device;
+            usecaselist = usecases;
+            SetIsFomLibrary(fromLibrary);
+            if (usecase == null)
+            {
+                ClearUsecaseView();
+                VersionControlEnable();
+            }
+            else
+            {
+                LoadCurrentUsecase();
+            }
+        }
+
+        /// <summary>
+        /// Serves the use-case buttons of a subsystem or element dialog (UseCaseLibMgr): new and
+        /// edit show the page over the dialog, at its device, its use cases and the selected one;
+        /// delete removes the selected use case from the library at once. closed gets the new,
+        /// edited or deleted use case, or null after Cancel.
+        /// </summary>
+        internal void OpenForDialog(string flag, Device device, ObservableCollection<Usecase> usecases, Usecase selected, Action<Usecase> closed)
+        {
+            bool isNew = flag.EndsWith("new", StringComparison.Ordinal);
+            if (selected == null && !isNew)
+            {
+                return;
+            }
+
+            if (flag.EndsWith("delete", StringComparison.Ordinal))
+            {
+                // A use case that is not stored in the library (id 0) only leaves the list.
+                LibraryManagementWindow.UsecaseId = selected.UsecaseId.ToString(CultureInfo.InvariantCulture);
+                if (selected.UsecaseId == 0 || DeleteCurrentUsecase())
+                {
+                    closed(selected);
+                }
+
+                return;
+            }
+
+            dialogClosed = closed;
+            Open(flag, device, usecases, isNew ? null : selected, false);
+            Visibility = Visibility.Visible;
+        }
+
+        private void OnDialogClose(object sender, RoutedEventArgs e)
+        {
+            if (dialogClosed != null)
+            {
+                Visibility = Visibility.Collapsed;
+                dialogClosed("close".Equals(e.OriginalSource) ? currentUC : null);
+                dialogClosed = null;
             }
         }
 
@@ -648,11 +719,16 @@ namespace EVRIVIK.Project.View
         /// <summary>
         /// Delete Current UseCase.
         /// </summary>
-        internal static void DeleteCurrentUsecase()
+        internal static bool DeleteCurrentUsecase()
         {
-            Usecase Usecase = new Usecase();
-            // Convert.ToInt16 throws OverflowException for ids above 32767.
-            Usecase.UsecaseId = Convert.ToInt16(LibraryManagementWindow.UsecaseId, CultureInfo.InvariantCulture);
+            // The stored use case tells its kind; it cannot be read without the library.
+            Usecase Usecase = LibraryManagerDA.GetAllUsecasesByUsecaseId(LibraryManagementWindow.UsecaseId);
+            if (Usecase == null)
+            {
+                MessageBox.Show(Localization.UCErrorLibrary_UsecaseDeleteErrorMessage, Localization.Caption);
+                return false;
+            }
+
             if (Usecase.DeviceType == 1 || Usecase.DeviceType == 4)
             {
                 // Rows keyed by this use case id are deleted before the use case row itself.
@@ -668,7 +744,7 @@ namespace EVRIVIK.Project.View
                     LibraryManagerDA.DeleteUsecase(Usecase.UsecaseId);
             }
 
-            MessageBox.Show(Localization.UCErrorLibrary_UsecaseDeleteErrorMessage, Localization.Caption);
+            return true;
         }
 
         private void CheckLibraryLocked()

@@ -1412,6 +1412,42 @@ namespace EVRIVIK.Project.ViewModel
             }
         }
 
+        /// <summary>
+        /// Takes the use case that the page of New, Edit or Delete gives back (null after Cancel),
+        /// as the subsystem properties do.
+        /// </summary>
+        internal void UsecasePageClosed(string flag, Usecase usecase)
+        {
+            if (usecase != null && flag.EndsWith("new", StringComparison.Ordinal))
+            {
+                if (IsLibraryMode)
+                {
+                    new LibraryBLayer.LibraryManager().AddUsecase(usecase);
+                }
+
+                UseCases.Add(usecase);
+                UsecaseIndex = useCases.Count - 1;
+            }
+            else if (usecase != null && flag.EndsWith("edit", StringComparison.Ordinal))
+            {
+                currElement.UsecaseName = usecase.UsecaseName;
+            }
+            else if (usecase != null)
+            {
+                useCases.Remove(usecase);
+                if (useCases.Count == 0)
+                {
+                    useCases.Add(new Usecase { UsecaseName = Localization.Custom_Usecase });
+                }
+
+                usecaseIndex = -1;
+                newusecaseclicked = true;
+                UsecaseIndex = 0;
+            }
+
+            newusecaseclicked = false;
+        }
+
         private static void EditUsecase()
         {
             Notifier.Instance.NotifyChange(EVRIVIKMessages.UseCaseLibMgr, "SSEedit");

@@ -3978,6 +3978,45 @@ namespace EVRIVIK.Project.ViewModel
         }
 
         /// <summary>
+        /// Takes the use case that the page of New, Edit or Delete gives back (null after Cancel):
+        /// a new one joins the list, and the library in the library manager, and is selected; an
+        /// edited one is shown under its saved name; a deleted one leaves the list, and the first
+        /// remaining one (or the user-defined one) is selected. The confirmation that New asked
+        /// serves its own selection only.
+        /// </summary>
+        internal void UsecasePageClosed(string flag, Usecase usecase)
+        {
+            if (usecase != null && flag.EndsWith("new", StringComparison.Ordinal))
+            {
+                if (InLibManagementWindow)
+                {
+                    new LibraryBLayer.LibraryManager().AddUsecase(usecase);
+                }
+
+                UseCases.Add(usecase);
+                UseCaseIndex = useCases.Count - 1;
+            }
+            else if (usecase != null && flag.EndsWith("edit", StringComparison.Ordinal))
+            {
+                subsystem.UsecaseName = usecase.UsecaseName;
+            }
+            else if (usecase != null)
+            {
+                useCases.Remove(usecase);
+                if (useCases.Count == 0)
+                {
+                    useCases.Add(new Usecase { UsecaseName = Localization.Custom_Usecase });
+                }
+
+                usecaseIndex = -1;
+                newusecaseclicked = true;
+                UseCaseIndex = 0;
+            }
+
+            newusecaseclicked = false;
+        }
+
+        /// <summary>
         /// Method to edit existing Usecase.
         /// </summary>
         private static void EditUsecase()
