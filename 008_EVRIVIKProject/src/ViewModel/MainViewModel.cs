@@ -1866,6 +1866,9 @@ namespace EVRIVIK.Project.ViewModel
                 {
                     bool IsLicenseMode = ApplicationConfiguration.IsLicenceMode;
                     libraryVM = new LibraryViewModel(IsLicenseMode);
+                    // The main window binds its library panel once it starts: the panel lists the
+                    // installed libraries from then on.
+                    Notifier.Instance.NotifyChange(EVRIVIKMessages.NotifyLibvmforliblist, null);
                 }
 
                 return libraryVM;
