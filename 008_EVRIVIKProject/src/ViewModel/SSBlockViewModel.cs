@@ -1086,6 +1086,7 @@ namespace EVRIVIK.Project.ViewModel
         private void OnClickExpand()
         {
             Collapsed = Visibility.Visible;
+            NoContent = Visibility.Collapsed;
             HasContent = Visibility.Collapsed;
             // With neither flag set, as for zero channels, the grid visibility is left as it was.
             if (oneChannel)
@@ -1111,6 +1112,7 @@ namespace EVRIVIK.Project.ViewModel
         private void OnClickCollapse()
         {
             Collapsed = Visibility.Collapsed;
+            NoContent = Visibility.Collapsed;
             HasContent = Visibility.Visible;
             OneChannelGridVis = Visibility.Collapsed;
             TwoChannelGridVis = Visibility.Collapsed;
