@@ -1126,6 +1126,7 @@ namespace EVRIVIK.Project.ViewModel
                     }
 
                     proc.StartInfo.FileName = tempPath + docName;
+                    proc.StartInfo.UseShellExecute = true;
 
                     proc.Start();
                     // The preview file is kept in the project's temp file list because it stays
