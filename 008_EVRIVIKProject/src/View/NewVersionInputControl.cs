@@ -4,6 +4,7 @@ namespace EVRIVIK.Project.View
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using EVRIVIK.Project.ViewModel;
 
     public partial class NewVersionInputControl : UserControl
     {
@@ -77,8 +78,13 @@ namespace EVRIVIK.Project.View
             FormatTextBox(Build);
         }
 
+        /// <summary>
+        /// Pads the part to three digits by the project version's rule ("7" gives "007"); an empty
+        /// part or one longer than three digits becomes "001".
+        /// </summary>
         private static void FormatTextBox(TextBox versionTextBox)
         {
+            versionTextBox.Text = MainViewModel.FormatVersion(versionTextBox.Text);
         }
 
         /// <summary>

@@ -5152,7 +5152,7 @@ namespace EVRIVIK.Project.ViewModel
         /// Pads a version part to three characters. Example: "12" becomes "012". Any other length
         /// becomes "001".
         /// </summary>
-        private static string FormatVersion(string verstr)
+        internal static string FormatVersion(string verstr)
         {
 
             switch (verstr.Length)
