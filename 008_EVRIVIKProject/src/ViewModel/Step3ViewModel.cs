@@ -1901,14 +1901,14 @@ namespace EVRIVIK.Project.ViewModel
                             var dataB10 = new //ESEDataEn954
                             {
                                 col1 = rdf,
-                                col6 = mttf,
-                                col7 = avgmttf,
-                                col8 = dc,
-                                col9 = t1,
-                                col2 = B10,
-                                col3 = B10d,
-                                col4 = noOfOperations,
-                                col5 = t10d
+                                col2 = mttf,
+                                col3 = avgmttf,
+                                col4 = dc,
+                                col5 = t1,
+                                col6 = B10,
+                                col7 = B10d,
+                                col8 = noOfOperations,
+                                col9 = t10d
                             };
                             sePropertiesData.Add(dataB10);
                             break;
