@@ -1866,6 +1866,9 @@ namespace EVRIVIK.Project.ViewModel
                 {
                     bool IsLicenseMode = ApplicationConfiguration.IsLicenceMode;
                     libraryVM = new LibraryViewModel(IsLicenseMode);
+                    // The main window binds its library panel once it starts: the panel lists the
+                    // installed libraries from then on.
+                    Notifier.Instance.NotifyChange(EVRIVIKMessages.NotifyLibvmforliblist, null);
                 }
 
                 return libraryVM;
@@ -5149,7 +5152,7 @@ namespace EVRIVIK.Project.ViewModel
         /// Pads a version part to three characters. Example: "12" becomes "012". Any other length
         /// becomes "001".
         /// </summary>
-        private static string FormatVersion(string verstr)
+        internal static string FormatVersion(string verstr)
         {
 
             switch (verstr.Length)
