@@ -365,6 +365,27 @@ namespace EVRIVIK.Utilities
         }
 
         /// <summary>
+        /// Pads a version part to three characters. Example: "12" becomes "012". Any other length
+        /// becomes "001".
+        /// </summary>
+        public static string FormatVersion(string verstr)
+        {
+
+            switch (verstr.Length)
+            {
+                case 1:
+                    return "00" + verstr;
+                case 2:
+                    return "0" + verstr;
+                case 3:
+                    return verstr;
+                default:
+                    return "001";
+
+            }
+        }
+
+        /// <summary>
         /// Cuts a text to maxLength characters and logs the field when it was longer.
         /// </summary>
         public static string GetTrimedString(string field, string value, int maxLength)

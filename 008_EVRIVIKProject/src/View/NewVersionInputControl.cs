@@ -4,7 +4,7 @@ namespace EVRIVIK.Project.View
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using EVRIVIK.Project.ViewModel;
+    using EVRIVIK.Utilities;
 
     public partial class NewVersionInputControl : UserControl
     {
@@ -84,7 +84,7 @@ namespace EVRIVIK.Project.View
         /// </summary>
         private static void FormatTextBox(TextBox versionTextBox)
         {
-            versionTextBox.Text = MainViewModel.FormatVersion(versionTextBox.Text);
+            versionTextBox.Text = SCTcommon.FormatVersion(versionTextBox.Text);
         }
 
         /// <summary>

@@ -1551,7 +1551,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 // FormatVersion pads to three digits. Example: "7" becomes "007"; a value of
                 // length 0 or over 3 becomes "001".
-                string version = FormatVersion(value);
+                string version = SCTcommon.FormatVersion(value);
                 currentProj.ProjectVersion = version + "." + Minor + "." + Build;
                 OnPropertyChanged("Major");
 
@@ -1577,7 +1577,7 @@ namespace EVRIVIK.Project.ViewModel
             }
             set
             {
-                string version = FormatVersion(value);
+                string version = SCTcommon.FormatVersion(value);
                 currentProj.ProjectVersion = Major + "." + version + "." + Build;
                 OnPropertyChanged("Minor");
             }
@@ -1602,7 +1602,7 @@ namespace EVRIVIK.Project.ViewModel
             }
             set
             {
-                string version = FormatVersion(value);
+                string version = SCTcommon.FormatVersion(value);
                 currentProj.ProjectVersion = Major + "." + Minor + "." + version;
                 OnPropertyChanged("Build");
             }
@@ -5148,27 +5148,6 @@ namespace EVRIVIK.Project.ViewModel
             CCFVisible = Visibility.Collapsed;
             Notifier.Instance.NotifyChange(EVRIVIKMessages.UpdateSFCCF, null);
         }
-        /// <summary>
-        /// Pads a version part to three characters. Example: "12" becomes "012". Any other length
-        /// becomes "001".
-        /// </summary>
-        internal static string FormatVersion(string verstr)
-        {
-
-            switch (verstr.Length)
-            {
-                case 1:
-                    return "00" + verstr;
-                case 2:
-                    return "0" + verstr;
-                case 3:
-                    return verstr;
-                default:
-                    return "001";
-
-            }
-        }
-
         /// <summary>
         /// Triggered once any cascaded SF value changes, to update all subsystems of the SF
         /// </summary>

@@ -10,6 +10,17 @@ namespace EVRIVIK.Tests.Library
     [Collection("Library")]
     public class LibraryRulesTests
     {
+        /// <summary>
+        /// A part left in a version box (library, manufacturer, use case) is padded to three
+        /// digits; an empty or over-long part becomes "001", so a version never ends in ".".
+        /// </summary>
+        [Fact]
+        public void VersionBoxPartIsPaddedToThreeDigits()
+        {
+            Assert.Equal(new[] { "007", "012", "123", "001", "001" },
+                new[] { "7", "12", "123", "", "1234" }.Select(EVRIVIK.Utilities.SCTcommon.FormatVersion));
+        }
+
         [Fact]
         public void DeletingTheDevicesOfAGroupKeepsOtherGroups()
         {
