@@ -203,6 +203,39 @@ namespace EVRIVIK.Project.View
             Visibility = Visibility.Visible;
         }
 
+        /// <summary>
+        /// Puts what the page gave back into a dialog's use-case list and tells which entry to
+        /// select: a new use case joins the list, and the library when the dialog edits the library
+        /// (inLibrary); a deleted one leaves it, and a list left empty gets the user-defined use
+        /// case, as a dialog without a device has. -1 after Cancel or an edit.
+        /// </summary>
+        internal static int TakeResult(string flag, Usecase usecase, ObservableCollection<Usecase> usecases, bool inLibrary)
+        {
+            if (usecase == null || flag.EndsWith("edit", StringComparison.Ordinal))
+            {
+                return -1;
+            }
+
+            if (flag.EndsWith("new", StringComparison.Ordinal))
+            {
+                if (inLibrary)
+                {
+                    new LibraryManager().AddUsecase(usecase);
+                }
+
+                usecases.Add(usecase);
+                return usecases.Count - 1;
+            }
+
+            usecases.Remove(usecase);
+            if (usecases.Count == 0)
+            {
+                usecases.Add(new Usecase { UsecaseName = Localization.Custom_Usecase });
+            }
+
+            return 0;
+        }
+
         private void OnDialogClose(object sender, RoutedEventArgs e)
         {
             if (dialogClosed != null)

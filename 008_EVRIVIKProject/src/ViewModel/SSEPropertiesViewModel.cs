@@ -1418,31 +1418,16 @@ namespace EVRIVIK.Project.ViewModel
         /// </summary>
         internal void UsecasePageClosed(string flag, Usecase usecase)
         {
-            if (usecase != null && flag.EndsWith("new", StringComparison.Ordinal))
+            int index = UseCase_properties.TakeResult(flag, usecase, UseCases, IsLibraryMode);
+            if (index > -1)
             {
-                if (IsLibraryMode)
-                {
-                    new LibraryBLayer.LibraryManager().AddUsecase(usecase);
-                }
-
-                UseCases.Add(usecase);
-                UsecaseIndex = useCases.Count - 1;
-            }
-            else if (usecase != null && flag.EndsWith("edit", StringComparison.Ordinal))
-            {
-                currElement.UsecaseName = usecase.UsecaseName;
+                usecaseIndex = -1;
+                newusecaseclicked = true;
+                UsecaseIndex = index;
             }
             else if (usecase != null)
             {
-                useCases.Remove(usecase);
-                if (useCases.Count == 0)
-                {
-                    useCases.Add(new Usecase { UsecaseName = Localization.Custom_Usecase });
-                }
-
-                usecaseIndex = -1;
-                newusecaseclicked = true;
-                UsecaseIndex = 0;
+                currElement.UsecaseName = usecase.UsecaseName;
             }
 
             newusecaseclicked = false;

@@ -3979,38 +3979,21 @@ namespace EVRIVIK.Project.ViewModel
 
         /// <summary>
         /// Takes the use case that the page of New, Edit or Delete gives back (null after Cancel):
-        /// a new one joins the list, and the library in the library manager, and is selected; an
-        /// edited one is shown under its saved name; a deleted one leaves the list, and the first
-        /// remaining one (or the user-defined one) is selected. The confirmation that New asked
-        /// serves its own selection only.
+        /// the list's new or remaining use case is selected, an edited one is shown under its saved
+        /// name. The confirmation that New asked serves its own selection only.
         /// </summary>
         internal void UsecasePageClosed(string flag, Usecase usecase)
         {
-            if (usecase != null && flag.EndsWith("new", StringComparison.Ordinal))
+            int index = UseCase_properties.TakeResult(flag, usecase, UseCases, InLibManagementWindow);
+            if (index > -1)
             {
-                if (InLibManagementWindow)
-                {
-                    new LibraryBLayer.LibraryManager().AddUsecase(usecase);
-                }
-
-                UseCases.Add(usecase);
-                UseCaseIndex = useCases.Count - 1;
-            }
-            else if (usecase != null && flag.EndsWith("edit", StringComparison.Ordinal))
-            {
-                subsystem.UsecaseName = usecase.UsecaseName;
+                usecaseIndex = -1;
+                newusecaseclicked = true;
+                UseCaseIndex = index;
             }
             else if (usecase != null)
             {
-                useCases.Remove(usecase);
-                if (useCases.Count == 0)
-                {
-                    useCases.Add(new Usecase { UsecaseName = Localization.Custom_Usecase });
-                }
-
-                usecaseIndex = -1;
-                newusecaseclicked = true;
-                UseCaseIndex = 0;
+                subsystem.UsecaseName = usecase.UsecaseName;
             }
 
             newusecaseclicked = false;
