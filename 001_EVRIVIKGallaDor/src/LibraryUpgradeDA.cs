@@ -23,6 +23,11 @@ namespace EVRIVIK.GallaDor
         private int typeid = -1;
 
         /// <summary>
+        /// Holds the type name that the id belongs to.
+        /// </summary>
+        private string typeName;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="LibraryUpgradeDA" /> class.
         /// </summary>
         /// <param name="conn">Database connection.</param>
@@ -299,9 +304,8 @@ namespace EVRIVIK.GallaDor
         {
             try
             {
-                // Whatever type is passed, the first id resolved is returned from then on. Callers
-                // asking for different types on the same instance get the first one.
-                if (typeid != -1)
+                // The last id resolved is returned again only when the same type is asked for.
+                if (typeid != -1 && type == typeName)
                 {
                     return typeid;
                 }
@@ -331,6 +335,7 @@ namespace EVRIVIK.GallaDor
                 // A missing type caches -1. That equals the "not cached" value, so the lookup is
                 // retried on the next call.
                 typeid = id;
+                typeName = type;
 
                 reader.Dispose();
                 cmd.Dispose();
