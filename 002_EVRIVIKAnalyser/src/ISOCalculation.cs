@@ -785,6 +785,7 @@ namespace EVRIVIK.Analyser
                         safetyFunction.Performancelevel = cnt <= 3 ? PerformanceLevel.e : PerformanceLevel.d;
                         break;
                     default:
+                        safetyFunction.Performancelevel = PerformanceLevel._;
                         break;
                 }
             }

@@ -141,6 +141,22 @@ namespace EVRIVIK.Tests.Core
             Assert.Contains("Performancelevel", changed);
         }
 
+        [Fact]
+        public void ExpertModeByPL_SubsystemWithoutPL_LeavesTheFunctionWithoutPL()
+        {
+            var sf = Function(Standard.ISO13849_1, out _);
+            sf.IsExpertMode = sf.UtilizePL = true;
+            var ss = IsoRequirementsMet(Subsystem(sf, 5, s => s.Category = Category.Category3));
+            ss.PerformanceLevel = PerformanceLevel.d;
+            Calculate(sf);
+            Assert.Equal(PerformanceLevel.d, sf.Performancelevel);
+
+            // The "-" choice of the dialog: the function may not keep the PL it had before.
+            ss.PerformanceLevel = PerformanceLevel._;
+            Calculate(sf);
+            Assert.Equal(PerformanceLevel._, sf.Performancelevel);
+        }
+
         private static SafetyFunction IsoSimpleFunction()
         {
             IsoSimple(Category.Category3, "30", "90", out var sf);
