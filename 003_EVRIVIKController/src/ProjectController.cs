@@ -315,7 +315,7 @@ namespace EVRIVIK.Controller
                     using (XmlReader xmlReader = XmlReader.Create(reader, settings))
                     {
                         // Malformed XML or a different root makes Deserialize throw
-                        // InvalidOperationException, which none of the catch clauses below handle.
+                        // InvalidOperationException, which is caught below and gives null.
                         openObj = xs.Deserialize(xmlReader);
                     }
 
@@ -336,6 +336,10 @@ namespace EVRIVIK.Controller
                 return null;
             }
             catch (ArgumentNullException)
+            {
+                return null;
+            }
+            catch (InvalidOperationException)
             {
                 return null;
             }

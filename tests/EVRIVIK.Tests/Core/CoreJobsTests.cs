@@ -56,6 +56,9 @@ namespace EVRIVIK.Tests.Core
 
             Assert.True(Pc.Save(project.ProjectID, path));
             var opened = ProjectController.Open(path);
+            // A file that holds no project opens as null, which the window reports as a failed open.
+            File.WriteAllText(path, "<Zone />");
+            Assert.Null(ProjectController.Open(path));
             File.Delete(path);
 
             Assert.Equal(project.ProjectName, opened.ProjectName);
