@@ -83,11 +83,10 @@ namespace EVRIVIK.LibraryManager
         /// <returns>SFF Value</returns>
         internal static double CalcSFF(double RDF, double DC)
         {
-            // An RDF of 0 returns 1, not 100, so this result is on a different scale from the
-            // other branches.
+            // An RDF of 0 means no failure is dangerous, so the SFF is 100 percent.
             if (RDF == 0)
             {
-                return 1;
+                return 100;
             }
             else if (RDF == 100)
             {
