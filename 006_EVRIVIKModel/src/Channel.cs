@@ -189,8 +189,8 @@ namespace EVRIVIK.Model
                         try
                         {
                             item.Index = index;
-                            item.ID = new ItemID(ID.SFID, ID.SSID, ID.CHID, index + 1);
                             index = index + 1;
+                            item.ID = new ItemID(ID.SFID, ID.SSID, ID.CHID, index);
                         }
                         catch
                         { }
@@ -211,7 +211,7 @@ namespace EVRIVIK.Model
             if (!inlib)
             {
                 // Outside a library the element replaces the slot at its own Index.
-                if (elements.Count >= updatedElement.Index)
+                if (elements.Count > updatedElement.Index)
                 {
                     updatedElement.OwningContainer = this;
                     Elements[updatedElement.Index] = updatedElement;
