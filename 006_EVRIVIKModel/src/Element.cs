@@ -784,9 +784,9 @@ namespace EVRIVIK.Model
                             OnPropertyChanged("MTTFdStr");
                         }
                     }
-                    // In the ISO variant LambdaD always follows MTTFd, even when only MTTF
+                    // In the ISO variant LambdaD follows MTTFd, even when only MTTF
                     // changed.
-                    if (IsoStandard)
+                    if (IsoStandard && !SuspendEvents)
                         LambdaD = ((float)(1 / (8760 * mttfd)));
 
                     OnPropertyChanged("MTTF");
