@@ -1765,9 +1765,13 @@ namespace EVRIVIK.Model
         /// </summary>
         public void HookChildElementEvents()
         {
-            // This requires subsystems and the addChildElementEventHandlers handler to be set.
-            // Either one being null throws, unlike Calculate and updatePL, which check for a
-            // handler first.
+            // Like Calculate and updatePL, this raises the handler only when one is attached, and
+            // does nothing when no subsystems exist yet.
+            if (this.subsystems == null || this.addChildElementEventHandlers == null)
+            {
+                return;
+            }
+
             foreach (var subsystem in this.subsystems)
             {                
                 // The subsystem is passed as the sender so that the handler knows which child to

@@ -146,12 +146,19 @@ namespace EVRIVIK.Model
         // Hook events for each of the child element added
         public void HookChildElementEvents()
         {
-            // Unlike the add path this raises addChildElementEventHandlers without a null check,
-            // so a subscriber must be attached before it runs, and the safety function list must
-            // have been read or filled first.
+            // Like the add path this raises addChildElementEventHandlers only when a subscriber
+            // is attached, and does nothing when no safety functions exist yet.
+            if (safetyFunctions == null)
+            {
+                return;
+            }
+
             foreach (SafetyFunction safetyFunction in safetyFunctions)
             {
-                addChildElementEventHandlers(safetyFunction, null);
+                if (addChildElementEventHandlers != null)
+                {
+                    addChildElementEventHandlers(safetyFunction, null);
+                }
                 // Each safety function then hooks its own children, so the whole tree is wired
                 // after a load.
                 safetyFunction.HookChildElementEvents();
