@@ -21,18 +21,18 @@ namespace EVRIVIK.Utilities
         public static void WriteLog(string source, string msg)
         {
             StreamWriter sw;
-            // Creates an empty file first so the appending writer below always targets an existing
-            // path.
-            if (!File.Exists(filePath))
-            {
-                FileStream fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-                if (fs != null)
-                {
-                    fs.Close();
-                }
-            }
             try
             {
+                // Creates an empty file first so the appending writer below always targets an existing
+                // path.
+                if (!File.Exists(filePath))
+                {
+                    FileStream fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                    if (fs != null)
+                    {
+                        fs.Close();
+                    }
+                }
                 // Append mode keeps earlier entries; each call opens and closes the file, so no
                 // handle stays open between entries.
                 sw = new StreamWriter(filePath, true);
@@ -49,6 +49,9 @@ namespace EVRIVIK.Utilities
             {
             }
             catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
             {
             }
         }
