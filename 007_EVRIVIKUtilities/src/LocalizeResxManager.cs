@@ -56,7 +56,7 @@ namespace EVRIVIK.Utilities
         /// </summary>
         public object TranslateResValue(string resKey)
         {
-            return resourcemanager.GetString(resKey);
+            return resourcemanager?.GetString(resKey);
         }
     }
 }
