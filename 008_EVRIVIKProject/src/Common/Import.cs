@@ -156,25 +156,34 @@ namespace EVRIVIK.Project.Common
         public bool ReadTemplate(string filepath)
         {
             // Reading happens in a fixed order: open in Excel, validate, then read every template
-            // sheet over OLE DB and close. A validation failure leaves the workbook open.
+            // sheet over OLE DB and close. A validation failure closes the workbook.
             if (OpenExcelFile(filepath))
             {
                 if (ValidateExcelSheet())
                 {
                     sheetdata = new Hashtable();
-                    openConnection(filepath);
-                    foreach (string sheet in objtemplate.lstColumn)
+                    try
                     {
-                        DataTable dt = readTable(sheet);
-                        // Hashtable.Add throws if the same sheet name appears twice, so the names
-                        // in lstColumn must be unique.
-                        sheetdata.Add(sheet, dt);
+                        openConnection(filepath);
+                        foreach (string sheet in objtemplate.lstColumn)
+                        {
+                            DataTable dt = readTable(sheet);
+                            // Hashtable.Add throws if the same sheet name appears twice, so the names
+                            // in lstColumn must be unique.
+                            sheetdata.Add(sheet, dt);
+                        }
                     }
-                    closeConnection();
+                    finally
+                    {
+                        closeConnection();
+                    }
                     return true;
                 }
                 else
+                {
+                    workBook.Close(false, null, null);
                     return false;
+                }
             }
             else
                 return false;
