@@ -144,8 +144,11 @@ namespace EVRIVIK.Project.LibraryBLayer
             // Update text to other Languages
             try
             {
-                // Only the document file name text is passed to the other languages; the device's
-                // name, description and link texts are not touched.
+                // The device's name, description, link and document file name texts are passed to
+                // the other languages.
+                UpdateTextToSupportedLanguages(device.DeviceName_Key, device.DeviceName);
+                UpdateTextToSupportedLanguages(device.Description_Key, device.Description);
+                UpdateTextToSupportedLanguages(device.Uri_Key, device.URLink);
                 UpdateTextToSupportedLanguages(device.DocFileName_Key, device.DocFileName);
             }
             catch (Exception )
