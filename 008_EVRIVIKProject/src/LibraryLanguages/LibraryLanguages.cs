@@ -42,7 +42,14 @@ namespace EVRIVIK.Project.LibraryLanguages
                    
                     using (TextReader reader = new StreamReader(AVAILABLE_LIBRARYLANGUAGES_FILE))
                     {
-                        langMetaData = (LibraryAvailableLanguages)deserializer.Deserialize(reader);
+                        try
+                        {
+                            langMetaData = (LibraryAvailableLanguages)deserializer.Deserialize(reader);
+                        }
+                        catch (InvalidOperationException ex)
+                        {
+                            ErrorLog.WriteLog("source", ex.Message);
+                        }
                     }
                 }
 
