@@ -91,7 +91,7 @@ namespace EVRIVIK.Project.MultiLanguage
                                             {
                                                 //To handle the typeTable2 device wise change logic.
                                                 //Please refer this method.
-                                                UpgradeType2(type2, languagecode, type2.DeviceId, _device.ManufatureId);
+                                                UpgradeType2(type2, languagecode, type2.DeviceId, LibraryManagerDA.GetAllDevicesByDeviceId(type2.DeviceId.ToString(System.Globalization.CultureInfo.InvariantCulture)).ManufatureId);
                                                 if (!deviceIds.Contains(type2.DeviceId))
                                                     deviceIds.Add(type2.DeviceId);
                                             }
@@ -107,7 +107,7 @@ namespace EVRIVIK.Project.MultiLanguage
                                             {
                                                 //To handle the typeTable3 device wise change logic.
                                                 //Please refer this method.
-                                                UpgradeType3(type3, languagecode, type3.DeviceId, _device.ManufatureId);
+                                                UpgradeType3(type3, languagecode, type3.DeviceId, LibraryManagerDA.GetAllDevicesByDeviceId(type3.DeviceId.ToString(System.Globalization.CultureInfo.InvariantCulture)).ManufatureId);
                                                 if (!deviceIds.Contains(type3.DeviceId))
                                                     deviceIds.Add(type3.DeviceId);
                                             }
