@@ -546,7 +546,7 @@ namespace EVRIVIK.Project.View
 
             if (!string.IsNullOrEmpty(URI.ToString()))
             {
-                if (URI.ToLower().Contains("www.") != true && URI.ToLower().Contains("http://") != true)
+                if (URI.ToLower().Contains("www.") != true && URI.ToLower().Contains("http://") != true && URI.ToLower().Contains("https://") != true)
                 {
                     URI = "http://" + URI;
                 }
