@@ -49,7 +49,7 @@ namespace EVRIVIK.Project.View
                 widthDoubleBitLoss = 1;
             }
             // Height 150 gives a buffer of 31.5 and a bitmap 181 pixels high.
-            double heightBuffer = (WidthperClass - rect.Height) / 2;
+            double heightBuffer = Math.Max(0, (WidthperClass - rect.Height) / 2);
 
             // Controls 100 high or less get a fixed 67 extra pixels, and their width is truncated.
             if(rect.Height <= 100)
