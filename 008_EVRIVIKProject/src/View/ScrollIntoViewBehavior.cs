@@ -29,10 +29,18 @@ namespace EVRIVIK.Project.View
                         // runs.
                         grid.Dispatcher.BeginInvoke(new MyDelegate(delegate()
                         {
-                            grid.UpdateLayout();
-                            if (grid.SelectedItem != null)
+                            try
                             {
-                                grid.ScrollIntoView(grid.SelectedItem, null);
+                                grid.UpdateLayout();
+                                if (grid.SelectedItem != null)
+                                {
+                                    grid.ScrollIntoView(grid.SelectedItem, null);
+                                }
+                            }
+                            catch (InvalidOperationException)
+                            {
+                                grid.CancelEdit(DataGridEditingUnit.Row);
+                                grid.Items.Refresh();
                             }
                         }));
                     }
