@@ -35,7 +35,7 @@ namespace EVRIVIK.Project.View
         /// <param name="e">Paste event Data</param>
         private void OnPaste(object sender, DataObjectPastingEventArgs e)
         {
-            var text = e.SourceDataObject.GetData(DataFormats.Text).ToString();
+            var text = e.SourceDataObject.GetData(DataFormats.Text) as string;
             if (string.IsNullOrEmpty(text)) return;
             // One non-numeric character cancels the whole paste; nothing is trimmed.
             if (!AreAllValidNumericChars(text))
