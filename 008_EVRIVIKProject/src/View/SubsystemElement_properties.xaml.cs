@@ -50,7 +50,7 @@ namespace EVRIVIK.Project.View
         /// </summary>
         private void OnPaste(object sender, DataObjectPastingEventArgs e)
         {
-            string clipboard = e.SourceDataObject.GetData(DataFormats.Text).ToString();
+            string clipboard = e.SourceDataObject.GetData(DataFormats.Text) as string;
             if (string.IsNullOrEmpty(clipboard))
                 return;
             if (!AreAllValidNumericChars(clipboard))
