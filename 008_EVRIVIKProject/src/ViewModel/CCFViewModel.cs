@@ -127,9 +127,10 @@ namespace EVRIVIK.Project.ViewModel
                         CCFScore = 0;
                         if (!string.IsNullOrEmpty(currentSF.CCFlist))
                         {
-                            // Unlike the subsystem path, the fields are not cleared first. An item
-                            // that is already true and stays true is not re-added, because its
-                            // setter sees no change.
+                            // As in the subsystem path, the fields are cleared first without going
+                            // through the setters, so every saved true item adds its weight on top
+                            // of the zeroed score.
+                            this.clearall();
                             this.ReadCCFCheckList(currentSF.CCFlist);
                         }
                         else
