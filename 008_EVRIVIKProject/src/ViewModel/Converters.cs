@@ -40,7 +40,7 @@ namespace EVRIVIK.Project.ViewModel
                 case "UNIQUENAME":
                     if (values[0] != DependencyProperty.UnsetValue)
                     {
-                        tempmatchvalue = values[0].ToString();
+                        tempmatchvalue = (values[0] ?? string.Empty).ToString();
                     }
                     if (values[1] != DependencyProperty.UnsetValue)
                     {
@@ -68,7 +68,7 @@ namespace EVRIVIK.Project.ViewModel
                     }
                     if (values[2] != DependencyProperty.UnsetValue)
                     {
-                        tempmatchvalue = values[2].ToString();
+                        tempmatchvalue = (values[2] ?? string.Empty).ToString();
                     }
                     if ((tempupdated || templocked) && !string.IsNullOrEmpty(tempmatchvalue))
                     {
@@ -83,7 +83,7 @@ namespace EVRIVIK.Project.ViewModel
                 case "WARNINGVISIBLE1PARAMS":
                     if (values[0] != DependencyProperty.UnsetValue)
                     {
-                        tempmatchvalue = values[0].ToString();
+                        tempmatchvalue = (values[0] ?? string.Empty).ToString();
                     }
                     if (!string.IsNullOrEmpty(tempmatchvalue))
                     {
@@ -614,7 +614,7 @@ namespace EVRIVIK.Project.ViewModel
                 case "BoolANDString":
                     if (values[0] != DependencyProperty.UnsetValue && values[1] != DependencyProperty.UnsetValue)
                     {
-                        if ((bool)values[0] && !string.IsNullOrEmpty(values[1].ToString()) && !values[1].ToString().Equals("0"))
+                        if ((bool)values[0] && !string.IsNullOrEmpty((values[1] ?? string.Empty).ToString()) && !(values[1] ?? string.Empty).ToString().Equals("0"))
                         {
                             //// if PIOperationMinutes is 0 is considered as Empty and red colour should not be there
                             return Visibility.Collapsed;
@@ -726,7 +726,7 @@ namespace EVRIVIK.Project.ViewModel
                     }
                     if (values[2] != DependencyProperty.UnsetValue)
                     {
-                        tempmatchvalue = values[2].ToString();
+                        tempmatchvalue = (values[2] ?? string.Empty).ToString();
                     }
                     if (values[3] != DependencyProperty.UnsetValue)
                     {
@@ -741,8 +741,7 @@ namespace EVRIVIK.Project.ViewModel
                         return false;
                     }
                 // A ready flag hides the warning only when both cycle parts are 0 or more. The
-                // return line casts values[2] again, so an unset values[2] throws
-                // InvalidCastException here, which is not caught.
+                // return line reads values[2] again, and an unset values[2] gives Hidden.
                 case "Step4Warning":
                     if (values[0] != DependencyProperty.UnsetValue && values[1] != DependencyProperty.UnsetValue && values[2] != DependencyProperty.UnsetValue)
                     {
@@ -754,7 +753,7 @@ namespace EVRIVIK.Project.ViewModel
                             return Visibility.Hidden;
                         }
                     }
-                    return ((bool)values[2]) ? Visibility.Visible : Visibility.Hidden;
+                    return (values[2] is bool && (bool)values[2]) ? Visibility.Visible : Visibility.Hidden;
                 // An unset value short-circuits before the int cast. A count of 0 or less gives
                 // false.
                 case "RetBoolonCount":
@@ -801,15 +800,16 @@ namespace EVRIVIK.Project.ViewModel
                         return false;
                     }
 
-                // values[2] is cast whenever the first two are set, so the array must hold at
-                // least three values. The result is false only for v0 AND v1 AND NOT v2.
+                // values[2] is read whenever the first two are set, so the array must hold at
+                // least three values; an unset values[2] counts as false. The result is false
+                // only for v0 AND v1 AND NOT v2.
                 case "RetBoolFalseforTrueAndFalse":
                     tempenableflag = false;
                     if (values[0] != DependencyProperty.UnsetValue && values[1] != DependencyProperty.UnsetValue)
                     {
                         tempupdated = (bool)values[0];
                         templocked = (bool)values[1];
-                        tempenableflag = (bool)values[2];
+                        tempenableflag = values[2] != DependencyProperty.UnsetValue && (bool)values[2];
                         if (tempupdated && templocked && !tempenableflag)
                         {
                             return false;
