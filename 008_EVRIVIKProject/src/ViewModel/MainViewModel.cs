@@ -221,6 +221,7 @@ namespace EVRIVIK.Project.ViewModel
         private ProjectListItem selectedproject;
         private bool libmgrOpen;
         private bool isSaveAs;
+        private bool projectSaved;
 
 
         /// <summary>
@@ -4169,6 +4170,7 @@ namespace EVRIVIK.Project.ViewModel
 
         private void SaveProject()
         {
+            projectSaved = false;
 
             String filename = string.Empty;
 
@@ -4532,6 +4534,7 @@ namespace EVRIVIK.Project.ViewModel
                     // Zipping has to come last, after the attachments are copied into projDirname
                     // and tmpFile holds the checksummed XML.
                     LibraryManagerHelper.Zip(filename, tmpFile, projDirname);
+                    projectSaved = true;
                 }
             }
 
@@ -4603,7 +4606,7 @@ namespace EVRIVIK.Project.ViewModel
                 {
                     case MessageBoxResult.Yes:
                         SaveProject();
-                        return true;
+                        return projectSaved;
                     case MessageBoxResult.No:
                         return true;
                     default:
@@ -4631,11 +4634,13 @@ namespace EVRIVIK.Project.ViewModel
             }
             isProjOpenedClosed = true;
             ClearAll();
-            // With other projects still open, only the current project is switched. The step views
-            // are not rebuilt here.
+            // With other projects still open, the first one becomes current and its steps are
+            // rebuilt as when it is selected in the list.
             if (projects.Count > 0)
             {
                 CurrentProject = Projects.First<Project>();
+                newProjectCreated = true;
+                OnProjectSelectionChanged();
                 isProjOpenedClosed = false;
                 return true;
             }
@@ -4714,12 +4719,16 @@ namespace EVRIVIK.Project.ViewModel
 
         /// <summary>
         /// Closing the window first runs the save prompts. Temporary icons of the projects are
-        /// deleted afterwards, and then the whole Temp folder.
+        /// deleted afterwards, and then the whole Temp folder, unless a project stayed open.
         /// </summary>
         private void Exit()
         {
 
             Application.Current.MainWindow.Close();
+            if (Projects.Count > 0)
+            {
+                return;
+            }
           
             foreach (Project projecr in projects)
             {
