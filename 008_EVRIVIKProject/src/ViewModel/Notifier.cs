@@ -56,12 +56,12 @@ namespace EVRIVIK.Project.ViewModel
         /// <param name="args">Data to the event</param>
         public void NotifyChange(EVRIVIKMessages message, object args)
         {
-            // The callback list is enumerated directly. A callback that registers or unregisters
-            // the same message while it is being notified changes the list mid-loop, and List
-            // enumeration then throws InvalidOperationException.
+            // A copy of the callback list is enumerated. A callback that registers or unregisters
+            // the same message while it is being notified changes only the stored list, and the
+            // current notification still reaches every callback held when it started.
             if (MessageList.ContainsKey(message))
             {
-                foreach (Action<object> act in MessageList[message])
+                foreach (Action<object> act in MessageList[message].ToList())
                 {
                     act(args);
                 }
