@@ -947,10 +947,10 @@ namespace EVRIVIK.Project.ViewModel
                         // A safety function can be pasted at once, so paste is enabled, while
                         // subsystem and element paste are switched off through the notifier.
                         PasteEnabled = true;
-                        // This writes to the field, not the property, so no PropertyChanged is
-                        // raised for PasteSFEnabled here. The subsystem and element branches use
-                        // the property.
-                        pasteSFEnabled = true;
+                        // This writes through the property, so PropertyChanged is raised for
+                        // PasteSFEnabled here. The subsystem and element branches use the
+                        // property too.
+                        PasteSFEnabled = true;
                         Notifier.Instance.NotifyChange(EVRIVIKMessages.PasteMenuEnabled, true);
                         Notifier.Instance.NotifyChange(EVRIVIKMessages.SSPasteEnabled, false);
                         Notifier.Instance.NotifyChange(EVRIVIKMessages.SSEPasteEnabled, false);
