@@ -88,8 +88,8 @@ namespace EVRIVIK.Project.ViewModel
         #region Methods
         public void DrawImages()
         {
-            // Reads the field directly; throws if Step3VMS was never touched.
-            foreach (Step3ViewModel step3VM in step3VMS)
+            // Reads through the property, so an empty list is created if none exists yet.
+            foreach (Step3ViewModel step3VM in Step3VMS)
             {
                 foreach (ViewModelBase item in step3VM.SubsystemsList)
                 {
@@ -110,7 +110,7 @@ namespace EVRIVIK.Project.ViewModel
         /// </summary>
         public void Unregister()
         {
-            foreach (Step3ViewModel step3VM in step3VMS)
+            foreach (Step3ViewModel step3VM in Step3VMS)
             {
                  step3VM.UnregisterMessages();
 
