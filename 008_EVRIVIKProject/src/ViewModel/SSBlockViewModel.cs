@@ -1913,7 +1913,8 @@ namespace EVRIVIK.Project.ViewModel
         {
             base.UpdateWorkSpace();
             SetSubSystemType();
-            UpdateVisibleDetails();
+            if (subsystem != null)
+                UpdateVisibleDetails();
             if (iso)
             {
                 // These are raised explicitly because their getters add localized labels, which
