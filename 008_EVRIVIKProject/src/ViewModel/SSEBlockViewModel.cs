@@ -633,9 +633,9 @@ namespace EVRIVIK.Project.ViewModel
                 return;
             }
 
-            // Rejects an element whose standard differs from the current one. Throws if this block
-            // has no element yet.
-            if (ssElement.IsoStandard.Equals(!this.element.IsoStandard))
+            // Rejects an element whose standard differs from the current one. An empty block has
+            // no element to compare against, so the check applies only when one is present.
+            if (this.element != null && ssElement.IsoStandard.Equals(!this.element.IsoStandard))
             {
                 MessageBox.Show(EVRIVIK.Utilities.Localization.Element_Paste_StdMismatch, EVRIVIK.Utilities.Localization.ERR_Type_Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
