@@ -292,7 +292,7 @@ namespace EVRIVIK.Project.ViewModel
                                 tmpiecSE = currElement.Clone() as Element;
 
                                 tmpiecSE.IECname = currElement.Name;
-                                tmpiecSE.Description = currElement.Description;
+                                tmpiecSE.IECdescription = currElement.Description;
 
                                 if (currElement.IECAttachmentsList.Count > 0)
                                 {
@@ -478,8 +478,8 @@ namespace EVRIVIK.Project.ViewModel
 
                 // A Paste from another library temporarily points LibraryManagerDA.LibraryFileName
                 // at DevLibrary so the use cases and manufacturer below are read from the source
-                // library. The previous name is kept in newlib and is only put back in
-                // SaveAndClose when difflib is set.
+                // library. The previous name is kept in newlib and is put back when the dialog is
+                // saved or cancelled while difflib is set.
                 if (((LibraryManagementWindow.Menuaction.Equals("Paste")) && !string.IsNullOrEmpty(DevLibrary)) && (DevLibrary != LibraryManagerDA.LibraryFileName))
                 {
                     // Assign the current library name to the temp variable
@@ -542,7 +542,8 @@ namespace EVRIVIK.Project.ViewModel
                     else
                         useCases.Add(new Usecase { UsecaseName = Localization.Custom_Usecase });
 
-                    UsecaseIndex = 0;
+                    if (currElement != null)
+                        UsecaseIndex = 0;
 
                     // Without a device there is only one version entry: the element's
                     // DeviceVersion, or "000.000.001" when there is no element or the version is
@@ -811,10 +812,10 @@ namespace EVRIVIK.Project.ViewModel
                     CopyIECvalues(tmpiecSE, currElement);
                 }
 
-                // tmpiecSE is compared even in ISO mode, and CheckIfEDited reports true whenever
-                // exactly one of it and originalele is null. In that case the user is asked even
-                // when nothing was typed.
-                if (CheckIfEDited(tmpiecSE))
+                // In ISO mode currElement is compared, in IEC mode tmpiecSE. CheckIfEDited reports
+                // true whenever exactly one of it and originalele is null. In that case the user is
+                // asked even when nothing was typed.
+                if (CheckIfEDited(Iso ? currElement : tmpiecSE))
                 {
                     // Only Cancel keeps the current use case; OK or closing the box lets the
                     // change proceed.
@@ -1112,9 +1113,8 @@ namespace EVRIVIK.Project.ViewModel
 
         private void SaveAndClose()
         {
-            // This throws if usecaseIndex is still -1 or beyond the list. Callers rely on a use
-            // case having been selected.
-            if (useCases != null && useCases[usecaseIndex] != null)
+            // When usecaseIndex is a valid index into useCases, the selected name is copied.
+            if (useCases != null && usecaseIndex >= 0 && usecaseIndex < useCases.Count && useCases[usecaseIndex] != null)
             {
                 currElement.UsecaseName = useCases[usecaseIndex].UsecaseName;
             }
@@ -1221,6 +1221,9 @@ namespace EVRIVIK.Project.ViewModel
                 originalAtt = null;
                 originalIECAtt = null; 
             }
+
+            if (difflib)
+                LibraryManagerDA.LibraryFileName = newlib;
 
              // Closed is raised before UnregisterMessages, which nulls currElement and the event
              // itself, so handlers can still read the view model state.
@@ -1364,12 +1367,16 @@ namespace EVRIVIK.Project.ViewModel
         }
 
         /// <summary>
-        /// Cancel only notifies listeners. Changes made directly on currElement are not rolled back
+        /// Cancel notifies listeners and puts back the library file name switched by a Paste.
+        /// Changes made directly on currElement are not rolled back
         /// here. A user-defined element still gets its display name updated to the selected use
         /// case.
         /// </summary>
         private void Close()
         {
+           if (difflib)
+               LibraryManagerDA.LibraryFileName = newlib;
+
            if (currElement.FromLib)
            {
                Notifier.Instance.NotifyChange(EVRIVIKMessages.UpdateSSElementBlock, false);
