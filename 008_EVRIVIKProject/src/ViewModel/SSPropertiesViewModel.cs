@@ -655,7 +655,7 @@ namespace EVRIVIK.Project.ViewModel
                 {
                     // Setting NewUC to true is refused while the library is locked; the value then
                     // stays false and a change is still raised so bound controls fall back.
-                    if (value == true && isLibLocked)
+                    if (value == true && !isLibLocked)
                     {
                         this.newuc = false;
                     }
@@ -979,7 +979,7 @@ namespace EVRIVIK.Project.ViewModel
                     }
 
                     //Set Symmetrisation checkbox and time unit
-                    if (subsystem != null && !string.IsNullOrEmpty(subsystem.Usecase))
+                    if (subsystem != null && !string.IsNullOrEmpty(subsystem.Usecase) && this.CurrentDevice != null)
                     {
                         // Device types 2 and 6 are always shown in mode 3 once a use case is set.
                         if (this.CurrentDevice.IsSubsystem == 2 || this.CurrentDevice.IsSubsystem == 6)
@@ -2945,9 +2945,9 @@ namespace EVRIVIK.Project.ViewModel
         /// </summary>
         private void SaveAndClose()
         {
-            // usecaseIndex must be a valid index into useCases here; the selected name is copied
+            // When usecaseIndex is a valid index into useCases, the selected name is copied
             // so the duplicate check below sees it.
-            if (useCases != null && useCases[usecaseIndex] != null)
+            if (useCases != null && usecaseIndex >= 0 && usecaseIndex < useCases.Count && useCases[usecaseIndex] != null)
             {
                 subsystem.UsecaseName = useCases[usecaseIndex].UsecaseName;
             }
@@ -2981,7 +2981,7 @@ namespace EVRIVIK.Project.ViewModel
                     isosb = subsystem.Clone() as Subsystem;
                     isosb.OkState = true;
                     //If Iso is not optmode and IEC is optmode, check for confirmklappenfehler, if not return else delete it.
-                    if (this.CurrentDevice.IsSubsystem != 2 && this.CurrentDevice.IsSubsystem != 6)
+                    if (this.CurrentDevice == null || (this.CurrentDevice.IsSubsystem != 2 && this.CurrentDevice.IsSubsystem != 6))
                     {
                         if (iecsb != null)
                         {
@@ -3084,7 +3084,7 @@ namespace EVRIVIK.Project.ViewModel
                     iecsb = subsystem.Clone() as Subsystem;
                     iecsb.OkState = true;
                     //If IEC is not optmode and ISO is optmode, check for confirmklappenfehler, if not return else delete it.
-                    if (this.isosb != null && this.CurrentDevice.IsSubsystem != 2 && this.CurrentDevice.IsSubsystem != 6)
+                    if (this.isosb != null && (this.CurrentDevice == null || (this.CurrentDevice.IsSubsystem != 2 && this.CurrentDevice.IsSubsystem != 6)))
                     {
                         if (isosb.OkState)
                         {
@@ -5199,7 +5199,7 @@ namespace EVRIVIK.Project.ViewModel
                             }
                             this.CategoryIndex = 0;
                             //For Device and subsystem, Need to have outputs by default.
-                            if (this.CurrentDevice.IsSubsystem == 2 || this.CurrentDevice.IsSubsystem == 6)
+                            if (this.CurrentDevice != null && (this.CurrentDevice.IsSubsystem == 2 || this.CurrentDevice.IsSubsystem == 6))
                             {
                                 subsystem.IsoModeType = 3;
                                 subsystem.DeviceId = this.CurrentDevice.DeviceId.ToString(CultureInfo.InvariantCulture);
