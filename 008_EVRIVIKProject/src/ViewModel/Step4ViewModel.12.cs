@@ -263,7 +263,7 @@ namespace EVRIVIK.Project.ViewModel
                     major = int.Parse(deviceVersionSplit[0], CultureInfo.InvariantCulture);
                 }
 
-                if (!string.IsNullOrEmpty(deviceVersionSplit[1]))
+                if (deviceVersionSplit.Length > 1 && !string.IsNullOrEmpty(deviceVersionSplit[1]))
                 {
                     minor = int.Parse(deviceVersionSplit[1], CultureInfo.InvariantCulture);
                 }
