@@ -236,6 +236,7 @@ namespace EVRIVIK.Project.ViewModel
                     encoder.Frames.Add(BitmapFrame.Create(imageDisplay));
                     MemoryStream stream = new MemoryStream();
                     encoder.Save(stream);
+                    stream.Position = 0;
                     System.Drawing.Image image = System.Drawing.Image.FromStream(stream);
                     // The logo is scaled to 64x64 before it is placed, so the header height does
                     // not depend on the source size.
