@@ -407,9 +407,9 @@ namespace EVRIVIK.Project.ViewModel
             }
             set
             {
-                // The field starts as an empty string, so Equals always has a value to compare. A
+                // The static string.Equals compares safely even when either value is null. A
                 // null value from a message is still stored and passed on.
-                if (!companyHeader.Equals(value))
+                if (!string.Equals(companyHeader, value))
                 {
                     companyHeader = value;
                     proj1.CurrentProject.CompanyHeader = companyHeader;
@@ -1170,23 +1170,28 @@ namespace EVRIVIK.Project.ViewModel
                         {
 
                             Microsoft.Office.Interop.Word.Application wordApplication = new Microsoft.Office.Interop.Word.Application();
-                            Microsoft.Office.Interop.Word.Documents oDocs = wordApplication.Documents;
+                            try
+                            {
+                                Microsoft.Office.Interop.Word.Documents oDocs = wordApplication.Documents;
 
-                            object missingv = System.Reflection.Missing.Value;
+                                object missingv = System.Reflection.Missing.Value;
 
-                            Microsoft.Office.Interop.Word.Document o = oDocs.Open(tempPath + ".doc", ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv);
+                                Microsoft.Office.Interop.Word.Document o = oDocs.Open(tempPath + ".doc", ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv, ref missingv);
 
 
-                            o.ExportAsFixedFormat(fileName,
-                            Microsoft.Office.Interop.Word.WdExportFormat.wdExportFormatPDF,
-                            false,
-                            Microsoft.Office.Interop.Word.WdExportOptimizeFor.wdExportOptimizeForPrint,
-                            Microsoft.Office.Interop.Word.WdExportRange.wdExportAllDocument, 1, 1,
-                            Microsoft.Office.Interop.Word.WdExportItem.wdExportDocumentContent, false, true,
-                            Microsoft.Office.Interop.Word.WdExportCreateBookmarks.wdExportCreateNoBookmarks,
-                            true, true, false, ref missingv);
-
-                            closeComComponent(wordApplication);
+                                o.ExportAsFixedFormat(fileName,
+                                Microsoft.Office.Interop.Word.WdExportFormat.wdExportFormatPDF,
+                                false,
+                                Microsoft.Office.Interop.Word.WdExportOptimizeFor.wdExportOptimizeForPrint,
+                                Microsoft.Office.Interop.Word.WdExportRange.wdExportAllDocument, 1, 1,
+                                Microsoft.Office.Interop.Word.WdExportItem.wdExportDocumentContent, false, true,
+                                Microsoft.Office.Interop.Word.WdExportCreateBookmarks.wdExportCreateNoBookmarks,
+                                true, true, false, ref missingv);
+                            }
+                            finally
+                            {
+                                closeComComponent(wordApplication);
+                            }
                         }
                     }
                 }
@@ -1197,24 +1202,29 @@ namespace EVRIVIK.Project.ViewModel
                     doc.Close();
 
                     Microsoft.Office.Interop.Word.Application wordApplication = new Microsoft.Office.Interop.Word.Application();
-                    wordApplication.Visible = false;
-                    object oMissing = System.Reflection.Missing.Value;
-                    Microsoft.Office.Interop.Word.Documents oDocs = wordApplication.Documents;
+                    try
+                    {
+                        wordApplication.Visible = false;
+                        object oMissing = System.Reflection.Missing.Value;
+                        Microsoft.Office.Interop.Word.Documents oDocs = wordApplication.Documents;
 
-                    object filepath = fileName;
-                    object missing = System.Reflection.Missing.Value;
+                        object filepath = fileName;
+                        object missing = System.Reflection.Missing.Value;
 
-                    // For printing, the saved .doc is used as the template of a new Word document,
-                    // and Word's own print dialog is shown while Word itself stays hidden.
-                    oDocs.Add(ref filepath, ref missing, ref missing, ref missing);
+                        // For printing, the saved .doc is used as the template of a new Word document,
+                        // and Word's own print dialog is shown while Word itself stays hidden.
+                        oDocs.Add(ref filepath, ref missing, ref missing, ref missing);
 
-                    Microsoft.Office.Interop.Word.Dialog dialog = wordApplication.Application.Dialogs[Microsoft.Office.Interop.Word.WdWordDialog.wdDialogFilePrint];
-                    dialog.Application.Visible = false;
-                    dialog.Show(ref oMissing);
+                        Microsoft.Office.Interop.Word.Dialog dialog = wordApplication.Application.Dialogs[Microsoft.Office.Interop.Word.WdWordDialog.wdDialogFilePrint];
+                        dialog.Application.Visible = false;
+                        dialog.Show(ref oMissing);
 
-                    wordApplication.Visible = false;
-
-                    closeComComponent(wordApplication);
+                        wordApplication.Visible = false;
+                    }
+                    finally
+                    {
+                        closeComComponent(wordApplication);
+                    }
 
                 }
             }
@@ -1234,6 +1244,7 @@ namespace EVRIVIK.Project.ViewModel
             {
                 // error handling
                 ErrorLog.WriteLog("Failed to create word/pdf file" + ex.Message, "");
+                MessageBox.Show(Localization.Report_Error, Localization.Caption, MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
 
