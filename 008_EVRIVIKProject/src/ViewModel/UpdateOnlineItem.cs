@@ -87,8 +87,8 @@ namespace EVRIVIK.Project.ViewModel
 
         /// <summary>
         /// Changing the version reloads the use cases and preselects the first one, so the use case
-        /// shown always belongs to the selected version; if the new version has no use cases, the
-        /// previous use case stays selected.
+        /// shown always belongs to the selected version; if the new version has no use cases, no
+        /// use case is selected.
         /// </summary>
         public UpdatedComboItem VersionSelected
         {
@@ -107,6 +107,10 @@ namespace EVRIVIK.Project.ViewModel
                     if (this.NewUsecases.Count > 0)
                     {
                         this.UsecaseSelected = this.NewUsecases[0];
+                    }
+                    else
+                    {
+                        this.UsecaseSelected = null;
                     }
                 }
             }
