@@ -107,6 +107,6 @@ namespace EVRIVIK.Project.View
         /// <summary>
         /// Matches SaveImageOfControl's signature. The third argument is always passed as 0.
         /// </summary>
-        private delegate bool TwoArgDelegate(Control control, string filePath, int TwoArgDelegate = 0);
+        private delegate bool TwoArgDelegate(Control control, string filePath, int widthToBeReduced = 0);
     }
 }
