@@ -27,7 +27,7 @@ namespace EVRIVIK.Project.View
                         // Deferred so scrolling runs after the selection change and layout finish.
                         // SelectedItem is checked again because it may be cleared before this
                         // runs.
-                        grid.Dispatcher.BeginInvoke(new MyDelegate(delegate()
+                        grid.Dispatcher.BeginInvoke(new Action(delegate()
                         {
                             try
                             {
