@@ -40,7 +40,7 @@ namespace EVRIVIK.Utilities
             this.Rows.Add(110, 2.23 * Math.Pow(10, -8));  
             this.Rows.Add(120, 2.03 * Math.Pow(10, -8));  
             this.Rows.Add(130, 1.87 * Math.Pow(10, -8));
-            this.Rows.Add(150, 1.5 * Math.Pow(10, -8));  
+            this.Rows.Add(150, 1.61 * Math.Pow(10, -8));  
             this.Rows.Add(160, 1.5 * Math.Pow(10, -8)); 
             this.Rows.Add(180, 1.33 * Math.Pow(10, -8)); 
             this.Rows.Add(200, 1.19 * Math.Pow(10, -8)); 

@@ -28,6 +28,8 @@ namespace EVRIVIK.Project
 
         private LibraryMetaData lib;
 
+        private LibraryMetaData overwrittenLib;
+
         public ObservableCollection<LibraryMetaData> LibraryList;
 
         /// <summary>
@@ -185,6 +187,12 @@ namespace EVRIVIK.Project
                             {
                                 if (AddManufacturer(filepath))
                                 {
+                                    // The library the user chose to overwrite goes only now
+                                    // that its successor is imported.
+                                    if (overwrittenLib != null)
+                                    {
+                                        LibraryManagementWindow.Removelibrary(overwrittenLib);
+                                    }
                                     Mouse.OverrideCursor = Cursors.Arrow;
                                     fi = new System.IO.FileInfo(eventlog);
                                     // A longer log means entries were written during import, so
@@ -289,14 +297,14 @@ namespace EVRIVIK.Project
                 }
             }
 
+            overwrittenLib = libobj;
             if (libobj != null)
             {
                 var result = MessageBox.Show(libobj.LibraryName + " V" + libobj.LibraryVersion + Localization.Lib_exists + libversion + ". " + Localization.Confrm_liboverwrite, Localization.Caption, MessageBoxButton.OKCancel);
                 if (result == MessageBoxResult.OK)
                 {
-                    // The existing library is removed as soon as the user confirms, before the new
-                    // one is built, so a later import failure leaves neither version.
-                    LibraryManagementWindow.Removelibrary(libobj);
+                    // The existing library is removed once the new one is imported, so a later
+                    // import failure keeps it.
                     return true;
                 }
 

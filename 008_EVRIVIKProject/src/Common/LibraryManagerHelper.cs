@@ -377,6 +377,12 @@ namespace EVRIVIK.Project.Common
 			int di = 0;
 			foreach (var child in children)
 			{
+				// Children of channel 2 are left out when the subsystem built only one channel.
+				if (child.ChannelNo == 2 && channelTwo == null)
+				{
+					continue;
+				}
+
 				switch (child.DeviceType)
 				{
 					case (int)TypeTableType.Type2:
@@ -394,9 +400,7 @@ namespace EVRIVIK.Project.Common
 								ConvertTypetableToSSElement(device, element, string.Empty, true, libinfo.SelectedLanguageCode);
 								element.SuspendEvents = true;
 								element.IsoStandard = std;
-                                // Elements of children with ChannelNo 2 go to channel two. If the
-                                // subsystem created no second channel, channelTwo is null and this
-                                // throws.
+                                // Elements of children with ChannelNo 2 go to channel two.
                                 if (child.ChannelNo == 2)
 								{
 									element.Index = di;

@@ -422,8 +422,10 @@ namespace EVRIVIK.Project.View
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(Localization.Export_failed, Localization.Caption);
+                ErrorLog.WriteLog(ex.StackTrace, ex.Message);
             }
 
         }

@@ -18,7 +18,7 @@ namespace EVRIVIK.Project.ViewModel
         #endregion FIelds
         public ReportImage(int startsf, int endsf)
         {
-            // Any failure while building is swallowed, leaving a partial or empty list.
+            // A failure while building is logged and leaves a partial or empty list.
             try
             {
                 s3vm = new Step3ViewModel();
@@ -54,8 +54,9 @@ namespace EVRIVIK.Project.ViewModel
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorLog.WriteLog(ex.StackTrace, ex.Message);
             }
         }
 

@@ -1824,8 +1824,8 @@ namespace EVRIVIK.Project.ViewModel
         private void CCFOpen()
         {
             Notifier.Instance.NotifyChange(EVRIVIKMessages.ShowSFCCF, ccfVM);
-            // A new handler is registered on every open and none is removed here, so repeated
-            // opens add more handlers for UpdateSFCCF.
+            // Registering without multi replaces the handler of an earlier open, so UpdateSFCCF
+            // keeps one handler.
             Notifier.Instance.Register((param) =>
             {
                 OnPropertyChanged("CCFstr");

@@ -62,18 +62,19 @@ namespace EVRIVIK.Tests.Core
 
         [Theory]
         // Category 4 keeps channel MTTFd up to 2500 years and reads the extended table.
-        [InlineData(Category.Category4, 2500f, 9.06e-10)]
+        [InlineData(Category.Category4, "3000", 2500f, 9.06e-10)]
+        [InlineData(Category.Category4, "150", 150f, 1.61e-8)]
         // Category 3 caps it at 100 years.
-        [InlineData(Category.Category3, 100f, 4.29e-8)]
-        public void IsoTwoChannels_CapChannelMttfdByCategory(Category category, float mttfd, double pfhd)
+        [InlineData(Category.Category3, "3000", 100f, 4.29e-8)]
+        public void IsoTwoChannels_CapChannelMttfdByCategory(Category category, string elementMttfd, float mttfd, double pfhd)
         {
             var sf = Function(Standard.ISO13849_1, out _);
             var ss = IsoRequirementsMet(Subsystem(sf, 3, s => s.Category = category));
-            Element(ss, 1, 1, e => { e.MTTFdStr = "3000"; e.DCStr = "99"; });
-            Element(ss, 2, 1, e => { e.MTTFdStr = "3000"; e.DCStr = "99"; });
+            Element(ss, 1, 1, e => { e.MTTFdStr = elementMttfd; e.DCStr = "99"; });
+            Element(ss, 2, 1, e => { e.MTTFdStr = elementMttfd; e.DCStr = "99"; });
             Calculate(sf);
 
-            Assert.Equal(3000f, ss.UnlimitMTTFd, 1);
+            Assert.Equal(float.Parse(elementMttfd), ss.UnlimitMTTFd, 1);
             Assert.Equal(mttfd, ss.MTTFd, 1);
             Assert.Equal(pfhd, ss.PFHd, 1e-12);
             Assert.Equal(PerformanceLevel.e, ss.PerformanceLevel);

@@ -190,7 +190,7 @@ namespace EVRIVIK.Tests.Library
             Assert.Equal(new[] { "Contactor", "Light curtain" }, LibraryManagerDA.Devices.Select(d => d.DeviceName).OrderBy(n => n));
 
             var usecases = Sheet(new[] { "Device" }, new[] { "(text)" },
-                Use("Light curtain", "LC-1", "Stop", "SS: SIL/PL", 7, "d", 8, "1E-7", 9, "3", 10, "20", 11, "65", 14, "ISO data", 15, "SIL 2", 16, "1E-7", 21, "20", 23, "IEC data"),
+                Use("Light curtain", "LC-1", "Stop", "SS: SIL/PL", 7, "d", 8, "1E-7", 9, "3", 10, "20", 11, "65", 14, "ISO data", 15, "SIL 2", 16, "1E-7", 20, "60", 21, "20", 23, "IEC data"),
                 Use("Light curtain", "LC-1", "Muting", "SS: Fault exclusion", 7, "e", 10, "20", 14, "Excluded", 15, "SIL 3", 17, "1", 21, "20", 23, "Excluded IEC"),
                 Use("Contactor", "K-1", "Switch", "SE: Non-wearing", 24, "100", 26, "50", 28, "20", 29, "90", 30, "Monitored"),
                 Use("Contactor", "K-1", "Switch often", "SE: Wearing", 26, "50", 27, "1000000", 28, "20", 29, "90", 30, "Monitored", 31, "50000"));

@@ -59,6 +59,52 @@ namespace EVRIVIK.Tests.Library
             Assert.Equal("d", LibraryManagerDA.GetAllTypeTable1ByDeviceId(Id(imported.DeviceId)).Single().PL);
         }
 
+        /// <summary>
+        /// A Channel MTTFd row read under a German culture: MTTFd 12.5 years with category 3 and
+        /// DC 60 gives PL c (read as 125, it would give d).
+        /// </summary>
+        [Fact]
+        public void ChannelMttfdImportGivesTheSamePLUnderAnyCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                LibraryFolder.Create();
+                Device device = AddDevice("A", 1);
+
+                LibraryManagerDA.AddTypetable1datas(Sheet(Use("A", "A", "Stop", "SS: SIL/Channel MTTFd", 9, "3", 10, "20", 11, "65", 12, "12.5", 13, "60")), new List<Usecase> { AddUsecase(device, "Stop") });
+
+                TypeTable1 row = LibraryManagerDA.GetAllTypeTable1ByDeviceId(Id(device.DeviceId)).Single();
+                Assert.Equal(("c", 12.5), (row.PL, row.MTTFd));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        /// <summary>
+        /// A library subsystem recalled with one channel (category 2) leaves out its children of
+        /// channel 2 instead of failing on the missing channel.
+        /// </summary>
+        [Fact]
+        public void SecondChannelChildIsLeftOutOfAOneChannelSubsystem()
+        {
+            LibraryFolder.Create();
+            Device device = AddDevice("A", 1);
+            Usecase child = AddUsecase(device, "Contact");
+            LibraryManagerDA.UpdateUsecasesChannelNo(child.UsecaseId, 2, string.Empty, 2);
+            LibraryManagerDA.AddSubSystemElementTypeTable2(new TypeTable2 { UsecaseId = child.UsecaseId, DeviceId = device.DeviceId, MTTFd = 100, TypeName = "K1" });
+            Usecase parent = AddUsecase(device, "Stop");
+            LibraryManagerDA.UpdateUsecasesChannelNo(parent.UsecaseId, 0, Id(child.UsecaseId), 1);
+            var subsystem = new EVRIVIK.Model.Subsystem { ISOStandard = true, Category = EVRIVIK.Utilities.Category.Category2, Usecase = Id(parent.UsecaseId) };
+
+            EVRIVIK.Project.Common.LibraryManagerHelper.AddelementstoSS(subsystem, true);
+
+            Assert.Empty(subsystem.Channels.Single().Elements);
+        }
+
         private static Device AddDevice(string identifier, int group)
         {
             var device = new Device { DeviceName = identifier, Identifier = identifier, Version = "001.000.000", CategoryId = 1, SubgroupId = group, IsSubsystem = 1, ManufatureId = 1, Status = true };

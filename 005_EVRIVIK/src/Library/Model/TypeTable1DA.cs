@@ -518,10 +518,9 @@ namespace EVRIVIK.Library.Model
                             string message = string.Empty;
                             // The category, MTTFd, DC and CCF score are passed to the calculation,
                             // which returns the PFHd value, the resulting PL and a message.
-                            // float.Parse with the invariant culture requires the earlier Validate
-                            // calls to have left these slots as parseable numbers; otherwise it
-                            // throws and the row is dropped by the catch below.
-                            calculate.GetPLPFHd((string)newRow[4], (float.Parse(newRow[7].ToString(), CultureInfo.InvariantCulture)), float.Parse(newRow[8].ToString(), CultureInfo.InvariantCulture), float.Parse(newRow[6].ToString(), CultureInfo.InvariantCulture), ref value, ref platpfhd, ref message);
+                            // The earlier Validate calls have left these slots as numbers, which
+                            // are converted without the current culture's separators.
+                            calculate.GetPLPFHd((string)newRow[4], Convert.ToSingle(newRow[7], CultureInfo.InvariantCulture), Convert.ToSingle(newRow[8], CultureInfo.InvariantCulture), Convert.ToSingle(newRow[6], CultureInfo.InvariantCulture), ref value, ref platpfhd, ref message);
                             newRow[3] = value;
                             newRow[2] = platpfhd;
                             // ISOSubsystemMode 2 marks a calculated row and 1 marks one with
@@ -722,9 +721,9 @@ namespace EVRIVIK.Library.Model
                         if (!string.IsNullOrEmpty(row.ItemArray[19].ToString()) && !LibraryManager.Calculations.Validate("SFF", row.ItemArray[19].ToString().Trim(), device, usecase.UsecaseName, ref newRow[13], "IEC data", ""))
                         continue;
                         
-                        // When DC is given, DCavg must not exceed SFF. Both slots hold the numbers
-                        // written by Validate at this point.
-                        if (!string.IsNullOrEmpty(row.ItemArray[20].ToString()) && ((double)newRow[8] > (double)newRow[13]))
+                        // When DC and SFF are given, DCavg must not exceed SFF. Both slots hold
+                        // the numbers written by Validate at this point.
+                        if (!string.IsNullOrEmpty(row.ItemArray[20].ToString()) && !string.IsNullOrEmpty(row.ItemArray[19].ToString()) && ((double)newRow[8] > (double)newRow[13]))
                         { SCTcommon.WriteLogdata(Localization.devID + device.DeviceName + ", " + device.Identifier + ", " + device.Version + deviceName + usecase.UsecaseName + ", " + Localization.DCavgGTSff); continue; }
                         newRow[10] = 2;
                         newRow[11] = false;
@@ -780,8 +779,9 @@ namespace EVRIVIK.Library.Model
                 dt.Clear();
                 dt.Dispose();
             }
-            catch 
+            catch (Exception ex)
             {
+                ErrorLog.WriteLog(ex.StackTrace, ex.Message);
                 if (connection != null)
                 {
                     connection.Close();

@@ -761,8 +761,9 @@ namespace EVRIVIK.Library.Model
         LanguageDependentOperationsDA.AddImportedTexts("TypeTable2", "TypeName", "TypeName_Key", "Description", "Description_Key", "DCDescription", "DCDescription_Key", "IECname", "IECname_Key", "IECdescription", "IECdescription_Key", "FaultExclusionDescription", "FaultExclusionDescription_Key");
         objData = null;
       }
-      catch
+      catch (Exception ex)
       {
+        ErrorLog.WriteLog(ex.StackTrace, ex.Message);
         if (conn != null)
         {
           conn.Close();

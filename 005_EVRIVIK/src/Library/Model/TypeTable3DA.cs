@@ -693,7 +693,7 @@ namespace EVRIVIK.Library.Model
             }
             catch (Exception ex)
             {
-                var md =ex.Message;
+                ErrorLog.WriteLog(ex.StackTrace, ex.Message);
             }
             finally
             {

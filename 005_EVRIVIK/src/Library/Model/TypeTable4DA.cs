@@ -511,7 +511,11 @@ namespace EVRIVIK.Library.Model
                 values = null;
                 return;
             }
-            catch { return; }
+            catch (Exception ex)
+            {
+                ErrorLog.WriteLog(ex.StackTrace, ex.Message);
+                return;
+            }
             finally
             {
                 if (con != null)

@@ -805,9 +805,10 @@ namespace EVRIVIK.Library.Model
         /// <returns></returns>
         public static int Getusecasecount()
         {
+            SqlCeConnection sqlCon = null;
             try
             {
-                SqlCeConnection sqlCon = LibraryManagerDA.SqlConnectionOpen();
+                sqlCon = LibraryManagerDA.SqlConnectionOpen();
                 // Any exception returns 0, so 0 does not distinguish an empty library from a
                 // failure.
                 return (int)new SqlCeCommand("Select COUNT(UsecaseId) from Usecases", sqlCon).ExecuteScalar();
@@ -815,6 +816,13 @@ namespace EVRIVIK.Library.Model
             catch
             {
                 return 0; 
+            }
+            finally
+            {
+                if (sqlCon != null)
+                {
+                    sqlCon.Close();
+                }
             }
         }
 
