@@ -779,10 +779,7 @@ namespace EVRIVIK.Project
 							{
 								lstdevnames.Add(dev.Identifier);
 
-								// Convert.ToInt16 limits device ids to 32767 and throws beyond
-								// that, which ends the import through the outer catch. The split
-								// methods parse to Int32.
-								dev.DeviceId = Convert.ToInt16(LibraryManagerDA.AddDevice(dev), CultureInfo.InvariantCulture);
+								dev.DeviceId = Convert.ToInt32(LibraryManagerDA.AddDevice(dev), CultureInfo.InvariantCulture);
 								LibraryManagerDA.UpdateDeviceAttachments(dev);
 
 								if((devnames != null) && (devnames.Count > 0))

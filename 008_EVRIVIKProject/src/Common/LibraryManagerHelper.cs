@@ -516,9 +516,8 @@ namespace EVRIVIK.Project.Common
             // TypeTable1.
             if (subSystemDet.IsoModeType != (int)ISOModeType.ByFaultExclusion)
             {
-                // Ids go through Int16, so values above 32767 throw an overflow exception.
-                tbltype1.DeviceId = string.IsNullOrEmpty(deviceId) ? 0 : Convert.ToInt16(deviceId, CultureInfo.InvariantCulture);
-                tbltype1.UsecaseId = string.IsNullOrEmpty(subSystemDet.Usecase) ? 0 : Convert.ToInt16(subSystemDet.Usecase, CultureInfo.InvariantCulture);
+                tbltype1.DeviceId = string.IsNullOrEmpty(deviceId) ? 0 : Convert.ToInt32(deviceId, CultureInfo.InvariantCulture);
+                tbltype1.UsecaseId = string.IsNullOrEmpty(subSystemDet.Usecase) ? 0 : Convert.ToInt32(subSystemDet.Usecase, CultureInfo.InvariantCulture);
                 tbltype1.CRC = subSystemDet.CRC;
                 tbltype1.PL = subSystemDet.ISOStandard ? subSystemDet.PerformanceLevel.ToString() : string.Empty;
                 // SILCL is stored as the numeric enum value.
@@ -590,8 +589,8 @@ namespace EVRIVIK.Project.Common
             }
             else
             {
-                tbltype4.DeviceId = string.IsNullOrEmpty(deviceId) ? 0 : Convert.ToInt16(deviceId, CultureInfo.InvariantCulture);
-                tbltype4.UsecaseId = string.IsNullOrEmpty(subSystemDet.Usecase) ? 0 : Convert.ToInt16(subSystemDet.Usecase, CultureInfo.InvariantCulture);
+                tbltype4.DeviceId = string.IsNullOrEmpty(deviceId) ? 0 : Convert.ToInt32(deviceId, CultureInfo.InvariantCulture);
+                tbltype4.UsecaseId = string.IsNullOrEmpty(subSystemDet.Usecase) ? 0 : Convert.ToInt32(subSystemDet.Usecase, CultureInfo.InvariantCulture);
                 tbltype4.CRC = subSystemDet.CRC;
                 tbltype4.PL = subSystemDet.ISOStandard ? subSystemDet.PerformanceLevel.ToString() : string.Empty;
                 tbltype4.SILCL = !subSystemDet.ISOStandard ? ((int)subSystemDet.SIL).ToString(CultureInfo.CurrentCulture) : string.Empty;

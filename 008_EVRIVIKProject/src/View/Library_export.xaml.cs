@@ -730,7 +730,7 @@ namespace EVRIVIK.Project.View
                                             // with no dot throws, and the exception is caught by
                                             // the outer handler.
                                             string[] vervalue = dev.Version.Split('.');
-                                            decimal vervalue1 = decimal.Parse(vervalue[0] + "." + vervalue[1]);
+                                            decimal vervalue1 = decimal.Parse(vervalue[0] + "." + vervalue[1], CultureInfo.InvariantCulture);
                                             // The strict comparison keeps the first device found
                                             // with the highest major.minor version. If every
                                             // version parses as 0.0 or less, deviceSuperseded

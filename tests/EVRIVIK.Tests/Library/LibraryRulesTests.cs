@@ -1,7 +1,11 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using EVRIVIK.Library.Model;
+using EVRIVIK.Utilities;
 using Xunit;
 using static EVRIVIK.Tests.Library.LibraryJobsTests;
 
@@ -103,6 +107,28 @@ namespace EVRIVIK.Tests.Library
             EVRIVIK.Project.Common.LibraryManagerHelper.AddelementstoSS(subsystem, true);
 
             Assert.Empty(subsystem.Channels.Single().Elements);
+        }
+
+        /// <summary>
+        /// A use-case sheet the import cannot read (here too few columns) is written to the import
+        /// log, which the import's closing message points the user at.
+        /// </summary>
+        [Fact]
+        public void FailedUseCaseImportIsWrittenToTheImportLog()
+        {
+            LibraryFolder.Create();
+            AddDevice("A", 1);
+            DataTable sheet = Sheet(new[] { "Device" }, new[] { "(text)" }, Use("A", "A", "Stop", "SS: SIL/PL"));
+            while (sheet.Columns.Count > 5)
+            {
+                sheet.Columns.RemoveAt(5);
+            }
+            string log = SCTcommon.GetApplicationPath() + "\\ImportLog.txt";
+            string logged = File.Exists(log) ? File.ReadAllText(log) : string.Empty;
+
+            LibraryManagerDA.AddUsecases(sheet, new Collection<string>());
+
+            Assert.Contains(Localization.ImpUnsucc, File.ReadAllText(log).Substring(logged.Length));
         }
 
         private static Device AddDevice(string identifier, int group)

@@ -764,6 +764,7 @@ namespace EVRIVIK.Library.Model
       catch (Exception ex)
       {
         ErrorLog.WriteLog(ex.StackTrace, ex.Message);
+        SCTcommon.WriteLogdata(Localization.ImpUnsucc + ": " + ex.Message);
         if (conn != null)
         {
           conn.Close();

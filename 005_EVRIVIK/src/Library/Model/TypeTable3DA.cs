@@ -694,6 +694,7 @@ namespace EVRIVIK.Library.Model
             catch (Exception ex)
             {
                 ErrorLog.WriteLog(ex.StackTrace, ex.Message);
+                SCTcommon.WriteLogdata(Localization.ImpUnsucc + ": " + ex.Message);
             }
             finally
             {

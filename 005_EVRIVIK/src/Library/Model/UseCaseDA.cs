@@ -325,6 +325,7 @@ namespace EVRIVIK.Library.Model
             bool projstandard, int devtype, string libname)
         {
             ObservableCollection<Usecase> usecases = null;
+            SqlCeConnection sqlCon = null;
             try
             {
                 if (string.IsNullOrEmpty(LibraryManagerDA.LibraryFileName))
@@ -340,7 +341,8 @@ namespace EVRIVIK.Library.Model
                 // other type reads the second and third.
                 string query = (devtype == 1 || devtype == 2 || devtype == 6) ? SQLQueries.GetUsecaseIdFromTypetbl1 : SQLQueries.GetUsecaseIdFromTypetbl2;
                 string query1 = (devtype == 1 || devtype == 2 || devtype == 6) ? SQLQueries.GetUsecaseIdFromTypetbl4 : SQLQueries.GetUsecaseIdFromTypetbl3;
-                SqlCeResultSet rsUseCases = GetTypeTableData(query, deviceId, projstandard, libname);
+                sqlCon = LibraryManagerDA.SqlConnectionOpen(libname);
+                SqlCeResultSet rsUseCases = GetTypeTableData(query, deviceId, projstandard, sqlCon);
 
                 ObservableCollection<int> usecasesids = null;
                 if (rsUseCases.HasRows)
@@ -353,7 +355,7 @@ namespace EVRIVIK.Library.Model
                 }
                 rsUseCases.Close();
 
-                rsUseCases = GetTypeTableData(query1, deviceId, projstandard, libname);
+                rsUseCases = GetTypeTableData(query1, deviceId, projstandard, sqlCon);
 
                 if (rsUseCases.HasRows)
                 {
@@ -392,6 +394,13 @@ namespace EVRIVIK.Library.Model
                 // Errors here return null without being logged.
                 return null;
             }
+            finally
+            {
+                if (sqlCon != null)
+                {
+                    sqlCon.Close();
+                }
+            }
         }
 
         /// <summary>
@@ -401,11 +410,10 @@ namespace EVRIVIK.Library.Model
         /// <param name="devId">The dev id.</param>
         /// <param name="standard">if set to <c>true</c> [standard].</param>
         /// <returns></returns>
-        private static SqlCeResultSet GetTypeTableData(string query, string devId, bool standard, string libname)
+        private static SqlCeResultSet GetTypeTableData(string query, string devId, bool standard, SqlCeConnection sqlCon)
         {
-            // The connection is left open because the returned result set still reads through it.
-            // Only the command is disposed.
-            SqlCeConnection sqlCon = LibraryManagerDA.SqlConnectionOpen(libname);
+            // The caller closes the connection once the returned result set has been read. Only
+            // the command is disposed.
             SqlCeCommand sqlCmd = new SqlCeCommand(query, sqlCon);
             sqlCmd.Parameters.AddWithValue("@DeviceId", devId);
             sqlCmd.Parameters.AddWithValue("@ISOStandard", standard);
@@ -751,8 +759,8 @@ namespace EVRIVIK.Library.Model
                 }
 
                 // All accepted rows are written in this single Update at the end. Any exception
-                // before this point drops the whole import without a log entry, because the catch
-                // below is empty.
+                // before this point drops the whole import; the catch below writes it to the import
+                // log, so the closing message points the user at the log.
                 da.Update(UsecaseTable);
                 LanguageDependentOperationsDA.AddImportedTexts("Usecases", "UsecaseName", "Name_Key", "Description", "Description_Key");
                 da.Dispose();
@@ -767,9 +775,10 @@ namespace EVRIVIK.Library.Model
                     categories = null;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                
+                ErrorLog.WriteLog(ex.StackTrace, ex.Message);
+                SCTcommon.WriteLogdata(Localization.ImpUnsucc + ": " + ex.Message);
             }
         }
 
